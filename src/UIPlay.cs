@@ -1,0 +1,84 @@
+using UnityEngine;
+
+/// <summary>
+/// Lazy singleton wrapping the play window found in the scene under the UI root.
+/// </summary>
+public class UIPlay
+{ 
+    private UIPlayWindow _ui;
+
+    public UIPlayLogic m_logic;
+
+    public UIPlayWindow ui
+    {
+        get
+        {
+            // A destroyed Unity object compares equal to null, so the lookup runs again after the
+            // window closes.
+            if (_ui == null)
+            {
+                FindTarget();
+            } 
+            return _ui; 
+        }
+        set
+        {
+            _ui = value;
+        }
+
+    }
+
+
+    private UIPlay()
+    {
+    }
+
+    static private UIPlay m_UIPlay = null; 
+
+    /// <summary>
+    /// UIPlay的唯一接口
+    /// </summary>
+    /// <value></value>
+    static public UIPlay Instance
+    {
+        get
+        {
+            if (m_UIPlay == null)
+            {
+                m_UIPlay = new UIPlay();
+            } 
+            return m_UIPlay;
+        }
+    }
+
+    public void FindTarget()
+    {
+        // GetComponent is called on Find's result, so this throws when the window is not in the
+        // scene.
+        ui = GameObject.Find("UI Root/Camera/UI/UIPlayWindow").GetComponent<UIPlayWindow>();
+    }
+
+    public void Show()
+    {
+        // Getting ui already runs FindTarget, so this branch is reached only when the object
+        // exists without a UIPlayWindow.
+        if (ui == null)
+        {
+            GameObject ControlInfo = GameObject.Find("UI Root/Camera/UI");
+            ui = (AssetManager.Instantiate("Prefab/UI/UIPlayWindow", ControlInfo)).GetComponent<UIPlayWindow>();
+        } 
+        m_logic = ui.transform.GetComponent<UIPlayLogic>(); 
+        m_logic.Init();
+
+    }
+
+    public void Hide()
+    {
+        if (ui)
+        {
+            ui.Close(); 
+        }
+    }
+
+
+} 
