@@ -471,7 +471,7 @@ public class NewEnemy : MonoBehaviour {
 						{
 							m_endPosIndex += 1;
 						}
-						if(role.Id == 9)			// 如果是boss角色，强制直接处理
+						if(role.EnemyId == 9)			// 如果是boss角色，强制直接处理
 						{
 							m_endPosIndex = 0;
 						}
@@ -494,7 +494,7 @@ public class NewEnemy : MonoBehaviour {
 						m_endQuaternion = m_endPos.transform.rotation;
 
 						m_endQuaternion2 = new Quaternion ();
-						if(role.Id == 9)			// 如果是boss角色，强制直接处理
+						if(role.EnemyId == 9)			// 如果是boss角色，强制直接处理
 						{
 							m_endQuaternion2.eulerAngles = new Vector3 (0, 0, 0);
 						}
@@ -542,7 +542,7 @@ public class NewEnemy : MonoBehaviour {
 						{
 							m_endPosIndex+=1;
 						}
-						if(role.Id == 9)			// 如果是boss角色，强制直接处理
+						if(role.EnemyId == 9)			// 如果是boss角色，强制直接处理
 						{
 							m_endPosIndex = 0;
 						}
@@ -560,7 +560,7 @@ public class NewEnemy : MonoBehaviour {
 						m_endQuaternion = m_endPos.transform.rotation;
 
 						m_endQuaternion2 = new Quaternion ();
-						if(role.Id == 9)			// 如果是boss角色，强制直接处理
+						if(role.EnemyId == 9)			// 如果是boss角色，强制直接处理
 						{
 							m_endQuaternion2.eulerAngles = new Vector3 (0, 0, 0);
 						}
@@ -607,7 +607,7 @@ public class NewEnemy : MonoBehaviour {
 						{
 							m_endPosIndex+=1;
 						}
-						if(role.Id == 9)			// 如果是boss角色，强制直接处理
+						if(role.EnemyId == 9)			// 如果是boss角色，强制直接处理
 						{
 							m_endPosIndex=0;
 						}
@@ -625,7 +625,7 @@ public class NewEnemy : MonoBehaviour {
 						m_endQuaternion = m_endPos.transform.rotation;
 
 						m_endQuaternion2 = new Quaternion ();
-						if(role.Id == 9)			// 如果是boss角色，强制直接处理
+						if(role.EnemyId == 9)			// 如果是boss角色，强制直接处理
 						{
 							m_endQuaternion2.eulerAngles = new Vector3 (0, 0, 0);
 						}
@@ -674,7 +674,7 @@ public class NewEnemy : MonoBehaviour {
 						{
 							m_endPosIndex+=1;
 						}
-						if(role.Id == 9)			// 如果是boss角色，强制直接处理
+						if(role.EnemyId == 9)			// 如果是boss角色，强制直接处理
 						{
 							m_endPosIndex=0;
 						}
@@ -692,7 +692,7 @@ public class NewEnemy : MonoBehaviour {
 						m_endQuaternion = m_endPos.transform.rotation;
 						
 						m_endQuaternion2 = new Quaternion ();
-						if(role.Id == 9)			// 如果是boss角色，强制直接处理
+						if(role.EnemyId == 9)			// 如果是boss角色，强制直接处理
 						{
 							m_endQuaternion2.eulerAngles = new Vector3 (0, 0, 0);
 						}

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using LitJson;
-using UnityEngine.UI;
 
 public class UIBagData
 {
@@ -115,7 +114,7 @@ public class UIBagData
             {
                 switch (bag.Type)
                 {
-                    case (int)UIBag_Type.Gun:
+                    case (int)DB_Bag_Type.GunWeapon:
                         // Duplicate gun and supply entries are only logged and skipped from the
                         // lookups. They stay in mBag and are written back on the next save.
                         if (mGunWeapons.ContainsKey(bag.GoodsId))
@@ -128,16 +127,16 @@ public class UIBagData
                             mGunList.Add(bag);
                         }
                         break;
-                    case (int)UIBag_Type.GunMagazine:
+                    case (int)DB_Bag_Type.GunMagazine:
                         // Magazines, melee and throwables use Dictionary.Add with no check, so a
                         // duplicate GoodsId of these kinds in the saved JSON throws here.
                         mGunMagazines.Add(bag.GoodsId, bag);
                         break;
-                    case (int)UIBag_Type.Melee:
+                    case (int)DB_Bag_Type.MeleeWeapon:
                         mMeleeWeapon.Add(bag.GoodsId, bag);
                         mMeleeList.Add(bag);
                         break;
-                    case (int)UIBag_Type.Supplies:
+                    case (int)DB_Bag_Type.Prop:
                         if (mSupplies.ContainsKey(bag.GoodsId))
                         {
                             Debug.Log(bag.GoodsId);
@@ -148,7 +147,7 @@ public class UIBagData
                             mSuppliesList.Add(bag);
                         }
                         break;
-                    case (int)UIBag_Type.Throw:
+                    case (int)DB_Bag_Type.ThrowWeapon:
                         mThrowWeapons.Add(bag.GoodsId, bag);
                         mThrowList.Add(bag);
                         break;
@@ -246,7 +245,7 @@ public class UIBagData
         {
 
             DB_Bag _bag = new DB_Bag();
-            _bag.Type = (int)UIBag_Type.Gun;
+            _bag.Type = (int)DB_Bag_Type.GunWeapon;
             _bag.GoodsId = _id;
             _bag.GoodsNum = 0;
             _bag.ChildNum = 0;
@@ -297,7 +296,7 @@ public class UIBagData
         else
         {
             DB_Bag _bag = new DB_Bag();
-            _bag.Type = (int)UIBag_Type.Melee;
+            _bag.Type = (int)DB_Bag_Type.MeleeWeapon;
             _bag.GoodsId = _id;
             _bag.GoodsNum = 0;
             _bag.ChildNum = 0;
@@ -323,7 +322,7 @@ public class UIBagData
         DB_Bag bag;
         switch (_type)
         {
-            case (int)UIBag_Type.Gun:
+            case (int)DB_Bag_Type.GunWeapon:
                 bag = mGunWeapons[_id];
                 for (int i = 0; i < mGunList.Count; i++)
                 {
@@ -334,7 +333,7 @@ public class UIBagData
                     }
                 }
                 break;
-            case (int)UIBag_Type.Melee:
+            case (int)DB_Bag_Type.MeleeWeapon:
                 bag = mMeleeWeapon[_id];
                 for (int i = 0; i < mMeleeList.Count; i++)
                 {
@@ -345,7 +344,7 @@ public class UIBagData
                     }
                 }
                 break;
-            case (int)UIBag_Type.Supplies:
+            case (int)DB_Bag_Type.Prop:
                 bag = mSupplies[_id];
                 for (int i = 0; i < mSuppliesList.Count; i++)
                 {
@@ -356,7 +355,7 @@ public class UIBagData
                     }
                 }
                 break;
-            case (int)UIBag_Type.Throw:
+            case (int)DB_Bag_Type.ThrowWeapon:
                 bag = mThrowWeapons[_id];
                 for (int i = 0; i < mThrowList.Count; i++)
                 {
@@ -403,7 +402,7 @@ public class UIBagData
         else
         {
             DB_Bag _bag = new DB_Bag();
-            _bag.Type = (int)UIBag_Type.Supplies;
+            _bag.Type = (int)DB_Bag_Type.Prop;
             _bag.GoodsId = _id;
             _bag.GoodsNum = 0;
             _bag.ChildNum = 0;
@@ -434,7 +433,7 @@ public class UIBagData
         else
         {
             DB_Bag _bag = new DB_Bag();
-            _bag.Type = (int)UIBag_Type.Throw;
+            _bag.Type = (int)DB_Bag_Type.ThrowWeapon;
             _bag.GoodsId = _id;
             _bag.GoodsNum = 0;
             _bag.ChildNum = 0;
@@ -489,7 +488,7 @@ public class UIBagData
         else
         {
             _bag = new DB_Bag();
-            _bag.Type = (int)UIBag_Type.Gun;
+            _bag.Type = (int)DB_Bag_Type.GunWeapon;
             _bag.GoodsId = _id;
             _bag.GoodsNum = 1;
             _bag.ChildNum = 0;
@@ -505,7 +504,7 @@ public class UIBagData
         DB_GunWeapon gun = UIGoodsData.GetGunById(_id);
 
         DB_Bag _bag_child = new DB_Bag();
-        _bag_child.Type = (int)UIBag_Type.GunMagazine;
+        _bag_child.Type = (int)DB_Bag_Type.GunMagazine;
         _bag_child.GoodsId = _id;
         _bag_child.GoodsNum = gun.MagazineTotalNum - 1;
         _bag_child.ChildNum = gun.Capasity;
@@ -568,7 +567,7 @@ public class UIBagData
         else
         {
             DB_Bag _bag = new DB_Bag();
-            _bag.Type = (int)UIBag_Type.Melee;
+            _bag.Type = (int)DB_Bag_Type.MeleeWeapon;
             _bag.GoodsId = _melee.Id;
             _bag.GoodsNum = 1;
             _bag.BuyFlag = 1;
@@ -658,7 +657,7 @@ public class UIBagData
         else
         {
             DB_Bag _bag_supply = new DB_Bag();
-            _bag_supply.Type = (int)UIBag_Type.Supplies;
+            _bag_supply.Type = (int)DB_Bag_Type.Prop;
             _bag_supply.GoodsId = id;
             _bag_supply.GoodsNum = 1;
             _bag_supply.ChildNum = 0;
@@ -694,7 +693,7 @@ public class UIBagData
         if (mThrowWeapons.ContainsKey(id))
         {
             DB_Bag _bag = mThrowWeapons[id];
-            _bag.Type = (int)UIBag_Type.Throw;
+            _bag.Type = (int)DB_Bag_Type.ThrowWeapon;
             _bag.GoodsNum = 1;
             _bag.ChildNum = 0;
             _bag.BuyFlag = 1;
@@ -726,7 +725,7 @@ public class UIBagData
         else
         {
             DB_Bag _bag_supply = new DB_Bag();
-            _bag_supply.Type = (int)UIBag_Type.Throw;
+            _bag_supply.Type = (int)DB_Bag_Type.ThrowWeapon;
             _bag_supply.GoodsId = id;
             _bag_supply.GoodsNum = 1;
             _bag_supply.ChildNum = 0;

@@ -174,7 +174,7 @@ public class UIPauseWindow : MonoBehaviour
     {
         // Time must be unfrozen before loading, or the next scene starts paused.
         Time.timeScale = 1f;
-        UILoading.Instance.LoadPlay();
+        UILoading.Instance.LoadMenu();
         SenceManager.CurrentSence = 0;
         Application.LoadLevel("MenuSence");    
 		
@@ -224,7 +224,7 @@ public class UIPauseWindow : MonoBehaviour
 		SenceManager.CurrentSence = 6;
         Time.timeScale = 1f;
 		
-		UILoading.Instance.LoadPlay();
+		UILoading.Instance.LoadMenu();
         Application.LoadLevel("MenuSence");    
 		Close();
 	}

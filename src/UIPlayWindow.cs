@@ -1148,7 +1148,7 @@ public class UIPlayWindow : MonoBehaviour
             m_ThrowReloadDic.Add(mThrowWeapon.Id, 0);
         }
 
-        CancelInvoke("UpdateBulletUIProgress");
+        CancelInvoke("UpdateThrowUIProgress");
         m_ThrowReloadDic[mThrowWeapon.Id] = m_ThrowReloadSprite.fillAmount;
         // Unlike the pause variant, this also clears the sprite. The next throwable then starts
         // from its own saved value.

@@ -376,7 +376,7 @@ public class UISuppliesLogic : MonoBehaviour
     /// </summary>
     public void Buy()
     {
-        DB_ThrowWeapon gun = UIGoodsData.GetThrowById(mCurrentId);
+        DB_Prop gun = UIGoodsData.GetPropById(mCurrentId);
         if (gun.BuyMethod == 1)
         {
             if (UIPlayerData.GetGold() >= mCurrentPriceBuyTotal)

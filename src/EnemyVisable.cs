@@ -1,0 +1,24 @@
+using UnityEngine;
+
+//敌人可见：启用时计入所属僵尸的可见次数
+public class EnemyVisable : MonoBehaviour
+{
+	private ZombieBase m_Zombie;
+
+	void OnEnable()
+	{
+		m_Zombie = GetComponentInParent<ZombieBase>();
+		if (m_Zombie == null)
+			return;
+		m_Zombie.m_VisbleCount++;
+		m_Zombie.bVisble = true;
+	}
+
+	void OnDisable()
+	{
+		if (m_Zombie == null)
+			return;
+		m_Zombie.m_VisbleCount--;
+		m_Zombie.bVisble = m_Zombie.m_VisbleCount > 0;
+	}
+}

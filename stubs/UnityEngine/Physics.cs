@@ -1,0 +1,263 @@
+// Stand-in for Unity's engine: Physics (Raycast / RaycastAll against enabled colliders' world
+// bounds with the layer mask), RaycastHit, the colliders, Rigidbody and Collision. There is no
+// simulation: bodies keep what is set, and no trigger or collision message is sent by the engine.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine
+{
+	[Flags]
+	public enum RigidbodyConstraints
+	{
+		None = 0, FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8, FreezeRotationX = 16,
+		FreezeRotationY = 32, FreezeRotationZ = 64, FreezePosition = 14, FreezeRotation = 112, FreezeAll = 126
+	}
+
+	public static class Physics
+	{
+		public const int IgnoreRaycastLayer = 1 << 2;
+		public const int DefaultRaycastLayers = ~IgnoreRaycastLayer;
+
+		public static bool Raycast(Vector3 origin, Vector3 direction, float distance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
+		{
+			RaycastHit hit;
+			return Raycast(new Ray(origin, direction), out hit, distance, layerMask);
+		}
+		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float distance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
+		{
+			return Raycast(new Ray(origin, direction), out hitInfo, distance, layerMask);
+		}
+		public static bool Raycast(Ray ray, float distance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
+		{
+			RaycastHit hit;
+			return Raycast(ray, out hit, distance, layerMask);
+		}
+		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
+		{
+			RaycastHit[] hits = RaycastAll(ray, distance, layerMask);
+			hitInfo = hits.Length > 0 ? hits[0] : default(RaycastHit);
+			return hits.Length > 0;
+		}
+
+		public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction, float distance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
+		{
+			return RaycastAll(new Ray(origin, direction), distance, layerMask);
+		}
+		/// <summary>Every collider the ray enters within distance, nearest first (Unity gives no
+		/// order; nearest first is one it may give). A ray starting inside a collider misses it.</summary>
+		public static RaycastHit[] RaycastAll(Ray ray, float distance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
+		{
+			Vector3 o = ray.origin, d = ray.direction.normalized;
+			List<RaycastHit> hits = new List<RaycastHit>();
+			foreach (GameObject go in Engine.LiveObjects())
+			{
+				if (!go.activeInHierarchy || (layerMask & (1 << go.layer)) == 0) continue;
+				foreach (Collider c in go.GetComponents<Collider>())
+				{
+					if (!c.enabled) continue;
+					Bounds b = c.bounds;
+					float t;
+					Vector3 normal;
+					if (b.extents == Vector3.zero || !Enter(o, d, b.min, b.max, out t, out normal) || t > distance) continue;
+					hits.Add(new RaycastHit(c, o + d * t, normal, t));
+				}
+			}
+			return hits.OrderBy(h => h.distance).ToArray();
+		}
+
+		// The slab test: where the ray enters the box, and the face it enters through.
+		static bool Enter(Vector3 o, Vector3 d, Vector3 min, Vector3 max, out float tEnter, out Vector3 normal)
+		{
+			tEnter = float.NegativeInfinity;
+			normal = Vector3.zero;
+			float tExit = float.PositiveInfinity;
+			for (int axis = 0; axis < 3; axis++)
+			{
+				float oi = o[axis], di = d[axis], lo = min[axis], hi = max[axis];
+				if (Math.Abs(di) < 1e-8f)
+				{
+					if (oi < lo || oi > hi) return false;
+					continue;
+				}
+				float t1 = (lo - oi) / di, t2 = (hi - oi) / di;
+				if (t1 > t2) { float s = t1; t1 = t2; t2 = s; }
+				if (t1 > tEnter)
+				{
+					tEnter = t1;
+					normal = Vector3.zero;
+					normal[axis] = di > 0f ? -1f : 1f;
+				}
+				tExit = Math.Min(tExit, t2);
+			}
+			return tEnter >= 0f && tEnter <= tExit;
+		}
+
+		internal static Bounds FromPoints(IEnumerable<Vector3> points)
+		{
+			Vector3 min = new Vector3(float.PositiveInfinity, float.PositiveInfinity, float.PositiveInfinity), max = -min;
+			foreach (Vector3 p in points) { min = Vector3.Min(min, p); max = Vector3.Max(max, p); }
+			return new Bounds((min + max) * 0.5f, max - min);
+		}
+	}
+
+	public struct RaycastHit
+	{
+		Collider colliderField;
+		Vector3 pointField, normalField;
+		float distanceField;
+
+		internal RaycastHit(Collider collider, Vector3 point, Vector3 normal, float distance)
+		{
+			colliderField = collider;
+			pointField = point;
+			normalField = normal;
+			distanceField = distance;
+		}
+
+		public Vector3 point { get { return pointField; } set { pointField = value; } }
+		public Vector3 normal { get { return normalField; } set { normalField = value; } }
+		public float distance { get { return distanceField; } set { distanceField = value; } }
+		public Collider collider { get { return colliderField; } }
+		public Rigidbody rigidbody { get { return colliderField != null ? colliderField.attachedRigidbody : null; } }
+		public Transform transform
+		{
+			get
+			{
+				Rigidbody body = rigidbody;
+				if (body != null) return body.transform;
+				return colliderField != null ? colliderField.transform : null;
+			}
+		}
+	}
+
+	public class Collider : Component
+	{
+		internal bool enabledField = true;
+		public bool isTrigger;
+
+		public bool enabled { get { return enabledField; } set { enabledField = value; } }
+		/// <summary>The nearest Rigidbody on this object or up its parents.</summary>
+		public Rigidbody attachedRigidbody
+		{
+			get
+			{
+				for (Transform t = transform; t != null; t = t.parent)
+				{
+					Rigidbody body = t.GetComponent<Rigidbody>();
+					if (body != null) return body;
+				}
+				return null;
+			}
+		}
+		/// <summary>The world axis-aligned box around the collider's shape.</summary>
+		public Bounds bounds { get { return WorldBounds(); } }
+		internal virtual Bounds WorldBounds() { return new Bounds(transform.position, Vector3.zero); }
+
+		internal Bounds Box(Vector3 center, Vector3 size)
+		{
+			Vector3 e = size * 0.5f;
+			List<Vector3> corners = new List<Vector3>();
+			for (int i = 0; i < 8; i++)
+				corners.Add(transform.TransformPoint(center + new Vector3((i & 1) == 0 ? -e.x : e.x, (i & 2) == 0 ? -e.y : e.y, (i & 4) == 0 ? -e.z : e.z)));
+			return Physics.FromPoints(corners);
+		}
+		internal static Vector3 Abs(Vector3 v) { return new Vector3(Math.Abs(v.x), Math.Abs(v.y), Math.Abs(v.z)); }
+	}
+
+	public class BoxCollider : Collider
+	{
+		public Vector3 center;
+		public Vector3 size = Vector3.one;
+		internal override Bounds WorldBounds() { return Box(center, size); }
+	}
+
+	public class SphereCollider : Collider
+	{
+		public Vector3 center;
+		public float radius = 0.5f;
+		internal override Bounds WorldBounds()
+		{
+			Vector3 s = Abs(transform.lossyScale);
+			float r = radius * Math.Max(s.x, Math.Max(s.y, s.z));
+			return new Bounds(transform.TransformPoint(center), Vector3.one * (2f * r));
+		}
+	}
+
+	public class CapsuleCollider : Collider
+	{
+		public Vector3 center;
+		public float radius = 0.5f;
+		public float height = 2f;
+		/// <summary>The capsule's axis: 0 X, 1 Y, 2 Z.</summary>
+		public int direction = 1;
+		internal override Bounds WorldBounds()
+		{
+			Vector3 s = Abs(transform.lossyScale);
+			float r = radius * Math.Max(s[(direction + 1) % 3], s[(direction + 2) % 3]);
+			float half = Math.Max(height * s[direction] * 0.5f, r) - r;
+			Vector3 axis = Vector3.zero;
+			axis[direction] = 1f;
+			axis = transform.rotation * axis;
+			Vector3 c = transform.TransformPoint(center), ends = Abs(axis * half) + Vector3.one * r;
+			return new Bounds(c, ends * 2f);
+		}
+	}
+
+	public class MeshCollider : Collider
+	{
+		Mesh meshField;
+		/// <summary>The mesh it collides with; by default the one of the object's MeshFilter.</summary>
+		public Mesh sharedMesh
+		{
+			get
+			{
+				if (meshField != null) return meshField;
+				MeshFilter filter = GetComponent<MeshFilter>();
+				return filter != null ? filter.sharedMesh : null;
+			}
+			set { meshField = value; }
+		}
+		internal override Bounds WorldBounds()
+		{
+			Mesh mesh = sharedMesh;
+			if (mesh == null || mesh.vertices.Length == 0) return new Bounds(transform.position, Vector3.zero);
+			return Physics.FromPoints(mesh.vertices.Select(v => transform.TransformPoint(v)));
+		}
+	}
+
+	/// <summary>No simulation runs: a body keeps what is set on it and nothing moves it.</summary>
+	public class Rigidbody : Component
+	{
+		public bool useGravity = true;
+		public bool isKinematic;
+		public float mass = 1f;
+		public Vector3 velocity;
+		public RigidbodyConstraints constraints;
+	}
+
+	/// <summary>What OnCollisionEnter receives. The engine makes none by itself: a test builds one
+	/// from the collider that was hit, as the physics would.</summary>
+	public class Collision
+	{
+		Collider colliderField;
+		public Vector3 relativeVelocity;
+
+		public Collision() { }
+		public Collision(Collider collider) { colliderField = collider; }
+
+		public Collider collider { get { return colliderField; } }
+		public Rigidbody rigidbody { get { return colliderField != null ? colliderField.attachedRigidbody : null; } }
+		/// <summary>The rigidbody's object, else the collider's, as in Unity.</summary>
+		public GameObject gameObject { get { Transform t = transform; return t != null ? t.gameObject : null; } }
+		public Transform transform
+		{
+			get
+			{
+				Rigidbody body = rigidbody;
+				if (body != null) return body.transform;
+				return colliderField != null ? colliderField.transform : null;
+			}
+		}
+	}
+}
