@@ -30,10 +30,7 @@ public static class Program
 	// What MenuSence holds that the scripts look up or that the scene itself starts.
 	public static void BuildMenuSence()
 	{
-		GameObject db = new GameObject("DBManager");
-		SimpleSQLManager sql = db.AddComponent<SimpleSQLManager>();
-		sql.databaseFile = "GameData.sql";
-		db.AddComponent<SimpleQuery>().dbManager = sql;
+		BuildDatabase();
 
 		GameObject ui = new GameObject("UI");
 		GameObject uiCamera = new GameObject("Camera");
@@ -55,5 +52,14 @@ public static class Program
 		MainLogic logic = mainCamera.AddComponent<MainLogic>();
 		logic.m_twPos = mainCamera.AddComponent<TweenPosition>();
 		logic.m_twRotation = mainCamera.AddComponent<TweenRotation>();
+	}
+
+	// The scene object DatabaseManager looks up: SimpleSQL's manager on the game's SQL script.
+	public static void BuildDatabase()
+	{
+		GameObject db = new GameObject("DBManager");
+		SimpleSQLManager sql = db.AddComponent<SimpleSQLManager>();
+		sql.databaseFile = "GameData.sql";
+		db.AddComponent<SimpleQuery>().dbManager = sql;
 	}
 }

@@ -54,6 +54,12 @@ public abstract class GameTest : IDisposable
 		Program.BuildMenuSence();
 	}
 
+	/// <summary>Only the scene's DBManager, for tests that need the game data and no menu.</summary>
+	protected static void Database()
+	{
+		Program.BuildDatabase();
+	}
+
 	/// <summary>A prefab under a Resources path: an asset tree, as Unity's prefab file holds it.</summary>
 	protected static GameObject Prefab(string path)
 	{
