@@ -61,6 +61,7 @@ namespace UnityEngine
 			loadedLevel = "";
 			fixedTime = 0f;
 			Time.Reset();
+			Application.isQuitting = false;
 			Input.Clear();
 			PlayerPrefs.DeleteAll();
 			RenderSettings.Reset();

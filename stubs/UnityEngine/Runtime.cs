@@ -43,7 +43,7 @@ namespace UnityEngine
 		public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
 		public static bool isEditor { get { return false; } }
 		public static bool isPlaying { get { return true; } }
-		public static bool isQuitting { get; private set; }
+		public static bool isQuitting { get; internal set; }
 		public static string loadedLevelName { get { return Engine.loadedLevel; } }
 
 		/// <summary>Where PlayerPrefs keep their file; the host and the tests may point it elsewhere.</summary>

@@ -3,7 +3,7 @@ using Xunit;
 
 public class BootTests : GameTest
 {
-	static UIStartMenuWindow TitlePrefab()
+	internal static UIStartMenuWindow TitlePrefab()
 	{
 		GameObject title = Prefab("Prefab/UI/UIStartMenu");
 		UIStartMenuWindow window = title.AddComponent<UIStartMenuWindow>();
