@@ -29,7 +29,7 @@ public abstract class GameTest : IDisposable
 	}
 
 	// Static fields back to the values they had before any test ran; collections emptied.
-	static void RestoreStatics()
+	protected static void RestoreStatics()
 	{
 		bool first = pristine == null;
 		if (first) pristine = new Dictionary<FieldInfo, object>();

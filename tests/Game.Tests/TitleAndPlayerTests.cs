@@ -2,7 +2,6 @@
 // diamonds and experience with their bar and +N/-N boxes, and the unlock notice on level-up.
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -83,7 +82,7 @@ public class TitleAndPlayerTests : GameTest
 	// A later run of the game: its static state as at start, the saves kept.
 	static void NewSession()
 	{
-		typeof(GameTest).GetMethod("RestoreStatics", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+		RestoreStatics();
 	}
 
 	[Theory]
@@ -131,7 +130,8 @@ public class TitleAndPlayerTests : GameTest
 		title.ToShop();
 		Engine.Frame();
 		Assert.Null(UI("UIStartMenu"));
-		Assert.True(UI("Menu/Gun").activeSelf);
+		Assert.NotNull(UI("Menu/Gun"));
+		Assert.Null(UI("Menu/Melee"));
 		Assert.NotNull(UI("UIWeaponWindow"));
 		Assert.Equal("0", UI("UIPlayerWindow").GetComponent<UIPlayerWindow>().mGoldLabel.text);
 		Assert.Equal("shop", GameObject.Find("BackgroundMusic").audio.clip.name);
