@@ -79,12 +79,6 @@ public class TitleAndPlayerTests : GameTest
 		return window;
 	}
 
-	// A later run of the game: its static state as at start, the saves kept.
-	static void NewSession()
-	{
-		RestoreStatics();
-	}
-
 	[Theory]
 	[InlineData(6, "UIMapWindow")]
 	[InlineData(1, "UIBagWindow")]
@@ -202,7 +196,7 @@ public class TitleAndPlayerTests : GameTest
 		}
 		Assert.Equal(1, DayData.GetDayInfo(21).Lock);
 
-		NewSession();
+		RestoreStatics(); // a later run: statics as at start, saves kept
 		Assert.Equal(100, UIPlayerData.GetLevel());
 		Assert.Equal(999999999, UIPlayerData.GetGold());
 		Assert.Equal(999999999, UIPlayerData.GetDiamonds());
@@ -242,7 +236,7 @@ public class TitleAndPlayerTests : GameTest
 		Engine.RunFor(1f);
 		Assert.Empty(Boxes());
 
-		NewSession();
+		RestoreStatics(); // a later run: statics as at start, saves kept
 		Assert.Equal(300, UIPlayerData.GetGold());
 		Assert.Equal(5, UIPlayerData.GetDiamonds());
 		Assert.Equal(2, UIPlayerData.GetLevel());
@@ -277,7 +271,7 @@ public class TitleAndPlayerTests : GameTest
 	{
 		PlayerScene();
 		PlayerPrefs.SetString("jia", "{\"Level\":99,\"Gold\":0,\"Diamonds\":0,\"Exp\":4990}");
-		NewSession();
+		RestoreStatics(); // a later run: statics as at start, saves kept
 		UIPlayerData.AddExp(30);
 		Assert.Equal(100, UIPlayerData.GetLevel());
 		Assert.Equal(20, UIPlayerData.GetExp());
