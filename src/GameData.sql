@@ -259,6 +259,7 @@ CREATE TABLE PROP (Id INTEGER, Name TEXT, IconPath TEXT, Price INTEGER, BuyMetho
 INSERT INTO PROP VALUES (1, 'Bandage', 'Texture/Prop/bandage', 50, 1, 1, 1, 'Restores 30 health.', 30);
 INSERT INTO PROP VALUES (2, 'Medkit', 'Texture/Prop/medkit', 150, 1, 3, 1, 'Restores 80 health.', 80);
 INSERT INTO PROP VALUES (3, 'Large Medkit', 'Texture/Prop/largemedkit', 10, 2, 8, 1, 'Restores 200 health.', 200);
+INSERT INTO PROP VALUES (4, 'Field Ration', 'Texture/Prop/ration', 30, 1, 1, 0, 'Found on the road, not sold.', 20);
 
 CREATE TABLE ThrowWeapon (Id INTEGER, Name TEXT, IconPath TEXT, PrefabePath TEXT, EffectPath TEXT, Price INTEGER, BuyMethod INTEGER, OpenLevel INTEGER, Damage INTEGER, DamageArea INTEGER, Reload REAL, Tips TEXT);
 INSERT INTO ThrowWeapon VALUES (1, 'Brick', 'Texture/Throw/brick', 'Prefab/Throw/brick', '', 0, 1, 1, 30, 5, 1.0, 'Unlimited. Hits one zombie.');

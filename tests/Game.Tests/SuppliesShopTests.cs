@@ -1,0 +1,111 @@
+using UnityEngine;
+using Xunit;
+
+public class SuppliesShopTests : LoadoutTest
+{
+	static UISuppliesLogic SuppliesWindowPrefab()
+	{
+		GameObject window = Prefab("Prefab/UI/UISuppliesWindow");
+		UISuppliesLogic logic = window.AddComponent<UISuppliesLogic>();
+		logic.mInstructionUILabel = Child<UILabel>(window, "Instruction");
+		logic.mWeaponObj = Child(window, "Weapon");
+		logic.mWeaponName = Child<UILabel>(window, "WeaponName");
+		logic.mWeaponObjLock = Child(window, "WeaponLock");
+		logic.mWeaponTexture = Child<UITexture>(window, "WeaponTexture");
+		logic.mLoadObj = Child(window, "Load");
+		logic.mUnitPriceObj = Child(window, "UnitPriceObj");
+		logic.mCurrentThrowNumLabel = Child<UILabel>(window, "Num");
+		logic.mUnitPriceIcon = Child<UISprite>(window, "UnitPriceIcon");
+		logic.mUnitPriceLabel = Child<UILabel>(window, "UnitPrice");
+		logic.mNeedMoneyIcon = Child<UISprite>(window, "NeedMoneyIcon");
+		logic.mNeedMoneyLabel = Child<UILabel>(window, "NeedMoney");
+		logic.mNeedNumLabel = Child<UILabel>(window, "NeedNum");
+		logic.mPanelScrollView = Child<UIScrollView>(window, "Panel");
+		logic.mGrid = Child<UIGrid>(logic.mPanelScrollView.gameObject, "Grid");
+		logic.mSuppliseParent = logic.mGrid.gameObject;
+		logic.m_BuyOne = Child(window, "BuyOne");
+		logic.m_BloodNumLabel = Child<UILabel>(window, "BloodNum");
+
+		GameObject item = Prefab("Prefab/PrefabItem/SuppliesShopItem");
+		item.AddComponent<UIButtonMessage>().functionName = "ChangeGun";
+		Child<UITexture>(item, "Texture");
+		Child<UILabel>(item, "Price");
+		Child<UILabel>(item, "Name");
+		Child(item, "NewUnLock");
+		Child(item, "Lock");
+		Child<UILabel>(item, "Level");
+		Child<UISprite>(item, "Icon");
+		Child(item, "Equiped");
+		return logic;
+	}
+
+	[Fact]
+	public void TheSuppliesTabCountsTotalsAndBuysWithGoldOrDiamonds()
+	{
+		SuppliesWindowPrefab();
+		MenuWithPlayer(8, 400, 25);
+		SaveBag(Entry(DB_Bag_Type.Prop, 1, 4));
+		PlayerPrefs.SetInt("FirstSupplies", 2);
+		Engine.Frame();
+		UIMenuShop.Instance.Show();
+		UIMenuShop.Instance.m_MenuManager.SuppliseShop();
+		Engine.Frame();
+
+		UISuppliesLogic shop = GameObject.Find("UI Root/Camera/UI/UISuppliesWindow").GetComponent<UISuppliesLogic>();
+		Transform grid = shop.mGrid.transform;
+		// The field ration (4) is not for sale: only the three BuyEnable props get a row.
+		Assert.Equal(3, grid.childCount);
+		Assert.Null(grid.FindChild("4"));
+		Assert.True(Shown(grid.FindChild("2"), "Equiped"));
+		Assert.False(Shown(grid.FindChild("1"), "Equiped"));
+		Assert.False(Shown(grid.FindChild("1"), "NewUnLock"));
+		Assert.True(Shown(grid.FindChild("3"), "NewUnLock"));
+		Assert.Equal("deamond", grid.FindChild("3").FindChild("Icon").GetComponent<UISprite>().spriteName);
+		// The bandage opens the window, with the four saved.
+		Assert.Equal("Bandage", shop.mWeaponName.text);
+		Assert.Equal("+30", shop.m_BloodNumLabel.text);
+		Assert.Equal("4", shop.mCurrentThrowNumLabel.text);
+
+		shop.AddOne();
+		shop.AddOne();
+		shop.AddOne();
+		shop.DelOne();
+		Assert.Equal("2", shop.mNeedNumLabel.text);
+		Assert.Equal("100", shop.mNeedMoneyLabel.text);
+		// Held, the counter steps once every 0.2 s: 15 frames of 0.02 s give one step.
+		shop.StartAdd();
+		Engine.Frames(15);
+		shop.CloseAdd();
+		Engine.Frames(15);
+		Assert.Equal("3", shop.mNeedNumLabel.text);
+		Assert.Equal("150", shop.mNeedMoneyLabel.text);
+		shop.Buy();
+		Assert.Equal("7", shop.mCurrentThrowNumLabel.text);
+		Assert.Equal("0", shop.mNeedNumLabel.text);
+		shop.BuyOne();
+		Assert.Equal("8", shop.mCurrentThrowNumLabel.text);
+		// Eight held at level 8: no more.
+		shop.BuyOne();
+		Assert.Equal("Can not buy more!\nYour level is not enough.", Messages()[Messages().Count - 1]);
+		Assert.Equal("8", shop.mCurrentThrowNumLabel.text);
+
+		// The large medkit costs diamonds (the grenade, throwable 3, costs gold).
+		UICamera.Click(grid.FindChild("3").gameObject);
+		Assert.Equal("Large Medkit", shop.mWeaponName.text);
+		Assert.Equal("deamond", shop.mUnitPriceIcon.spriteName);
+		shop.AddOne();
+		shop.AddOne();
+		shop.Buy();
+		Assert.Equal("2", shop.mCurrentThrowNumLabel.text);
+		shop.BuyOne();
+		Assert.Equal("Diamonds is not enough", Messages()[Messages().Count - 1]);
+		Assert.Equal("2", shop.mCurrentThrowNumLabel.text);
+
+		// 400 - 150 - 50 gold for bandages; 25 - 20 diamonds for two large medkits.
+		DB_Player player = SavedPlayer();
+		Assert.Equal(200, player.Gold);
+		Assert.Equal(5, player.Diamonds);
+		Assert.Equal(8, Saved(DB_Bag_Type.Prop, 1).ChildNum);
+		Assert.Equal(2, Saved(DB_Bag_Type.Prop, 3).ChildNum);
+	}
+}
