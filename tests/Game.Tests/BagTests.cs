@@ -67,11 +67,6 @@ public class BagTests : LoadoutTest
 			if (label.EndsWith("Texture")) Child<UITexture>(row, label); else Child<UILabel>(row, label);
 	}
 
-	static DB_Bag Magazine(int gun, int spare, int bullets)
-	{
-		return new DB_Bag { Type = DB_Bag_Type.GunMagazine, GoodsId = gun, GoodsNum = spare, ChildNum = bullets };
-	}
-
 	static string Icon(GameObject slot)
 	{
 		return slot.transform.FindChild("Texture").GetComponent<UITexture>().mainTexture.name;

@@ -47,6 +47,12 @@ public abstract class LoadoutTest : GameTest
 		return new DB_Bag { Type = type, GoodsId = id, GoodsNum = 1, ChildNum = childNum, BuyFlag = 1, FirstShowFlag = 1 };
 	}
 
+	/// <summary>A gun's spare magazines: how many, and the rounds each holds.</summary>
+	protected static DB_Bag Magazine(int gun, int spare, int bullets)
+	{
+		return new DB_Bag { Type = DB_Bag_Type.GunMagazine, GoodsId = gun, GoodsNum = spare, ChildNum = bullets };
+	}
+
 	/// <summary>The saved bag entry of this kind and id, or null.</summary>
 	protected static DB_Bag Saved(int type, int id)
 	{
