@@ -1,0 +1,171 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using LitJson;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The shop screens' prefabs, built as Unity's prefab files hold them, and the menu scene they
+/// open in; the saves the shops write, read back.
+/// </summary>
+public abstract class ShopTest : GameTest
+{
+	/// <summary>Every window field that names a widget or object gets a child of that name holding it.</summary>
+	protected static T Window<T>(string path) where T : MonoBehaviour
+	{
+		T window = Prefab(path).AddComponent<T>();
+		Wire(window);
+		return window;
+	}
+
+	static void Wire(MonoBehaviour window)
+	{
+		foreach (FieldInfo f in window.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
+		{
+			if (f.GetValue(window) != null) continue;
+			if (f.FieldType == typeof(GameObject)) f.SetValue(window, Child(window.gameObject, f.Name));
+			else if (typeof(Component).IsAssignableFrom(f.FieldType))
+			{
+				Component c = Child(window.gameObject, f.Name).AddComponent(f.FieldType);
+				f.SetValue(window, c);
+				if (c is MonoBehaviour && f.FieldType.Assembly == typeof(MainLogic).Assembly) Wire((MonoBehaviour)c);
+			}
+		}
+	}
+
+	/// <summary>A shop list row: the children the window finds by name, clicks sent on to the window.</summary>
+	protected static void ShopRow(string path)
+	{
+		GameObject row = Prefab(path);
+		row.AddComponent<UIButtonMessage>().functionName = "ChangeGun";
+		Child<UITexture>(row, "Texture");
+		Child<UILabel>(row, "Price");
+		Child<UILabel>(row, "Name");
+		Child(row, "Lock");
+		Child<UILabel>(row, "Level");
+		Child(row, "NewUnLock");
+		Child<UISprite>(row, "Icon");
+		Child(row, "Equiped");
+		Child<UILabel>(row, "WeaponLevel");
+	}
+
+	/// <summary>
+	/// A player saved with this level and money, the title, menu, player bar, message box and the
+	/// four tab windows' prefabs (gun and melee with their rows), then MenuSence's first frame.
+	/// </summary>
+	protected static UIStartMenuWindow ShopScene(int level, int gold, int diamonds)
+	{
+		PlayerPrefs.SetString("jia", JsonMapper.ToJson(new DB_Player { Level = level, Gold = gold, Diamonds = diamonds }));
+		UIStartMenuWindow title = Window<UIStartMenuWindow>("Prefab/UI/UIStartMenu");
+		Window<MenuManager>("Prefab/UI/Menu");
+		Window<UIPlayerWindow>("Prefab/UI/UIPlayerWindow");
+		Window<UIMessageBoxWindow>("Prefab/UI/UIMessageBox");
+		Window<UIGunWeaponWindow>("Prefab/UI/UIWeaponWindow");
+		ShopRow("Prefab/PrefabItem/WeaponShopItem");
+		Window<UIMeleeWeaponLogic>("Prefab/UI/UIMeleeWeapon");
+		ShopRow("Prefab/PrefabItem/MeleeShopItem");
+		// The throw and supplies shops, bag and map are other screens: only their windows here.
+		Window<UIThrowWeaponLogic>("Prefab/UI/UIThrowWeapon");
+		Window<UISuppliesLogic>("Prefab/UI/UISuppliesWindow");
+		Window<UIBagWindow>("Prefab/UI/UIBagWindow");
+		Window<UIMapWindow>("Prefab/UI/UIMapWindow");
+		MenuScene();
+		Engine.Frame();
+		return GameObject.Find("UI Root/Camera/UI/UIStartMenu").GetComponent<UIStartMenuWindow>();
+	}
+
+	protected static GameObject UI(string name)
+	{
+		return GameObject.Find("UI Root/Camera/UI/" + name);
+	}
+
+	protected static GameObject Row(MonoBehaviour shop, string id)
+	{
+		return shop.GetComponentsInChildren<UIButtonMessage>().Select(b => b.gameObject).Single(g => g.name == id);
+	}
+
+	/// <summary>The texts of the message boxes on screen now.</summary>
+	protected static List<string> Messages()
+	{
+		List<string> texts = new List<string>();
+		foreach (Transform t in GameObject.Find("UI Root/Camera/UI").transform)
+		{
+			UIMessageBoxWindow box = t.GetComponent<UIMessageBoxWindow>();
+			if (box != null) texts.Add(box.m_label.text);
+		}
+		return texts;
+	}
+
+	protected static DB_Player SavedPlayer()
+	{
+		return JsonMapper.ToObject<DB_Player>(PlayerPrefs.GetString("jia"));
+	}
+
+	protected static DB_Bag SavedBag(int type, int id)
+	{
+		return JsonMapper.ToObject<List<DB_Bag>>(PlayerPrefs.GetString("xu")).Single(b => b.Type == type && b.GoodsId == id);
+	}
+}
+
+public class ShopTabsTests : ShopTest
+{
+	static string[] Open()
+	{
+		string[] windows = { "UIWeaponWindow", "UIThrowWeapon", "UIMeleeWeapon", "UISuppliesWindow" };
+		return windows.Where(w => UI(w) != null).ToArray();
+	}
+
+	[Fact]
+	public void TheTitleOpensTheGunShopAndEachTabKeepsOneWindowOpen()
+	{
+		ShopScene(1, 0, 0).ToShop();
+		Engine.Frame();
+		Assert.Null(UI("UIStartMenu"));
+		Assert.NotNull(UI("UIPlayerWindow"));
+		Assert.Equal("shop", GameObject.Find("BackgroundMusic").audio.clip.name);
+		MenuManager menu = UI("Menu").GetComponent<MenuManager>();
+		Assert.Equal(new[] { "UIWeaponWindow" }, Open());
+		Assert.True(menu.m_GunSelectBackGround.activeSelf);
+
+		menu.ThrowShop();
+		Engine.Frame();
+		Assert.Equal(new[] { "UIThrowWeapon" }, Open());
+		Assert.True(menu.m_ThrowSelectBackGround.activeSelf);
+		Assert.False(menu.m_GunSelectBackGround.activeSelf);
+
+		menu.OpenMeleeShop();
+		Engine.Frame();
+		Assert.Equal(new[] { "UIMeleeWeapon" }, Open());
+		Assert.True(menu.m_MeleeSelectBackGround.activeSelf);
+
+		menu.SuppliseShop();
+		Engine.Frame();
+		GameObject supplies = UI("UISuppliesWindow");
+		Assert.Equal(new[] { "UISuppliesWindow" }, Open());
+		// Clicking the open tab again leaves its window as it is.
+		menu.SuppliseShop();
+		Engine.Frame();
+		Assert.Same(supplies, UI("UISuppliesWindow"));
+		Assert.False(menu.m_ThrowSelectBackGround.activeSelf || menu.m_MeleeSelectBackGround.activeSelf);
+
+		menu.OpenGunShop();
+		Engine.Frame();
+		Assert.Equal(new[] { "UIWeaponWindow" }, Open());
+
+		menu.Return();
+		Engine.Frame();
+		Assert.Null(UI("Menu"));
+		Assert.Empty(Open());
+		Assert.NotNull(UI("UIMapWindow"));
+		Assert.Equal("map", GameObject.Find("BackgroundMusic").audio.clip.name);
+
+		// The map's bag button opens a new menu only to go on to the bag.
+		UIMenuShop.Instance.ToBag();
+		Engine.Frame();
+		Assert.Null(UI("Menu"));
+		Assert.Null(UI("UIPlayerWindow"));
+		Assert.NotNull(UI("UIBagWindow"));
+	}
+}
