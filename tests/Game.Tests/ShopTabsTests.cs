@@ -162,9 +162,10 @@ public class ShopTabsTests : ShopTest
 		Assert.Equal("map", GameObject.Find("BackgroundMusic").audio.clip.name);
 
 		// The map's bag button opens a new menu only to go on to the bag.
-		UIMenuShop.Instance.ToBag();
+		UI("UIMapWindow").GetComponent<UIMapWindow>().ToBag();
 		Engine.Frame();
 		Assert.Null(UI("Menu"));
+		Assert.Null(UI("UIMapWindow"));
 		Assert.Null(UI("UIPlayerWindow"));
 		Assert.NotNull(UI("UIBagWindow"));
 	}
