@@ -1,0 +1,94 @@
+// Jobs 31 (medkit) and 32 (quick shops): the level's play window with its supplies slot and the
+// four quick-buy pop-ups, built as the level scene holds them.
+using System;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+public class PlayWindowShopTests : GameTest
+{
+	// Every widget a component names gets a child of that kind, as the prefab's inspector wiring
+	// would hold it; the game's own script types are left to the caller.
+	internal static void Wire(GameObject go, Component c)
+	{
+		foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
+		{
+			if (f.GetValue(c) as UnityEngine.Object != null) continue;
+			if (f.FieldType == typeof(GameObject)) f.SetValue(c, Child(go, f.Name));
+			else if (f.FieldType == typeof(Transform)) f.SetValue(c, Child(go, f.Name).transform);
+			else if (typeof(Component).IsAssignableFrom(f.FieldType) && f.FieldType.Assembly != typeof(MainLogic).Assembly)
+				f.SetValue(c, Child(go, f.Name).AddComponent(f.FieldType));
+		}
+	}
+
+	static T Shop<T>(GameObject window, UIPlayWindow play) where T : Component
+	{
+		T shop = Child<T>(window, typeof(T).Name);
+		Wire(shop.gameObject, shop);
+		typeof(T).GetField("mPlayWindow").SetValue(shop, play);
+		shop.gameObject.SetActive(false);
+		return shop;
+	}
+
+	// The level: menu scene's UI root and database, the gold bar, the play window with its shops,
+	// and the aim script (not woken: its own start needs the whole level) holding the weapons.
+	static UIPlayWindow Level()
+	{
+		MenuScene();
+		GameObject ui = GameObject.Find("UI Root/Camera/UI");
+		GameObject bar = Prefab("Prefab/UI/UIPlayerWindow");
+		Wire(bar, bar.AddComponent<UIPlayerWindow>());
+		UnityEngine.Object.Instantiate(bar).name = "UIPlayerWindow";
+		GameObject.Find("UIPlayerWindow").transform.SetParent(ui.transform, false);
+		foreach (string path in new[] { "Prefab/UI/UIMessageBox", "Prefab/UI/UIShowAddBlood" })
+		{
+			GameObject box = Prefab(path);
+			Wire(box, box.AddComponent<UIMessageBoxWindow>());
+			Child<UILabel>(box, "Label");
+		}
+		GameObject gun = Prefab("Prefab/Gun/pistol");   // pistol: kick rotation, reload rotation and position
+		gun.AddComponent<TweenRotation>(); gun.AddComponent<TweenRotation>(); gun.AddComponent<TweenPosition>();
+		Prefab("Prefab/Melee/bat").AddComponent<MeleeWeaponAttack>();
+
+		GameObject prefab = Prefab("Prefab/UI/UIPlayWindow");
+		UIPlayWindow play = prefab.AddComponent<UIPlayWindow>();
+		play.mGunSmallShop = Shop<UIGunSmallShop>(prefab, play);
+		play.mThrowShop = Shop<UIThrowSmallShop>(prefab, play);
+		play.mMeleeSmallShopObj = Shop<UIMeleeSmallShop>(prefab, play).gameObject;
+		play.mSuppliesShopObj = Shop<UISuppliseSmallShop>(prefab, play).gameObject;
+		Wire(prefab, play);
+
+		GameObject aim = Engine.NewPrefab("MiaoZhun");
+		MiaoZhun miao = aim.AddComponent<MiaoZhun>();
+		Wire(aim, miao);
+		GameObject window = UnityEngine.Object.Instantiate(prefab);
+		window.name = "UIPlayWindow";
+		window.transform.SetParent(ui.transform, false);
+		play = window.GetComponent<UIPlayWindow>();
+		miao.mPlayWindow = play;
+		play.mMiaoZhun = miao;
+		return play;
+	}
+
+	[Fact]
+	public void AMedkitHealsByItsBloodNumUpToFullAndTheUseIsSaved()
+	{
+		PlayerPrefs.SetInt("FirstSupplies", 2);   // Medkit, BloodNum 80
+		UIPlayWindow play = Level();
+		UIBagData.AddPropById(UIBagData.GetPropById(2).GoodsId, 2);
+		Engine.Frame();
+		Assert.Equal("2", play.mSuppliesOneNumLabel.text);
+		play.SupplieOneClick();   // at full health: nothing used
+		Assert.Equal("2", play.mSuppliesOneNumLabel.text);
+
+		play.DelBlood(90);
+		Assert.Equal("10/100", play.mPlayerBloodLabel.text);
+		play.SupplieOneClick();
+		Assert.Equal("90/100", play.mPlayerBloodLabel.text);
+		play.SupplieOneClick();   // 90 + 80 stops at the full 100
+		Assert.Equal("100/100", play.mPlayerBloodLabel.text);
+		Assert.Equal("0", play.mSuppliesOneNumLabel.text);
+		UIBagData.Clear();   // read back from the save
+		Assert.Equal(0, UIBagData.GetPropById(2).ChildNum);
+	}
+}
