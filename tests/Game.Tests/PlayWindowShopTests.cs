@@ -46,8 +46,10 @@ public class PlayWindowShopTests : GameTest
 			Wire(box, box.AddComponent<UIMessageBoxWindow>());
 			Child<UILabel>(box, "Label");
 		}
-		GameObject gun = Prefab("Prefab/Gun/pistol");   // pistol: kick rotation, reload rotation and position
+		GameObject gun = Prefab("Prefab/Gun/pistol");   // MainType 2: kick rotation, reload rotation and position
 		gun.AddComponent<TweenRotation>(); gun.AddComponent<TweenRotation>(); gun.AddComponent<TweenPosition>();
+		gun = Prefab("Prefab/Gun/doublebarrel");        // MainType 3: kick position, reload rotation and position
+		gun.AddComponent<TweenPosition>(); gun.AddComponent<TweenRotation>(); gun.AddComponent<TweenPosition>();
 		Prefab("Prefab/Melee/bat").AddComponent<MeleeWeaponAttack>();
 
 		GameObject prefab = Prefab("Prefab/UI/UIPlayWindow");
@@ -90,5 +92,71 @@ public class PlayWindowShopTests : GameTest
 		Assert.Equal("0", play.mSuppliesOneNumLabel.text);
 		UIBagData.Clear();   // read back from the save
 		Assert.Equal(0, UIBagData.GetPropById(2).ChildNum);
+	}
+
+	static string LastMessage()
+	{
+		UIMessageBoxWindow[] boxes = GameObject.Find("UI Root/Camera/UI").GetComponentsInChildren<UIMessageBoxWindow>();
+		return boxes[boxes.Length - 1].m_label.text;
+	}
+
+	[Fact]
+	public void EachQuickShopStopsTimeWhileOpenAndBuysForItsCurrency()
+	{
+		PlayerPrefs.SetInt("FirstGun", 7);       // Double Barrel: magazines for 2 diamonds
+		PlayerPrefs.SetInt("FirstThrow", 2);     // Throwing Knife: 20 gold
+		PlayerPrefs.SetInt("FirstMelee", 2);     // Machete: durability 50, repair 5 gold a point
+		PlayerPrefs.SetInt("FirstSupplies", 1);  // Bandage: 50 gold
+		UIPlayWindow play = Level();
+		UIBagData.AddGun(7);
+		UIBagData.AddMeleeWeapon(2);
+		UIBagData.SetMeleeWeaponById(2, 1, 46);
+		UIBagData.GetPropById(1);
+		Engine.Frame();
+
+		play.BuyMagazine();
+		UIGunSmallShop gunShop = play.mGunSmallShop;
+		Assert.Equal(0f, Time.timeScale);
+		Assert.Equal("deamond", gunShop.m_PriceIcon.spriteName);
+		string before = gunShop.mMagazineNumLabel.text;
+		gunShop.BuyOne();   // no diamonds yet
+		Assert.Equal("Diamonds is not enough", LastMessage());
+		UIPlayerData.AddDiamonds(5);
+		UIPlayerData.AddGold(200);
+		gunShop.BuyOne();
+		Assert.Equal((int.Parse(before) + 1).ToString(), gunShop.mMagazineNumLabel.text);
+		Assert.Equal(3, UIPlayerData.GetDiamonds());
+		gunShop.CloseShop();
+		Assert.Equal(1f, Time.timeScale);
+		Assert.False(gunShop.gameObject.activeSelf);
+
+		play.OpenThrowShop();
+		Assert.Equal(0f, Time.timeScale);
+		play.mThrowShop.BuyOne();
+		Assert.Equal("1", play.mThrowShop.mCurrentThrowNumLabel.text);
+		Assert.Equal("1", play.mThrowNumLabel.text);
+		play.mThrowShop.CloseShop();
+
+		play.OpenMeleeSmallShop();
+		UIMeleeSmallShop meleeShop = play.mMeleeSmallShopObj.GetComponent<UIMeleeSmallShop>();
+		Assert.Equal("20", meleeShop.mNeedMoneyLabel.text);   // 4 points missing at 5 gold
+		meleeShop.BuyOne();   // repairs in full and closes by itself
+		Assert.Equal(1f, Time.timeScale);
+		Assert.Equal("50/[FFFF00]50", play.m_throwLabel.text);
+		Assert.Equal(200 - 20 - 20, UIPlayerData.GetGold());
+
+		play.SupplieBuyOne();
+		UISuppliseSmallShop supplies = play.mSuppliesShopObj.GetComponent<UISuppliseSmallShop>();
+		Assert.Equal(0f, Time.timeScale);
+		supplies.BuyOne();   // level 1 carries at most one
+		supplies.BuyOne();
+		Assert.Equal("Can not buy more!\nYour level is not enough.", LastMessage());
+		Assert.Equal("1", play.mSuppliesOneNumLabel.text);
+		Assert.Equal(110, UIPlayerData.GetGold());
+		supplies.CloseShop();
+		Assert.Equal(1f, Time.timeScale);
+		UIBagData.Clear();   // the buys are in the save
+		Assert.Equal(1, UIBagData.GetPropById(1).ChildNum);
+		Assert.Equal(50, UIBagData.GetMeleeWeaponById(2).ChildNum);
 	}
 }
