@@ -1,0 +1,163 @@
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// The level scene ZombiePlay as its scene file holds it, for the level jobs' tests.
+public static class LevelScene
+{
+	static GameObject Asset(string path)
+	{
+		GameObject go = Engine.NewPrefab(path.Substring(path.LastIndexOf('/') + 1));
+		Engine.AddAsset(path, go);
+		return go;
+	}
+
+	static GameObject Child(GameObject parent, string name, float x = 0, float z = 0)
+	{
+		GameObject go = Engine.NewPrefab(name);
+		go.transform.SetParent(parent.transform, false);
+		go.transform.localPosition = new Vector3(x, 0, z);
+		return go;
+	}
+
+	static T Child<T>(GameObject parent, string name) where T : Component
+	{
+		return Child(parent, name).AddComponent<T>();
+	}
+
+	/// <summary>A road scene variant: RoadManager with its anchors, spawn points, roads and ends.</summary>
+	public static GameObject Road(string name)
+	{
+		GameObject road = Engine.NewPrefab(name);
+		RoadManager rm = road.AddComponent<RoadManager>();
+		rm.m_HouseArray = new[] { Child(road, "HouseA").transform, Child(road, "HouseB").transform };
+		rm.m_FenceArray = new[] { Child(road, "Fence1").transform, Child(road, "Fence2").transform };
+		rm.m_FenceArray2 = new Transform[0];
+		rm.m_SignboardArray = new[] { Child(road, "Sign").transform };
+		rm.m_PropsArray = new[] { Child(road, "Prop").transform };
+		rm.m_limitId = new List<int>();
+		rm.m_leftSecondRoad = Child(road, "SecondRoadL", -5, 20);
+		rm.m_RightSecondRoad = Child(road, "SecondRoadR", 5, 20);
+		rm.m_EndPos = Child(road, "EndPos", 0, 5);
+		rm.m_BossBirth = Child(road, "BossBirth", 0, 60);
+		GameObject points = Child(road, "bron_points");
+		Child(points, "bron1", -10, 50);
+		Child(points, "bron2", 10, 50);
+		GameObject path = Child(road, "RoadPath");
+		Child(Child(path, "Left"), "P1", -5, 20);
+		Child(Child(path, "Right"), "P1", 5, 20);
+		return road;
+	}
+
+	/// <summary>The zombie prefabs the NPC table names, for NPC 1 (Saunterer).</summary>
+	public static void Zombies()
+	{
+		GameObject z = Asset("Prefab/Zombie/Saunterer");
+		Saunterer s = z.AddComponent<Saunterer>();
+		z.AddComponent<CapsuleCollider>();
+		z.AddComponent<Rigidbody>();
+		z.AddComponent<Animator>();
+		Child(z, "arm_l"); Child(z, "arm_r"); Child(z, "arm_dead"); Child(z, "head");
+		s.mBloodTranPos = Child(z, "BloodPos").transform;
+		s.m_BloodEffect = Child(z, "BloodEffect");
+		s.m_NeedHide = new GameObject[0];
+		Asset("Prefab/Effect/NguiBlood").AddComponent<UISprite>();
+	}
+
+	/// <summary>The level HUD, UIPlayWindow, with the widgets its fields name, and its MiaoZhun.</summary>
+	public static UIPlayWindow Hud(GameObject ui, GameObject camera)
+	{
+		GameObject go = Engine.NewPrefab("UIPlayWindow");
+		UIPlayWindow w = go.AddComponent<UIPlayWindow>();
+		foreach (var f in typeof(UIPlayWindow).GetFields().Where(f => f.FieldType == typeof(GameObject)))
+			f.SetValue(w, Child(go, f.Name));
+		foreach (var f in typeof(UIPlayWindow).GetFields().Where(f => typeof(Component).IsAssignableFrom(f.FieldType) && f.FieldType != typeof(MiaoZhun) && f.FieldType != typeof(UIGunSmallShop)))
+			f.SetValue(w, Child(go, f.Name).AddComponent(f.FieldType));
+		GameObject aim = Child(go, "MiaoZhun");
+		MiaoZhun m = aim.AddComponent<MiaoZhun>();
+		m.MiaoLelf = Child<UISprite>(aim, "L").gameObject; m.MiaoRight = Child<UISprite>(aim, "R").gameObject;
+		m.MiaoTop = Child<UISprite>(aim, "T").gameObject; m.MiaoButton = Child<UISprite>(aim, "B").gameObject;
+		m.mGunParent = Child(aim, "Gun"); m.mThrowParent = Child(aim, "Throw"); m.mMeleeParent = Child(aim, "Melee");
+		m.m_TargetCamera = camera.transform;
+		m.mPlayWindow = w;
+		w.mMiaoZhun = m;
+		// Gun 1's model: effect points and its fire and reload tweens.
+		GameObject gun = Asset("Prefab/Gun/pistol");
+		Child(gun, "EffectPoint"); Child(gun, "BulletPoint");
+		gun.AddComponent<TweenPosition>(); gun.AddComponent<TweenPosition>();
+		gun.AddComponent<TweenRotation>(); gun.AddComponent<TweenRotation>();
+		GameObject hud = (GameObject)Object.Instantiate(go);
+		hud.name = "UIPlayWindow";
+		hud.transform.SetParent(ui.transform, false);
+		return hud.GetComponent<UIPlayWindow>();
+	}
+
+	/// <summary>ZombiePlay: camera, Touch, Npc, Player, the HUD and NewEnemy on two road variants.</summary>
+	public static NewEnemy Build()
+	{
+		GameObject root = new GameObject("UI Root");
+		GameObject cam = new GameObject("Camera");
+		cam.transform.SetParent(root.transform, false);
+		GameObject ui = new GameObject("UI");
+		ui.transform.SetParent(cam.transform, false);
+		GameObject main = new GameObject("Main Camera");
+		main.tag = "MainCamera";
+		main.AddComponent<Camera>();
+		CameraMove move = new GameObject("Touch").AddComponent<CameraMove>();
+		move.m_Target = main.transform;
+		move.m_Icon = new GameObject("Icon").transform;
+		new GameObject("Npc");
+		new GameObject("Player").AddComponent<Player>();
+		Hud(ui, main);
+
+		GameObject e = Engine.NewPrefab("NewEnemy");
+		NewEnemy enemy = e.AddComponent<NewEnemy>();
+		enemy.m_sences = new List<GameObject> { Road("Road1"), Road("Road2") };
+		enemy.m_Lights = new List<GameObject> { Engine.NewPrefab("Sun"), Engine.NewPrefab("Dusk") };
+		enemy.m_WaveSlider = Child<UISlider>(e, "WaveSlider");
+		enemy.m_WaveLabel = Child<UILabel>(e, "WaveLabel");
+		enemy.m_ZombieInfo = Child<UILabel>(e, "ZombieInfo");
+		enemy.m_ZombieTwAlpha = Child<TweenAlpha>(e, "InfoAlpha");
+		enemy.m_ZombieTwScale = Child<TweenScale>(e, "InfoScale");
+		return ((GameObject)Object.Instantiate(e)).GetComponent<NewEnemy>();
+	}
+}
+
+public class LevelTests : GameTest
+{
+	static int Active(string name) { return GameObject.Find("Npc").transform.Cast<Transform>().Count(t => t.gameObject.activeSelf); }
+
+	[Fact]
+	public void TheLevelDressesARoadAndSendsDayOnesWavesFromTheNpcTable()
+	{
+		Database();
+		LevelScene.Zombies();
+		DayData.SetCurrentDay(1);
+		NewEnemy enemy = LevelScene.Build();
+		Engine.Frame();
+		// One of the two road variants, its camera limits set by its number (Set(1) 115, Set(2) 80).
+		GameObject road = GameObject.Find("Road1(Clone)") ?? GameObject.Find("Road2(Clone)");
+		Assert.Equal(road.name == "Road1(Clone)" ? 115f : 80f, GameObject.Find("Touch").GetComponent<CameraMove>().m_MaxX);
+		// TimeDay 0: the night sky, and the next round gets a light.
+		Assert.NotNull(GameObject.Find("Night 01A(Clone)"));
+		Assert.Equal(1, PlayerPrefs.GetInt("TimeDay"));
+		// Every anchor got its dressing and was hidden; one fence of the group shows.
+		Assert.False(road.transform.FindChild("HouseA").gameObject.activeSelf);
+		Assert.False(road.transform.FindChild("Prop").gameObject.activeSelf);
+		// Two houses, a signboard and a prop were placed beside their 12 own children.
+		Assert.Equal(16, road.transform.childCount);
+		Assert.Equal(1, road.transform.Cast<Transform>().Count(t => t.name.StartsWith("Fence") && t.gameObject.activeSelf));
+
+		// Day 1: two waves of ten Saunterers (NPC 1).
+		Assert.Equal(20, DayData.GetTotalDayEnemyNum());
+		Assert.Equal("WAVE 1", enemy.m_WaveLabel.text);
+		Engine.RunFor(1.1f);
+		Assert.Equal("THEY ARE COMING!", enemy.m_ZombieInfo.text);
+		Engine.RunFor(2.1f);
+		Transform npc = GameObject.Find("Npc").transform;
+		Assert.Equal(10, npc.childCount);
+		Assert.All(npc.Cast<Transform>(), t => Assert.Equal("1", t.name));
+		Assert.NotNull(npc.GetChild(0).GetComponent<Saunterer>());
+	}
+}
