@@ -63,6 +63,12 @@ public static class LevelScene
 		s.m_BloodEffect = Child(z, "BloodEffect");
 		s.m_NeedHide = new GameObject[0];
 		Asset("Prefab/Effect/NguiBlood").AddComponent<UISprite>();
+		Asset("Prefab/UI/UIShowBox_Killed").AddComponent<UIShowBox>();
+		Asset("Prefab/UI/UIShowBox_Excellent").AddComponent<UIShowBox>();
+		GameObject box = Asset("Prefab/UI/UIMessageBox");
+		UIMessageBoxWindow mb = box.AddComponent<UIMessageBoxWindow>();
+		foreach (var f in typeof(UIMessageBoxWindow).GetFields().Where(f => typeof(Component).IsAssignableFrom(f.FieldType)))
+			f.SetValue(mb, Child(box, f.Name).AddComponent(f.FieldType));
 	}
 
 	/// <summary>The level HUD, UIPlayWindow, with the widgets its fields name, and its MiaoZhun.</summary>
@@ -110,6 +116,12 @@ public static class LevelScene
 		new GameObject("Npc");
 		new GameObject("Player").AddComponent<Player>();
 		Hud(ui, main);
+		GameObject bar = new GameObject("UIPlayerWindow");
+		bar.transform.SetParent(ui.transform, false);
+		UIPlayerWindow player = bar.AddComponent<UIPlayerWindow>();
+		player.mGoldLabel = bar.AddComponent<UILabel>();
+		player.mDiamondsLabel = new GameObject("Diamonds").AddComponent<UILabel>();
+		player.mLevelLabel = new GameObject("Level").AddComponent<UILabel>();
 
 		GameObject e = Engine.NewPrefab("NewEnemy");
 		NewEnemy enemy = e.AddComponent<NewEnemy>();
