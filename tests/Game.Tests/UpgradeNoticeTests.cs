@@ -1,0 +1,86 @@
+using UnityEngine;
+using Xunit;
+
+public class UpgradeNoticeTests : GameTest
+{
+	static void UIScene()
+	{
+		Database();
+		GameObject ui = new GameObject("UI");
+		GameObject camera = new GameObject("Camera");
+		camera.transform.parent = new GameObject("UI Root").transform;
+		ui.transform.parent = camera.transform;
+
+		GameObject box = Prefab("Prefab/UI/UIMessageBox");
+		UIMessageBoxWindow window = box.AddComponent<UIMessageBoxWindow>();
+		window.m_label = Child<UILabel>(box, "Label");
+		window.mTwPos = window.m_label.gameObject.AddComponent<TweenPosition>();
+		window.mAlpha = box.AddComponent<TweenAlpha>();
+		window.m_TwScale = box.AddComponent<TweenScale>();
+	}
+
+	// The node list as its prefab would hold it, with the day item it fills 25 of.
+	static UINodeWindow NodeWindow()
+	{
+		GameObject item = Prefab("Prefab/UI/Item");
+		UINodeItem node = item.AddComponent<UINodeItem>();
+		node.mIndex = Child<UILabel>(item, "Index");
+		node.mLock = Child(item, "Lock");
+		node.mBoss = Child(item, "Boss");
+		node.mBJStar1 = Child(item, "BJStar1");
+		node.mBJStar2 = Child(item, "BJStar2");
+		node.mBJStar3 = Child(item, "BJStar3");
+		node.mStar1 = Child(item, "Star1");
+		node.mStar2 = Child(item, "Star2");
+		node.mStar3 = Child(item, "Star3");
+
+		GameObject list = Prefab("Prefab/UI/UINodeWindow");
+		UINodeWindow window = list.AddComponent<UINodeWindow>();
+		window.mTopIcon = Child<UISprite>(list, "TopIcon");
+		window.mGrid = Child<UIGrid>(list, "Grid");
+		window.mParent = window.mGrid.gameObject;
+		GameObject loading = Prefab("Prefab/UI/UILoadingWindow");
+		UILoadingWindow load = loading.AddComponent<UILoadingWindow>();
+		load.slider = Child<UISlider>(loading, "Slider");
+		load.m_label = Child<UILabel>(loading, "Label");
+		return AssetManager.Instantiate("Prefab/UI/UINodeWindow", GameObject.Find("UI Root/Camera/UI")).GetComponent<UINodeWindow>();
+	}
+
+	[Fact]
+	public void UpgradeResultsShowTheirMessageForTwoSeconds()
+	{
+		UIScene();
+		UIShowText.Instance.ShowSuccess();
+		Assert.Equal("Upgrade succeeded", UIMessageBox.Instance.ui.m_label.text);
+		UIShowText.Instance.ShowFail();
+		Assert.Equal("Upgrade failed", UIMessageBox.Instance.ui.m_label.text);
+		Assert.Equal(2, GameObject.Find("UI Root/Camera/UI").transform.childCount);
+		Engine.RunFor(2.1f);
+		Assert.Equal(0, GameObject.Find("UI Root/Camera/UI").transform.childCount);
+	}
+
+	[Fact]
+	public void ALockedDayKeepsTheNodeListOpenAnUnlockedOneClosesItAndLoadsTheDay()
+	{
+		UIScene();
+		UINodeWindow window = NodeWindow();
+		Engine.Frame();
+		Assert.Equal("stage1", window.mTopIcon.spriteName);
+		Assert.Equal(25, window.mParent.transform.childCount);
+
+		// Only day 1 is open on a new game.
+		UINodeItem day2 = window.mParent.transform.FindChild("2").GetComponent<UINodeItem>();
+		Assert.True(day2.mLock.activeSelf);
+		day2.StartGame();
+		Engine.Frame();
+		Assert.NotNull(GameObject.Find("UI Root/Camera/UI/UINodeWindow"));
+
+		window.mParent.transform.FindChild("1").GetComponent<UINodeItem>().StartGame();
+		Engine.Frame();
+		Assert.Null(GameObject.Find("UI Root/Camera/UI/UINodeWindow"));
+		Assert.Equal(1, DayData.GetCurrentDay());
+		Assert.NotNull(GameObject.Find("UI Root/Camera/UI/UILoadingWindow"));
+		// With no list open, closing it again does nothing.
+		UINode.Instance.Closed();
+	}
+}
