@@ -65,6 +65,8 @@ namespace UnityEngine
 			Input.Clear();
 			PlayerPrefs.DeleteAll();
 			RenderSettings.Reset();
+			Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+			Application.platform = RuntimePlatform.LinuxPlayer;
 			AndroidJavaObject.calls.Clear();
 		}
 

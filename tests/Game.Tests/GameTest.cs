@@ -4,6 +4,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -28,14 +29,15 @@ public abstract class GameTest : IDisposable
 		Time.timeScale = 1f;
 	}
 
-	// Static fields back to the values they had before any test ran; collections emptied.
+	// Static fields of the game and of the plug-in stand-ins back to the values they had before
+	// any test ran; collections emptied. The engine's own state is Engine.Reset's.
 	protected static void RestoreStatics()
 	{
 		bool first = pristine == null;
 		if (first) pristine = new Dictionary<FieldInfo, object>();
-		foreach (Type t in typeof(MainLogic).Assembly.GetTypes())
+		foreach (Type t in typeof(MainLogic).Assembly.GetTypes().Concat(typeof(AIPath).Assembly.GetTypes()))
 		{
-			if (t.IsGenericTypeDefinition) continue;
+			if (t.IsGenericTypeDefinition || t.Namespace == "UnityEngine") continue;
 			foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 			{
 				if (f.IsLiteral || f.IsInitOnly) continue;
