@@ -27,13 +27,13 @@ public class FailWinTests : GameTest
 		w.m_ShowUnlockButtom = Child(win, "UnlockButton");
 	}
 
-	static NewEnemy DayOne()
+	static NewEnemy Day(int day)
 	{
 		Database();
 		LevelScene.Zombies();
 		Windows();
 		Engine.RegisterScene("ZombiePlay", () => new GameObject("Level"));
-		DayData.SetCurrentDay(1);
+		DayData.SetCurrentDay(day);
 		NewEnemy enemy = LevelScene.Build();
 		Engine.Frame();
 		return enemy;
@@ -42,7 +42,7 @@ public class FailWinTests : GameTest
 	[Fact]
 	public void HitsTakeTheBloodAndTheLastOneOpensTheFailWindowWithItsPay()
 	{
-		DayOne();
+		Day(1);
 		Player player = GameObject.Find("Player").GetComponent<Player>();
 		UIPlayWindow hud = UIPlay.Instance.ui;
 		// Level 1 has 100 blood.
@@ -67,39 +67,49 @@ public class FailWinTests : GameTest
 		Assert.Equal("ZombiePlay", Application.loadedLevelName);
 	}
 
-	static void KillWave()
+	// Shoots every zombie on the road, burst after burst, until the day's count reaches kills.
+	static void KillUntil(int kills)
 	{
-		foreach (ZombieBase z in GameObject.Find("Npc").transform.Cast<Transform>().Select(t => t.GetComponent<ZombieBase>()).Where(z => z.gameObject.activeInHierarchy && !z.IsDeath()))
-			z.BoomBeAttack(10000, z.transform.position, AttackType.Gun);
+		for (int i = 0; i < 30 && DayData.GetCurrentDayEnemyNum() < kills; i++)
+		{
+			Engine.RunFor(2f);
+			foreach (ZombieBase z in GameObject.Find("Npc").GetComponentsInChildren<ZombieBase>().Where(z => !z.IsDeath()))
+				z.BoomBeAttack(10000, z.transform.position, AttackType.Gun);
+		}
 	}
 
-	[Fact(Skip = "unfinished: ShowText_Excellent (arm loss) still needs its message prefab")]
+	[Fact]
 	public void KillingEveryZombiePaysAndTheLastKillOpensTheWinWindow()
 	{
-		NewEnemy enemy = DayOne();
-		Engine.RunFor(8f);
-		KillWave();
-		// Wave 1 of two: 10 of 20 killed fills half the bar; each Saunterer pays 10 gold, 5 exp.
-		Assert.Equal(10, DayData.GetCurrentDayEnemyNum());
+		// Day 2: two waves of ten Saunterers, gold and exp additions 0.1.
+		NewEnemy enemy = Day(2);
+		KillUntil(10);
+		// Half the bar; each Saunterer pays (int)(10 * 1.1) gold and (int)(5 * 1.1) exp.
 		Assert.Equal(0.5f, enemy.m_WaveSlider.value, 3);
-		Assert.Equal(100, UIPlayerData.GetGold());
-		Engine.RunFor(8f);
-		Assert.Equal("WAVE 2", enemy.m_WaveLabel.text);
+		Assert.Equal(110, UIPlayerData.GetGold());
+		Assert.Equal(50, UIPlayerData.GetExp());
 		Assert.Null(GameObject.Find("UI Root/Camera/UI/UIWinWindow(Clone)"));
-		KillWave();
+		KillUntil(20);
+		Assert.Equal("WAVE 2", enemy.m_WaveLabel.text);
 		Assert.True(DayData.KillAll());
-		// The death clip's end event opens the win window.
-		foreach (Saunterer s in GameObject.Find("Npc").transform.Cast<Transform>().Select(t => t.GetComponent<Saunterer>())) s.DeathEnd();
+		// The last one's death clip ends: the win window, with day 2's DayGoods at full blood.
+		foreach (Saunterer s in GameObject.Find("Npc").GetComponentsInChildren<Saunterer>()) s.DeathEnd();
 		UIWinWindow win = UIWin.Instance.Ui;
 		Assert.Equal(0f, Time.timeScale);
-		// Full blood: three stars and day 1's whole DayGoods pay (100 gold, 30 exp, 1 diamond).
 		Assert.True(win.mStar3.activeSelf);
-		Assert.Equal("100", win.mMoneyLabel.text);
+		Assert.Equal("120", win.mMoneyLabel.text);
+		Assert.Equal("40", win.mExpLabel.text);
 		Assert.Equal("1", win.mDiamondNumLabel.text);
-		Assert.Equal(300, UIPlayerData.GetGold());
+		Assert.Equal(340, UIPlayerData.GetGold());
 		Assert.Equal(1, UIPlayerData.GetDiamonds());
-		Assert.Equal(0, DayData.GetDayInfo(2).Lock);
-		Assert.Contains("{\"Day\":2,\"StarNum\":0,\"Lock\":0", PlayerPrefs.GetString("Day"));
-		Assert.Contains("{\"Day\":1,\"StarNum\":3,\"Lock\":0,\"HaveGetDiamond\":1}", PlayerPrefs.GetString("Day"));
+		Assert.Equal(0, DayData.GetDayInfo(3).Lock);
+		Assert.Contains("{\"Day\":2,\"StarNum\":3,\"Lock\":1,\"HaveGetDiamond\":1}", PlayerPrefs.GetString("Day"));
+		Assert.Contains("{\"Day\":3,\"StarNum\":0,\"Lock\":0", PlayerPrefs.GetString("Day"));
+		Assert.Contains("\"Gold\":340", PlayerPrefs.GetString("jia"));
+		// Winning the day again pays its gold but no diamond past the day's cap of 1.
+		win.Show();
+		Assert.Equal("0", win.mDiamondNumLabel.text);
+		Assert.Equal(1, UIPlayerData.GetDiamonds());
+		Assert.Equal(460, UIPlayerData.GetGold());
 	}
 }

@@ -64,7 +64,9 @@ public static class LevelScene
 		s.m_NeedHide = new GameObject[0];
 		Asset("Prefab/Effect/NguiBlood").AddComponent<UISprite>();
 		Asset("Prefab/UI/UIShowBox_Killed").AddComponent<UIShowBox>();
-		Asset("Prefab/UI/UIShowBox_Excellent").AddComponent<UIShowBox>();
+		GameObject excellent = Asset("Prefab/UI/UIShowBox_Excellent");
+		excellent.AddComponent<UIShowBox>();
+		Child<UILabel>(excellent, "Label");
 		GameObject box = Asset("Prefab/UI/UIMessageBox");
 		UIMessageBoxWindow mb = box.AddComponent<UIMessageBoxWindow>();
 		foreach (var f in typeof(UIMessageBoxWindow).GetFields().Where(f => typeof(Component).IsAssignableFrom(f.FieldType)))
