@@ -67,29 +67,18 @@ public class FailWinTests : GameTest
 		Assert.Equal("ZombiePlay", Application.loadedLevelName);
 	}
 
-	// Shoots every zombie on the road, burst after burst, until the day's count reaches kills.
-	static void KillUntil(int kills)
-	{
-		for (int i = 0; i < 30 && DayData.GetCurrentDayEnemyNum() < kills; i++)
-		{
-			Engine.RunFor(2f);
-			foreach (ZombieBase z in GameObject.Find("Npc").GetComponentsInChildren<ZombieBase>().Where(z => !z.IsDeath()))
-				z.BoomBeAttack(10000, z.transform.position, AttackType.Gun);
-		}
-	}
-
 	[Fact]
 	public void KillingEveryZombiePaysAndTheLastKillOpensTheWinWindow()
 	{
 		// Day 2: two waves of ten Saunterers, gold and exp additions 0.1.
 		NewEnemy enemy = Day(2);
-		KillUntil(10);
+		LevelScene.ShootUntil(() => DayData.GetCurrentDayEnemyNum() == 10);
 		// Half the bar; each Saunterer pays (int)(10 * 1.1) gold and (int)(5 * 1.1) exp.
 		Assert.Equal(0.5f, enemy.m_WaveSlider.value, 3);
 		Assert.Equal(110, UIPlayerData.GetGold());
 		Assert.Equal(50, UIPlayerData.GetExp());
 		Assert.Null(GameObject.Find("UI Root/Camera/UI/UIWinWindow(Clone)"));
-		KillUntil(20);
+		LevelScene.ShootUntil(() => DayData.GetCurrentDayEnemyNum() == 20);
 		Assert.Equal("WAVE 2", enemy.m_WaveLabel.text);
 		Assert.True(DayData.KillAll());
 		// The last one's death clip ends: the win window, with day 2's DayGoods at full blood.

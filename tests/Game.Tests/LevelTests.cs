@@ -101,6 +101,18 @@ public static class LevelScene
 		return hud.GetComponent<UIPlayWindow>();
 	}
 
+	/// <summary>Every 2 s, till done: shoots every zombie shown on the road, as the player would.</summary>
+	public static void ShootUntil(System.Func<bool> done)
+	{
+		for (int i = 0; i < 40 && !done(); i++)
+		{
+			Engine.RunFor(2f);
+			if (done()) break;
+			foreach (ZombieBase z in GameObject.Find("Npc").GetComponentsInChildren<ZombieBase>().Where(z => !z.IsDeath()))
+				z.BoomBeAttack(10000, z.transform.position, AttackType.Gun);
+		}
+	}
+
 	/// <summary>ZombiePlay: camera, Touch, Npc, Player, the HUD and NewEnemy on two road variants.</summary>
 	public static NewEnemy Build()
 	{
@@ -173,5 +185,56 @@ public class LevelTests : GameTest
 		Assert.Equal(10, npc.childCount);
 		Assert.All(npc.Cast<Transform>(), t => Assert.Equal("1", t.name));
 		Assert.NotNull(npc.GetChild(0).GetComponent<Saunterer>());
+	}
+
+	[Fact]
+	public void OnABossDayTheBossComesLastFromItsPointStraightAtTheEnd()
+	{
+		Database();
+		LevelScene.Zombies();
+		// The game's test switch: every row comes as a Saunterer (NPC 1), the boss row too.
+		PlayerPrefs.SetInt("ZombieType", 1);
+		Random.seed = 6;
+		DayData.SetCurrentDay(6);
+		NewEnemy enemy = LevelScene.Build();
+		Engine.Frame();
+		// Day 6: three waves, the boss row in the last.
+		LevelScene.ShootUntil(() => enemy.m_WaveLabel.text == "WAVE 3");
+		Assert.Equal("WAVE 3", enemy.m_WaveLabel.text);
+		RoadManager road = Object.FindObjectOfType<RoadManager>();
+		Transform boss = GameObject.Find("Npc").transform.Cast<Transform>().Last();
+		// Its own target: straight ahead of the end point, not on the fan the others spread over.
+		Vector3 end = road.m_EndPos.transform.position + road.m_EndPos.transform.forward * 2;
+		Assert.Equal(0f, Vector3.Distance(end, boss.GetComponent<ZombieBase>().target.position), 3);
+	}
+
+	[Fact]
+	public void TheDaySpawnTableGrowsByTierAndAddsTheBossOnBossDays()
+	{
+		EnemyBorthRule rule = EnemyBorthRule.Instance;
+		// Day 1, tier 1: two waves of two five-Saunterer rows, no additions yet.
+		List<DB_DayRefresh> day1 = rule.GetDayEnemyList(1);
+		Assert.Equal(new[] { 2, 2, 1, 1 }, day1.Select(r => r.WaveNum));
+		Assert.All(day1, r => { Assert.Equal(1, r.EnemyId); Assert.Equal(5, r.RefreshCount); Assert.Equal(1, r.Day); Assert.Equal(0f, r.GoldAddition); });
+		// Day 11, tier 4: four waves of four kinds, 16 rows; +1.0 gold, exp, health, +0.05 attack.
+		List<DB_DayRefresh> day11 = rule.GetDayEnemyList(11);
+		Assert.Equal(16, day11.Count);
+		Assert.Equal(new[] { 1, 2, 3, 4 }, day11.Select(r => r.WaveNum).Distinct().OrderBy(w => w));
+		Assert.DoesNotContain(day11, r => r.EnemyId == 9);
+		Assert.Equal(1.0f, day11[0].ExpAddition, 3);
+		Assert.Equal(0.05f, day11[0].AttackAddition, 3);
+		// Boss days 12 and 100 (day 100 by name): six rows kept at random, the last wave 1 row
+		// always among them, and the boss last, alone, in the day's final wave.
+		foreach (var (day, waves) in new[] { (12, 4), (100, 3) })
+		{
+			List<DB_DayRefresh> list = rule.GetDayEnemyList(day);
+			Assert.Equal(7, list.Count);
+			Assert.Equal(1, list[5].WaveNum);
+			Assert.Equal(new[] { 9 }, list.Where(r => r.EnemyId == 9).Select(r => r.EnemyId));
+			Assert.Equal(9, list[6].EnemyId);
+			Assert.Equal(waves, list[6].WaveNum);
+			Assert.Equal(1, list[6].RefreshCount);
+			Assert.Equal((day - 1) * 0.1f, list[6].HealthAddition, 3);
+		}
 	}
 }
