@@ -152,7 +152,6 @@ public static class LevelScene
 
 public class LevelTests : GameTest
 {
-	static int Active(string name) { return GameObject.Find("Npc").transform.Cast<Transform>().Count(t => t.gameObject.activeSelf); }
 
 	[Fact]
 	public void TheLevelDressesARoadAndSendsDayOnesWavesFromTheNpcTable()
