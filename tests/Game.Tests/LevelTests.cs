@@ -152,7 +152,6 @@ public static class LevelScene
 
 public class LevelTests : GameTest
 {
-
 	[Fact]
 	public void TheLevelDressesARoadAndSendsDayOnesWavesFromTheNpcTable()
 	{
