@@ -32,7 +32,7 @@ public class PlayWindowShopTests : GameTest
 
 	// The level: menu scene's UI root and database, the gold bar, the play window with its shops,
 	// and the aim script (not woken: its own start needs the whole level) holding the weapons.
-	static UIPlayWindow Level()
+	internal static UIPlayWindow Level()
 	{
 		MenuScene();
 		GameObject ui = GameObject.Find("UI Root/Camera/UI");
