@@ -1,0 +1,267 @@
+// Jobs 25-29 (zombies, shooting, throwing, melee, enemy axes) on the level as ZombiePlay holds it:
+// the play window, the aim (MiaoZhun) with its weapon parents, the player, the camera; zombies and
+// weapons built as their prefabs hold them. The physics sends no trigger, collision or animation
+// event here: the tests call OnTriggerEnter / OnCollisionEnter / the clip's event method themselves.
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+public abstract class LevelTest : GameTest
+{
+	protected UIPlayWindow window;
+	protected MiaoZhun aim;
+	protected Player player;
+	protected NewEnemy spawner;
+
+	// Layers the game's rays use: 0/9/10/11 are shot at, 15 is the weapon in hand.
+	protected const int BodyLayer = 9, HeadLayer = 10;
+
+	/// <summary>
+	/// ZombiePlay: the camera at eye height looking down +z, "Touch" (CameraMove), "Player",
+	/// "ThrowStartPosition/Cube", "MiaoDian/Gun", the UI root with UIPlayWindow and the aim, and the
+	/// weapon, effect and text prefabs they load. Frames are run until the gun is raised.
+	/// </summary>
+	protected void Level(bool autoFire = false)
+	{
+		// The settings' fire mode: 1 fires while the button is held, else at whatever is aimed at.
+		PlayerPrefs.SetInt("PressFire", autoFire ? 0 : 1);
+		System.Console.SetOut(new System.IO.StreamWriter("/tmp/d1log.txt", true) { AutoFlush = true }); // DEBUG
+		Database();
+		WeaponPrefabs();
+		GameObject cam = new GameObject("Main Camera");
+		cam.tag = "MainCamera";
+		cam.AddComponent<Camera>();
+		cam.transform.position = new Vector3(0, 1.5f, 0);
+		GameObject touch = new GameObject("Touch");
+		touch.SetActive(false);
+		CameraMove look = touch.AddComponent<CameraMove>();
+		look.m_Target = cam.transform;
+		look.m_Icon = new GameObject("Icon").transform;
+		look.m_Icon.SetParent(touch.transform);
+		touch.SetActive(true);
+		player = new GameObject("Player").AddComponent<Player>();
+		new GameObject("ThrowStartPosition").transform.position = new Vector3(0, 1.2f, 0.5f);
+		Scene("ThrowStartPosition/Cube").transform.position = new Vector3(0, 1.2f, 0.5f);
+		Scene("MiaoDian/Gun").AddComponent<AudioSource>();
+		GameObject ui = Scene("UI Root/Camera/UI");
+		spawner = InactiveSpawner();
+
+		GameObject playObj = new GameObject("UIPlayWindow");
+		playObj.SetActive(false);
+		playObj.transform.SetParent(ui.transform, false);
+		window = playObj.AddComponent<UIPlayWindow>();
+		GameObject aimObj = new GameObject("MiaoZhun");
+		aimObj.SetActive(false);
+		aimObj.transform.SetParent(ui.transform, false);
+		aim = aimObj.AddComponent<MiaoZhun>();
+		// Every widget and panel the window's fields name is a child of that name; the small
+		// shops are other jobs' windows and are left out.
+		foreach (FieldInfo f in typeof(UIPlayWindow).GetFields(BindingFlags.Instance | BindingFlags.Public))
+		{
+			if (f.FieldType == typeof(GameObject)) f.SetValue(window, SceneChild(playObj, f.Name));
+			else if (f.FieldType == typeof(Transform)) f.SetValue(window, SceneChild(playObj, f.Name).transform);
+			else if (typeof(Component).IsAssignableFrom(f.FieldType) && f.FieldType.Assembly != typeof(UIPlayWindow).Assembly)
+				f.SetValue(window, SceneChild(playObj, f.Name).AddComponent(f.FieldType));
+		}
+		window.mMiaoZhun = aim;
+		aim.mPlayWindow = window;
+		aim.MiaoLelf = Sprite(aimObj, "Left");
+		aim.MiaoRight = Sprite(aimObj, "Right");
+		aim.MiaoTop = Sprite(aimObj, "Top");
+		aim.MiaoButton = Sprite(aimObj, "Bottom");
+		aim.mMiaoZhunObj = SceneChild(aimObj, "Aim");
+		aim.mGunParent = SceneChild(cam, "GunParent");
+		aim.mThrowParent = SceneChild(cam, "ThrowParent");
+		aim.mMeleeParent = SceneChild(cam, "MeleeParent");
+		aim.m_TargetCamera = cam.transform;
+		playObj.SetActive(true);
+		aimObj.SetActive(true);
+		// The gun rises (0.2 s) after the first frame.
+		Engine.RunFor(0.5f);
+	}
+
+	static GameObject Scene(string path)
+	{
+		GameObject go = null;
+		foreach (string name in path.Split('/'))
+		{
+			GameObject next = go == null ? GameObject.Find(name) : go.transform.Find(name)?.gameObject;
+			if (next == null) { next = new GameObject(name); if (go != null) next.transform.SetParent(go.transform, false); }
+			go = next;
+		}
+		return go;
+	}
+
+	static GameObject SceneChild(GameObject parent, string name)
+	{
+		GameObject go = new GameObject(name);
+		go.transform.SetParent(parent.transform, false);
+		return go;
+	}
+
+	static GameObject Sprite(GameObject parent, string name)
+	{
+		GameObject go = SceneChild(parent, name);
+		go.AddComponent<UISprite>();
+		return go;
+	}
+
+	// The wave spawner the zombies report their deaths to; its own job is the spawning, so it
+	// stays asleep here.
+	static NewEnemy InactiveSpawner()
+	{
+		GameObject go = new GameObject("NewEnemy");
+		go.SetActive(false);
+		NewEnemy spawner = go.AddComponent<NewEnemy>();
+		spawner.m_WaveSlider = SceneChild(go, "WaveSlider").AddComponent<UISlider>();
+		return spawner;
+	}
+
+	/// <summary>Guns (two reload tweens of each kind, EffectPoint, BulletPoint), melee, throwables, effects, texts.</summary>
+	void WeaponPrefabs()
+	{
+		foreach (string gun in new[] { "pistol", "revolver", "gatling", "grenadelauncher", "rocketlauncher" })
+		{
+			GameObject g = Prefab("Prefab/Gun/" + gun);
+			g.AddComponent<TweenPosition>(); g.AddComponent<TweenPosition>();
+			g.AddComponent<TweenRotation>(); g.AddComponent<TweenRotation>();
+			Child(g, "EffectPoint"); Child(g, "BulletPoint");
+			if (gun.EndsWith("gatling")) Child<GatlingRotation>(g, "Barrels");
+			if (gun == "rocketlauncher") Child(g, "rocket");
+		}
+		Prefab("Prefab/Effect/BulletEffects/BulletEffect").AddComponent<ParticleSystem>();
+		foreach (string p in new[] { "Prefab/PrefabItem/rocket", "Prefab/fx_gun/fx_shrapnel" })
+			Prefab(p).AddComponent<RocketMove>();
+		foreach (string melee in new[] { "bat", "machete" })
+		{
+			GameObject m = Prefab("Prefab/Melee/" + melee);
+			m.AddComponent<Animator>();
+			m.AddComponent<MeleeWeaponAttack>();
+		}
+		foreach (string t in new[] { "brick", "knife", "grenade" })
+		{
+			GameObject t0 = Prefab("Prefab/Throw/" + t);
+			t0.AddComponent<Rigidbody>().useGravity = false;
+			t0.AddComponent<BoxCollider>().enabled = false;
+		}
+		GameObject boom = Prefab("Prefab/Effect/Boom/CFXM_GroundExplosion");
+		boom.AddComponent<SphereCollider>().isTrigger = true;
+		boom.AddComponent<ThrowBoom>();
+		Prefab("Prefab/Effect/NguiBlood").AddComponent<UISprite>();
+		foreach (string box in new[] { "Num", "Crtical", "Excellent", "Head Shot", "Killed" })
+		{
+			GameObject b = Prefab("Prefab/UI/UIShowBox_" + box);
+			b.AddComponent<UIShowBox>();
+			Child<UILabel>(b, "Label");
+		}
+	}
+
+	/// <summary>
+	/// A zombie as its prefab holds it (Animator, body capsule tagged Enemy on layer 9, rigidbody,
+	/// arms, the arm template, a "head" sphere on layer 10, the blood anchor), placed and given its
+	/// NPC row, as NewEnemy spawns it; the walk heads for firstEnd, then endPos.
+	/// </summary>
+	protected T Zombie<T>(int npcId, Vector3 at, Vector3 firstEnd, Vector3 endPos, System.Action<GameObject> extra = null) where T : ZombieBase
+	{
+		GameObject z = new GameObject("Zombie" + npcId);
+		z.SetActive(false);
+		z.tag = "Enemy";
+		z.layer = BodyLayer;
+		z.transform.position = at;
+		z.transform.rotation = Quaternion.Euler(0, 180, 0);
+		z.AddComponent<Animator>();
+		CapsuleCollider body = z.AddComponent<CapsuleCollider>();
+		body.center = new Vector3(0, 0.85f, 0);
+		body.height = 1.5f;
+		z.AddComponent<Rigidbody>();
+		foreach (string arm in new[] { "arm_l", "arm_r", "arm_dead", "Weapon_L", "Weapon_R", "Weapon" })
+			SceneChild(z, arm).transform.localPosition = new Vector3(0, 1.3f, 0);
+		GameObject head = SceneChild(z, "head");
+		head.layer = HeadLayer;
+		head.transform.localPosition = new Vector3(0, 1.85f, 0);
+		head.AddComponent<SphereCollider>().radius = 0.25f;
+		extra?.Invoke(z);
+		T zombie = z.AddComponent<T>();
+		zombie.mBloodTranPos = head.transform;
+		zombie.m_BloodEffect = SceneChild(z, "BloodEffect");
+		zombie.m_NeedHide = new GameObject[0];
+		DB_DayRefresh day = new DB_DayRefresh();
+		day.WaveNum = 1;
+		zombie.InitEnemy(GroupNPCData.GetNpcById(npcId), firstEnd, day, spawner, endPos);
+		z.SetActive(true);
+		return zombie;
+	}
+
+	/// <summary>A trigger object as the level holds it ("SecondRoad", "Center", the barricade tagged Disorder...).</summary>
+	protected static Collider Trigger(string name, string tag = "Untagged")
+	{
+		GameObject go = new GameObject(name);
+		go.tag = tag;
+		BoxCollider box = go.AddComponent<BoxCollider>();
+		box.isTrigger = true;
+		return box;
+	}
+
+	protected static void Send(Component target, string message, object arg = null)
+	{
+		MethodInfo m = target.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
+			.First(x => x.Name == message && x.GetParameters().Length == (arg == null ? 0 : 1));
+		m.Invoke(target, arg == null ? null : new[] { arg });
+	}
+
+	/// <summary>The damage numbers the game has put on screen, oldest first.</summary>
+	protected static string[] Numbers()
+	{
+		return GameObject.Find("UI Root/Camera/UI").transform.Cast<Transform>()
+			.Where(t => t.name.StartsWith("UIShowBox_Num"))
+			.Select(t => t.GetComponentInChildren<UILabel>().text).ToArray();
+	}
+
+	protected string Blood() { return window.mPlayerBloodLabel.text; }
+}
+
+public class ZombieAttackTests : LevelTest
+{
+	[Fact]
+	public void ZombiesWalkInSlowAtTheCentreAndAttackAtTheBarricade()
+	{
+		Level();
+		Saunterer walker = Zombie<Saunterer>(1, new Vector3(0, 0, 20), new Vector3(0, 0, 8), new Vector3(2, 0, 3));
+		Hoe hoe = Zombie<Hoe>(2, new Vector3(-3, 0, 20), new Vector3(-3, 0, 8), new Vector3(-2, 0, 3));
+		Engine.RunFor(1f);
+		// Far speed 1.5 for Saunterer; Update runs in FixedUpdate as well, so 3 units a second.
+		Assert.InRange(walker.transform.position.z, 16.5f, 17.5f);
+		Assert.InRange(hoe.transform.position.z, 16.5f, 17.5f);
+
+		Send(walker, "OnTriggerEnter", Trigger("SecondRoad"));
+		Engine.RunFor(1f);
+		Assert.True(walker.transform.position.x > 0.05f);    // turned toward the barricade's end (2, 0, 3)
+		Send(walker, "OnTriggerEnter", Trigger("Center"));
+		float z = walker.transform.position.z;
+		Engine.RunFor(1f);
+		Assert.InRange(z - walker.transform.position.z, 1.5f, 2.05f);   // near speed 1: 2 units a second
+
+		Collider barricade = Trigger("Barricade", "Disorder");
+		Send(walker, "OnTriggerEnter", barricade);
+		Send(walker, "OnTriggerEnter", barricade);   // a second touch: still one attacker
+		Assert.Single(ZombieBase.mList);
+		Assert.Equal(AttackType.Melee, window.mCurrentAttackType);
+		Assert.False(window.m_GunWeaponShow.activeSelf);
+		z = walker.transform.position.z;
+		Engine.RunFor(1f);
+		Assert.Equal(z, walker.transform.position.z);
+		Assert.Equal(3, walker.GetComponent<Animator>().GetInteger("State"));   // left-arm swing
+
+		Assert.Equal("100/100", Blood());
+		walker.HeatAttack();                    // Damage 5 + 5/2
+		Assert.Equal("93/100", Blood());
+		Assert.True(window.m_SpriteTooch.activeSelf);
+		walker.RealAttack();
+		Assert.Equal("88/100", Blood());
+		Send(hoe, "OnTriggerEnter", barricade);
+		hoe.RealAttack();                       // Hoe's Damage 8
+		Assert.Equal("80/100", Blood());
+		Assert.Equal(2, ZombieBase.mList.Count);
+	}
+}
