@@ -27,7 +27,7 @@ public abstract class LevelTest : GameTest
 		// The settings' fire mode: 1 fires while the button is held, else at whatever is aimed at.
 		PlayerPrefs.SetInt("PressFire", autoFire ? 0 : 1);
 		System.Console.SetOut(new System.IO.StreamWriter("/tmp/d1log.txt", true) { AutoFlush = true }); // DEBUG
-		Database();
+		if (GameObject.Find("DBManager") == null) Database();
 		WeaponPrefabs();
 		GameObject cam = new GameObject("Main Camera");
 		cam.tag = "MainCamera";
@@ -55,15 +55,13 @@ public abstract class LevelTest : GameTest
 		aimObj.SetActive(false);
 		aimObj.transform.SetParent(ui.transform, false);
 		aim = aimObj.AddComponent<MiaoZhun>();
-		// Every widget and panel the window's fields name is a child of that name; the small
-		// shops are other jobs' windows and are left out.
-		foreach (FieldInfo f in typeof(UIPlayWindow).GetFields(BindingFlags.Instance | BindingFlags.Public))
-		{
-			if (f.FieldType == typeof(GameObject)) f.SetValue(window, SceneChild(playObj, f.Name));
-			else if (f.FieldType == typeof(Transform)) f.SetValue(window, SceneChild(playObj, f.Name).transform);
-			else if (typeof(Component).IsAssignableFrom(f.FieldType) && f.FieldType.Assembly != typeof(UIPlayWindow).Assembly)
-				f.SetValue(window, SceneChild(playObj, f.Name).AddComponent(f.FieldType));
-		}
+		// The small shops are other jobs' windows and are left out.
+		Widgets(window, SceneChild);
+		GameObject bar = new GameObject("UIPlayerWindow");
+		bar.SetActive(false);
+		bar.transform.SetParent(ui.transform, false);
+		Widgets(bar.AddComponent<UIPlayerWindow>(), SceneChild);
+		bar.SetActive(true);
 		window.mMiaoZhun = aim;
 		aim.mPlayWindow = window;
 		aim.MiaoLelf = Sprite(aimObj, "Left");
@@ -79,6 +77,18 @@ public abstract class LevelTest : GameTest
 		aimObj.SetActive(true);
 		// The gun rises (0.2 s) after the first frame.
 		Engine.RunFor(0.5f);
+	}
+
+	/// <summary>Every widget and panel a window's public fields name, as a child of that name.</summary>
+	static void Widgets(MonoBehaviour window, System.Func<GameObject, string, GameObject> child)
+	{
+		foreach (FieldInfo f in window.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
+		{
+			if (f.FieldType == typeof(GameObject)) f.SetValue(window, child(window.gameObject, f.Name));
+			else if (f.FieldType == typeof(Transform)) f.SetValue(window, child(window.gameObject, f.Name).transform);
+			else if (typeof(Component).IsAssignableFrom(f.FieldType) && f.FieldType.Assembly != typeof(UIPlayWindow).Assembly)
+				f.SetValue(window, child(window.gameObject, f.Name).AddComponent(f.FieldType));
+		}
 	}
 
 	static GameObject Scene(string path)
@@ -145,10 +155,14 @@ public abstract class LevelTest : GameTest
 			t0.AddComponent<Rigidbody>().useGravity = false;
 			t0.AddComponent<BoxCollider>().enabled = false;
 		}
-		GameObject boom = Prefab("Prefab/Effect/Boom/CFXM_GroundExplosion");
-		boom.AddComponent<SphereCollider>().isTrigger = true;
-		boom.AddComponent<ThrowBoom>();
+		foreach (string b in new[] { "CFXM_GroundExplosion", "CFXM_Wave" })
+		{
+			GameObject boom = Prefab("Prefab/Effect/Boom/" + b);
+			boom.AddComponent<SphereCollider>().isTrigger = true;
+			boom.AddComponent<ThrowBoom>();
+		}
 		Prefab("Prefab/Effect/NguiBlood").AddComponent<UISprite>();
+		Widgets(Prefab("Prefab/UI/UIMessageBox").AddComponent<UIMessageBoxWindow>(), Child);
 		foreach (string box in new[] { "Num", "Crtical", "Excellent", "Head Shot", "Killed" })
 		{
 			GameObject b = Prefab("Prefab/UI/UIShowBox_" + box);
@@ -219,6 +233,38 @@ public abstract class LevelTest : GameTest
 	}
 
 	protected string Blood() { return window.mPlayerBloodLabel.text; }
+
+	/// <summary>The gun bought in the shop and put in a slot ("FirstGun" / "SecondGun"), as the bag window saves it.</summary>
+	protected static void Equip(string slot, int gunId)
+	{
+		if (GameObject.Find("DBManager") == null) Database();
+		UIBagData.AddGun(gunId);
+		PlayerPrefs.SetInt(slot, gunId);
+	}
+
+	/// <summary>
+	/// One press of the fire button, then time for the kick and the shake to settle; gives the
+	/// damage numbers the shot put up (they fade after 0.5 s).
+	/// </summary>
+	protected string[] Shoot()
+	{
+		aim.StartAttack();
+		Engine.Frame();
+		string[] shown = Numbers();
+		Engine.RunFor(0.6f);
+		return shown;
+	}
+
+	protected static void Look(float x, float y)
+	{
+		Camera.main.transform.position = new Vector3(x, y, 0);
+		Camera.main.transform.rotation = Quaternion.identity;
+	}
+
+	protected static GameObject InScene(string name)
+	{
+		return GameObject.Find(name);
+	}
 }
 
 public class ZombieAttackTests : LevelTest
@@ -263,5 +309,99 @@ public class ZombieAttackTests : LevelTest
 		hoe.RealAttack();                       // Hoe's Damage 8
 		Assert.Equal("80/100", Blood());
 		Assert.Equal(2, ZombieBase.mList.Count);
+	}
+}
+
+public class ShootingTests : LevelTest
+{
+	// The riot-shield zombie's shield: a "Defense" box in front of its body.
+	static void Shield(GameObject z)
+	{
+		GameObject shield = new GameObject("Defense");
+		shield.layer = BodyLayer;
+		shield.transform.SetParent(z.transform, false);
+		shield.transform.localPosition = new Vector3(0, 1f, 0.7f);   // the zombie faces -z
+		shield.AddComponent<BoxCollider>().size = new Vector3(1, 1.6f, 0.1f);
+	}
+
+	[Fact]
+	public void TheAimRayHitsBodyHeadAndShieldAndACriticalHeadshotKills()
+	{
+		Equip("FirstGun", 14);
+		Level();
+		DB_GunWeapon pistol = UIGoodsData.GetGunByIdEnchance(1);
+		pistol.CriticalStrikeRate = 0;      // no crits until the test says so
+		Saunterer walker = Zombie<Saunterer>(1, new Vector3(0, 0, 12), Vector3.zero, Vector3.zero);
+		ExplosionProof riot = Zombie<ExplosionProof>(5, new Vector3(4, 0, 12), new Vector3(4, 0, 0), new Vector3(4, 0, 0), Shield);
+		Engine.Frame();
+
+		window.ChangeAttackModeToGun();      // the gun button in gun mode: next gun, the pistol
+		Engine.RunFor(0.6f);
+		Assert.Equal("12 / [FFFF00]∞", window.mGunBulletLabel.text);
+		Look(4, 1.2f);
+		Assert.Equal(new[] { "10" }, Shoot());   // at the shield: half of 20 (and half again on health)
+		Assert.False(riot.IsDeath());
+
+		Look(0, 1.2f);
+		Assert.Equal(new[] { "20" }, Shoot());   // body
+		Look(0, 1.85f);
+		Assert.Equal(new[] { "20" }, Shoot());   // head, no crit
+		Assert.False(walker.IsDeath());
+		pistol.CriticalStrikeRate = 2;
+		// A critical head hit kills outright; the number is the larger of the damage taken so far
+		// (40) and the hit (20 + CritDamage 20).
+		Assert.Equal(new[] { "40" }, Shoot());
+		Assert.True(walker.IsDeath());
+		Assert.Equal("10", GameObject.Find("UI Root/Camera/UI/UIPlayerWindow").GetComponent<UIPlayerWindow>().mGoldLabel.text);   // Saunterer's Gold
+		Assert.Empty(Shoot());                // the body's colliders are closed: the ray finds nothing
+		Assert.Equal("7 / [FFFF00]∞", window.mGunBulletLabel.text);
+
+		window.ChangeAttackModeToGun();      // and back to the grenade launcher
+		Engine.RunFor(0.6f);
+		Assert.Equal("6 / [FFFF00]2", window.mGunBulletLabel.text);
+		// The grenade launcher fires shrapnel that explodes where it lands (Damage 200).
+		Look(4, 1.2f);
+		Shoot();
+		GameObject shrapnel = InScene("fx_shrapnel(Clone)");
+		Assert.NotNull(shrapnel);
+		Send(shrapnel.GetComponent<RocketMove>(), "OnTriggerEnter", riot.GetComponent<Collider>());
+		Send(riot, "OnTriggerEnter", InScene("Boom").GetComponent<Collider>());
+		Assert.Equal("200", Numbers().Last());
+		Assert.False(riot.IsDeath());        // Health 300
+		Assert.Equal("5 / [FFFF00]2", window.mGunBulletLabel.text);
+	}
+
+	[Fact]
+	public void GatlingSpinsRocketLeavesTheTubeAndAnEmptyGunReloadsFromItsSpares()
+	{
+		Equip("FirstGun", 12);
+		Equip("SecondGun", 15);
+		Level();
+		Transform barrels = aim.mGunParent.transform.GetChild(0).Find("Barrels");
+		Assert.Equal("200 / [FFFF00]2", window.mGunBulletLabel.text);
+		aim.StartAttack();                    // held down: the Gatling fires every 0.05 s
+		Engine.RunFor(0.5f);
+		aim.CloseFire();
+		DB_Bag gatling = UIBagData.GetGunMagazineById(12);
+		Assert.InRange(gatling.ChildNum, 185, 197);
+		Assert.NotEqual(0f, barrels.localEulerAngles.z);
+		Assert.Equal(gatling.ChildNum + " / [FFFF00]2", window.mGunBulletLabel.text);
+
+		window.ChangeAttackModeToGun();
+		Engine.RunFor(0.6f);
+		Assert.Equal("1 / [FFFF00]4", window.mGunBulletLabel.text);
+		GameObject tube = aim.mGunParent.transform.GetChild(0).Find("rocket").gameObject;
+		Assert.True(tube.activeSelf);
+		Shoot();
+		Assert.False(tube.activeSelf);
+		Assert.NotNull(InScene("rocket(Clone)"));
+		Assert.Equal("0 / [FFFF00]4", window.mGunBulletLabel.text);
+		Shoot();                              // empty: nothing is fired
+		Assert.Equal("0 / [FFFF00]4", window.mGunBulletLabel.text);
+
+		Engine.RunFor(3.5f);                  // lowered, then ReloadSpeed 3 s, from a spare (MagazineTotalNum 5: 4 spares)
+		Assert.Equal("1 / [FFFF00]3", window.mGunBulletLabel.text);
+		Assert.False(window.mAddMagazineButtom.activeSelf);
+		Assert.True(tube.activeSelf);
 	}
 }
