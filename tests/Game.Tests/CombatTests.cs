@@ -255,10 +255,19 @@ public abstract class LevelTest : GameTest
 		return shown;
 	}
 
-	protected static void Look(float x, float y)
+	protected static void Look(float x, float y, float pitch = 0)
 	{
 		Camera.main.transform.position = new Vector3(x, y, 0);
-		Camera.main.transform.rotation = Quaternion.identity;
+		Camera.main.transform.rotation = Quaternion.Euler(pitch, 0, 0);
+	}
+
+	/// <summary>The street: a wide box on layer 0 tagged Ground, its top at y = 0.</summary>
+	protected static void Ground()
+	{
+		GameObject ground = new GameObject("Ground");
+		ground.tag = "Ground";
+		ground.transform.position = new Vector3(0, -0.5f, 20);
+		ground.AddComponent<BoxCollider>().size = new Vector3(40, 1, 40);
 	}
 
 	protected static GameObject InScene(string name)
@@ -403,5 +412,58 @@ public class ShootingTests : LevelTest
 		Assert.Equal("1 / [FFFF00]3", window.mGunBulletLabel.text);
 		Assert.False(window.mAddMagazineButtom.activeSelf);
 		Assert.True(tube.activeSelf);
+	}
+}
+
+public class ThrowingTests : LevelTest
+{
+	[Fact]
+	public void AGrenadeExplodesOnAZombieAndSwitchingThrowablesLeavesTheGunReloading()
+	{
+		Database();
+		UIBagData.AddInitThrowWeaponById(3);
+		UIBagData.AddThrowWeaponNumById(3, 2);
+		PlayerPrefs.SetInt("FirstThrow", 3);    // grenades in the first slot, the brick after them
+		Level();
+		Ground();
+		Look(0, 1.5f, 10);                       // a little down, at the street
+		for (int i = 0; i < 11; i++) { aim.StartAttack(); Engine.RunFor(0.4f); }
+		aim.StartAttack();
+		Engine.Frame();                           // the last round: the gun goes down to reload
+		Assert.Equal("0 / [FFFF00]∞", window.mGunBulletLabel.text);
+		window.ChangeAttackModeToThrow();        // out of rounds: a grenade in hand at once
+		Assert.Equal(AttackType.Throw, window.mCurrentAttackType);
+		Assert.Equal("2", window.mThrowNumLabel.text);
+		Engine.RunFor(0.3f);
+		Assert.True(window.m_BulletReloadShow.activeSelf);   // the pistol reloads meanwhile (1.5 s)
+
+		ExplosionProof riot = Zombie<ExplosionProof>(5, new Vector3(0, 0, 9), Vector3.zero, Vector3.zero);
+		Saunterer walker = Zombie<Saunterer>(1, new Vector3(2, 0, 9), new Vector3(2, 0, 0), new Vector3(2, 0, 0));
+		Engine.Frame();
+		aim.ThrowAttackButtom();
+		Assert.Equal("1", window.mThrowNumLabel.text);
+		aim.ThrowAttackButtom();                 // still reloading (Reload 3 s): nothing thrown
+		Assert.Equal("1", window.mThrowNumLabel.text);
+		Engine.Frame();
+		ThrowMove grenade = GameObject.Find("grenade(Clone)").GetComponent<ThrowMove>();
+		Send(grenade, "OnCollisionEnter", new Collision(riot.GetComponent<Collider>()));
+		Collider blast = GameObject.Find("Boom").GetComponent<Collider>();
+		Send(riot, "OnTriggerEnter", blast);
+		Send(riot, "OnTriggerEnter", blast);      // the same blast hurts once
+		Assert.Equal(new[] { "150" }, Numbers());  // the grenade's Damage
+		Assert.False(riot.IsDeath());
+		Send(walker, "OnTriggerEnter", blast);    // Health 100: blown away
+		Assert.True(walker.IsDeath());
+
+		window.ChangeAttackModeToThrow();        // the other throwable: the brick, ready
+		Assert.Equal("∞", window.mThrowNumLabel.text);
+		Engine.RunFor(1.6f);
+		Assert.Equal("12 / [FFFF00]∞", window.mGunBulletLabel.text);   // the gun's reload went on
+		Assert.False(window.m_BulletReloadShow.activeSelf);
+		aim.ThrowAttackButtom();
+		Engine.Frame();
+		ThrowMove brick = GameObject.Find("brick(Clone)").GetComponent<ThrowMove>();
+		Send(brick, "OnCollisionEnter", new Collision(riot.GetComponent<Collider>()));
+		Assert.Contains("30", Numbers());        // a brick hits the one zombie it strikes
 	}
 }
