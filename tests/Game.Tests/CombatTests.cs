@@ -467,3 +467,55 @@ public class ThrowingTests : LevelTest
 		Assert.Contains("30", Numbers());        // a brick hits the one zombie it strikes
 	}
 }
+
+public class MeleeTests : LevelTest
+{
+	// The body part the prefab carries its EnemyVisable on; off until the zombie attacks.
+	static void SeenBody(GameObject z)
+	{
+		GameObject chest = new GameObject("Bip001 Spine");
+		chest.transform.SetParent(z.transform, false);
+		chest.AddComponent<EnemyVisable>().enabled = false;
+	}
+
+	[Fact]
+	public void ZombiesAtTheBarricadeForceMeleeAndTheMacheteWearsDownHittingThem()
+	{
+		Database();
+		UIBagData.AddMeleeWeapon(2);
+		PlayerPrefs.SetInt("FirstMelee", 2);     // the machete, Durability 50
+		Level();
+		UIGoodsData.GetMeleeByIdEnchance(2).CriticalStrikeRate = 0;   // plain hits
+		Look(0, 1.2f);
+		Saunterer walker = Zombie<Saunterer>(1, new Vector3(0, 0, 2.5f), new Vector3(0, 0, 2), new Vector3(0, 0, 2), SeenBody);
+		walker.m_EnemyVisableList.Add(walker.transform.Find("Bip001 Spine").GetComponent<EnemyVisable>());
+		Engine.Frame();
+		Assert.Equal(AttackType.Gun, window.mCurrentAttackType);
+		Assert.False(walker.bVisble);
+
+		Send(walker, "OnTriggerEnter", Trigger("Barricade", "Disorder"));
+		Assert.Equal(AttackType.Melee, window.mCurrentAttackType);
+		Assert.False(window.m_GunWeaponShow.activeSelf);
+		Assert.True(window.m_MeleeWeaponShow.activeSelf);
+		Assert.True(walker.bVisble);
+		Assert.Equal(1, walker.m_VisbleCount);
+		MeleeWeaponAttack machete = aim.mMeleeParent.transform.GetChild(0).GetComponent<MeleeWeaponAttack>();
+		Assert.Equal("machete(Clone)", machete.name);
+
+		aim.StartAttack();                       // the swing starts while the button is held
+		Engine.Frame();
+		Assert.True(machete.GetComponent<Animator>().GetBool("Attack"));
+		Assert.Same(walker, machete.m_Zombie);   // the one in the crosshair
+		machete.ReadAttack();                    // the clip's hit event
+		Assert.Equal(new[] { "60" }, Numbers());  // the machete's Damage
+		Assert.Equal("49/[FFFF00]50", window.m_throwLabel.text);
+		machete.ReadAttack();                    // Health 100: the second blow kills
+		Assert.True(walker.IsDeath());
+		Assert.Equal(AttackType.Gun, window.mCurrentAttackType);   // nobody left at the barricade
+		Assert.True(window.m_GunWeaponShow.activeSelf);
+		machete.m_Zombie = walker;
+		machete.ReadAttack();                    // a swing at the dead one: no hit, still wear
+		Assert.Equal(2, Numbers().Length);
+		Assert.Equal("47/[FFFF00]50", window.m_throwLabel.text);
+	}
+}
