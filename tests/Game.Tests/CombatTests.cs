@@ -26,7 +26,6 @@ public abstract class LevelTest : GameTest
 	{
 		// The settings' fire mode: 1 fires while the button is held, else at whatever is aimed at.
 		PlayerPrefs.SetInt("PressFire", autoFire ? 0 : 1);
-		System.Console.SetOut(new System.IO.StreamWriter("/tmp/d1log.txt", true) { AutoFlush = true }); // DEBUG
 		if (GameObject.Find("DBManager") == null) Database();
 		WeaponPrefabs();
 		GameObject cam = new GameObject("Main Camera");
@@ -517,5 +516,69 @@ public class MeleeTests : LevelTest
 		machete.ReadAttack();                    // a swing at the dead one: no hit, still wear
 		Assert.Equal(2, Numbers().Length);
 		Assert.Equal("47/[FFFF00]50", window.m_throwLabel.text);
+	}
+}
+
+public class AxeTests : LevelTest
+{
+	// The thrown cleaver: a trigger box and a rigidbody on the root, the spinning blade a child.
+	static void CleaverPrefab(System.Func<string, GameObject> prefab, System.Func<GameObject, string, GameObject> child)
+	{
+		GameObject axe = prefab("Prefab/PrefabItem/cook_chopper");
+		axe.AddComponent<BoxCollider>().isTrigger = true;
+		axe.AddComponent<Rigidbody>().useGravity = false;
+		axe.AddComponent<AxeThrow>().m_tran = child(axe, "blade").transform;
+	}
+
+	// Trigger zones by the player: where incoming axes are noticed, and where they strike.
+	static T Zone<T>(string name, float z) where T : MonoBehaviour
+	{
+		GameObject go = new GameObject(name);
+		go.transform.position = new Vector3(0, 1, z);
+		go.AddComponent<BoxCollider>().isTrigger = true;
+		return go.AddComponent<T>();
+	}
+
+	[Fact]
+	public void TheRagingZombieThrowsAxesThatHurtThePlayerOnceUnlessShotDown()
+	{
+		CleaverPrefab(Prefab, Child);
+		Level();
+		AxeComing incoming = Zone<AxeComing>("AxeComing", 4);
+		AxeAttackPlayer strike = Zone<AxeAttackPlayer>("AxeAttackPlayer", 0.5f);
+		ThrowingZombie thrower = Zombie<ThrowingZombie>(6, new Vector3(0, 0, 12), Vector3.zero, Vector3.zero);
+		Engine.Frame();
+		Send(thrower, "OnTriggerEnter", Trigger("Center"));   // stops and rages
+		float z = thrower.transform.position.z;
+		Engine.RunFor(0.5f);
+		Assert.Equal(z, thrower.transform.position.z);
+		Assert.Equal(5, thrower.GetComponent<Animator>().GetInteger("State"));
+
+		thrower.LeftHandAttack();                 // the clip's throw event
+		Assert.False(thrower.transform.Find("Weapon_L").gameObject.activeSelf);
+		Engine.Frame();
+		GameObject axe = GameObject.Find("Axe");
+		Assert.NotNull(axe);
+		Vector3 from = axe.transform.position;
+		Engine.RunFor(0.5f);
+		Assert.True(axe.transform.position.z < from.z - 1);   // flying at the player
+		Send(incoming, "OnTriggerEnter", axe.GetComponent<Collider>());
+		Assert.Contains(axe, AxeComing.m_AxeList);
+
+		Look(axe.transform.position.x, axe.transform.position.y);
+		Shoot();                                  // shot down: it drops and is gone 2 s later
+		Assert.True(axe.GetComponent<Rigidbody>().useGravity);
+		Assert.False(axe.GetComponent<Collider>().isTrigger);
+		Assert.DoesNotContain(axe, AxeComing.m_AxeList);
+		Engine.RunFor(2f);
+		Assert.True(axe == null);
+		Assert.Equal("100/100", Blood());
+
+		thrower.RightHandAttack();
+		Engine.Frame();
+		GameObject second = GameObject.Find("Axe");
+		Send(strike, "OnTriggerEnter", second.GetComponent<Collider>());
+		Send(strike, "OnTriggerEnter", second.GetComponent<Collider>());   // the same axe strikes once
+		Assert.Equal("90/100", Blood());          // ThrowingZombie's Damage 10
 	}
 }
