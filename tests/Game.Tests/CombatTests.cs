@@ -22,10 +22,11 @@ public abstract class LevelTest : GameTest
 	/// "ThrowStartPosition/Cube", "MiaoDian/Gun", the UI root with UIPlayWindow and the aim, and the
 	/// weapon, effect and text prefabs they load. Frames are run until the gun is raised.
 	/// </summary>
-	protected void Level(bool autoFire = false)
+	protected void Level()
 	{
-		// The settings' fire mode: 1 fires while the button is held, else at whatever is aimed at.
-		PlayerPrefs.SetInt("PressFire", autoFire ? 0 : 1);
+		// The settings' fire mode 1: the gun fires while the button is held (else it fires by
+		// itself at whatever the crosshair is on).
+		PlayerPrefs.SetInt("PressFire", 1);
 		if (GameObject.Find("DBManager") == null) Database();
 		WeaponPrefabs();
 		GameObject cam = new GameObject("Main Camera");
@@ -160,6 +161,9 @@ public abstract class LevelTest : GameTest
 			boom.AddComponent<SphereCollider>().isTrigger = true;
 			boom.AddComponent<ThrowBoom>();
 		}
+		GameObject bigBoom = Prefab("Prefab/Effect/Boom/CFXM4+Text");
+		bigBoom.AddComponent<SphereCollider>().isTrigger = true;
+		bigBoom.AddComponent<ThrowBoom>();
 		Prefab("Prefab/Effect/NguiBlood").AddComponent<UISprite>();
 		Widgets(Prefab("Prefab/UI/UIMessageBox").AddComponent<UIMessageBoxWindow>(), Child);
 		foreach (string box in new[] { "Num", "Crtical", "Excellent", "Head Shot", "Killed" })
@@ -177,8 +181,9 @@ public abstract class LevelTest : GameTest
 	/// </summary>
 	protected T Zombie<T>(int npcId, Vector3 at, Vector3 firstEnd, Vector3 endPos, System.Action<GameObject> extra = null) where T : ZombieBase
 	{
-		GameObject z = new GameObject("Zombie" + npcId);
+		GameObject z = new GameObject(npcId.ToString());
 		z.SetActive(false);
+		z.transform.SetParent(Scene("Npc").transform, false);   // AvatarManager spawns under "Npc"
 		z.tag = "Enemy";
 		z.layer = BodyLayer;
 		z.transform.position = at;
@@ -203,6 +208,19 @@ public abstract class LevelTest : GameTest
 		day.WaveNum = 1;
 		zombie.InitEnemy(GroupNPCData.GetNpcById(npcId), firstEnd, day, spawner, endPos);
 		z.SetActive(true);
+		return zombie;
+	}
+
+	/// <summary>A zombie whose body part carries an EnemyVisable, off until the zombie attacks.</summary>
+	protected T SeenZombie<T>(int npcId, Vector3 at) where T : ZombieBase
+	{
+		T zombie = Zombie<T>(npcId, at, at - new Vector3(0, 0, 0.5f), at - new Vector3(0, 0, 0.5f), z =>
+		{
+			GameObject chest = new GameObject("Bip001 Spine");
+			chest.transform.SetParent(z.transform, false);
+			chest.AddComponent<EnemyVisable>().enabled = false;
+		});
+		zombie.m_EnemyVisableList.Add(zombie.transform.Find("Bip001 Spine").GetComponent<EnemyVisable>());
 		return zombie;
 	}
 
@@ -269,10 +287,6 @@ public abstract class LevelTest : GameTest
 		ground.AddComponent<BoxCollider>().size = new Vector3(40, 1, 40);
 	}
 
-	protected static GameObject InScene(string name)
-	{
-		return GameObject.Find(name);
-	}
 }
 
 public class ZombieAttackTests : LevelTest
@@ -317,6 +331,38 @@ public class ZombieAttackTests : LevelTest
 		hoe.RealAttack();                       // Hoe's Damage 8
 		Assert.Equal("80/100", Blood());
 		Assert.Equal(2, ZombieBase.mList.Count);
+	}
+}
+
+public class ZombieKindsTests : LevelTest
+{
+	[Fact]
+	public void EachKindStrikesWithItsOwnDamageAndTheBlasterBlowsItselfUp()
+	{
+		Level();
+		CrazyMob crazy = Zombie<CrazyMob>(4, new Vector3(0, 0, 3), Vector3.zero, Vector3.zero);
+		ZombieDog dog = Zombie<ZombieDog>(7, new Vector3(-2, 0, 3), Vector3.zero, Vector3.zero);
+		Blasting blaster = Zombie<Blasting>(8, new Vector3(2, 0, 3), Vector3.zero, Vector3.zero);
+		Engine.Frame();
+		Collider barricade = Trigger("Barricade", "Disorder");
+		foreach (ZombieBase z in new ZombieBase[] { crazy, dog, blaster }) Send(z, "OnTriggerEnter", barricade);
+		Assert.Equal(2, ZombieBase.mList.Count);          // the blaster does not stand and fight
+		Assert.DoesNotContain(blaster, ZombieBase.mList);
+		Assert.Equal(AttackType.Melee, window.mCurrentAttackType);
+
+		crazy.HeatAttack();                               // Damage 10 + 10/2
+		Assert.Equal("85/100", Blood());
+		dog.RealAttack();                                 // Damage 6
+		Assert.Equal("79/100", Blood());
+
+		blaster.CrazyEnd();                               // the end of its rush: it explodes
+		Assert.True(blaster.IsDeath());
+		Collider blast = GameObject.Find("BlastingBoom").GetComponent<Collider>();
+		Send(player, "OnTriggerEnter", blast);            // Damage 30
+		Assert.Equal("49/100", Blood());
+		Send(crazy, "OnTriggerEnter", blast);             // and its neighbour
+		Assert.Equal(new[] { "30" }, Numbers());
+		Assert.False(crazy.IsDeath());
 	}
 }
 
@@ -370,10 +416,10 @@ public class ShootingTests : LevelTest
 		// The grenade launcher fires shrapnel that explodes where it lands (Damage 200).
 		Look(4, 1.2f);
 		Shoot();
-		GameObject shrapnel = InScene("fx_shrapnel(Clone)");
+		GameObject shrapnel = GameObject.Find("fx_shrapnel(Clone)");
 		Assert.NotNull(shrapnel);
 		Send(shrapnel.GetComponent<RocketMove>(), "OnTriggerEnter", riot.GetComponent<Collider>());
-		Send(riot, "OnTriggerEnter", InScene("Boom").GetComponent<Collider>());
+		Send(riot, "OnTriggerEnter", GameObject.Find("Boom").GetComponent<Collider>());
 		Assert.Equal("200", Numbers().Last());
 		Assert.False(riot.IsDeath());        // Health 300
 		Assert.Equal("5 / [FFFF00]2", window.mGunBulletLabel.text);
@@ -402,7 +448,7 @@ public class ShootingTests : LevelTest
 		Assert.True(tube.activeSelf);
 		Shoot();
 		Assert.False(tube.activeSelf);
-		Assert.NotNull(InScene("rocket(Clone)"));
+		Assert.NotNull(GameObject.Find("rocket(Clone)"));
 		Assert.Equal("0 / [FFFF00]4", window.mGunBulletLabel.text);
 		Shoot();                              // empty: nothing is fired
 		Assert.Equal("0 / [FFFF00]4", window.mGunBulletLabel.text);
@@ -469,14 +515,6 @@ public class ThrowingTests : LevelTest
 
 public class MeleeTests : LevelTest
 {
-	// The body part the prefab carries its EnemyVisable on; off until the zombie attacks.
-	static void SeenBody(GameObject z)
-	{
-		GameObject chest = new GameObject("Bip001 Spine");
-		chest.transform.SetParent(z.transform, false);
-		chest.AddComponent<EnemyVisable>().enabled = false;
-	}
-
 	[Fact]
 	public void ZombiesAtTheBarricadeForceMeleeAndTheMacheteWearsDownHittingThem()
 	{
@@ -486,8 +524,7 @@ public class MeleeTests : LevelTest
 		Level();
 		UIGoodsData.GetMeleeByIdEnchance(2).CriticalStrikeRate = 0;   // plain hits
 		Look(0, 1.2f);
-		Saunterer walker = Zombie<Saunterer>(1, new Vector3(0, 0, 2.5f), new Vector3(0, 0, 2), new Vector3(0, 0, 2), SeenBody);
-		walker.m_EnemyVisableList.Add(walker.transform.Find("Bip001 Spine").GetComponent<EnemyVisable>());
+		Saunterer walker = SeenZombie<Saunterer>(1, new Vector3(0, 0, 2.5f));
 		Engine.Frame();
 		Assert.Equal(AttackType.Gun, window.mCurrentAttackType);
 		Assert.False(walker.bVisble);
@@ -580,5 +617,50 @@ public class AxeTests : LevelTest
 		Send(strike, "OnTriggerEnter", second.GetComponent<Collider>());
 		Send(strike, "OnTriggerEnter", second.GetComponent<Collider>());   // the same axe strikes once
 		Assert.Equal("90/100", Blood());          // ThrowingZombie's Damage 10
+	}
+}
+
+public class WornOutWeaponTests : LevelTest
+{
+	[Fact]
+	public void ABrokenMacheteAndTheLastGrenadeStopWorkingAndAskToBeRestocked()
+	{
+		Database();
+		UIBagData.AddMeleeWeapon(2);
+		UIBagData.SetMeleeWeaponById(2, 1, 1);   // one blow of durability left
+		PlayerPrefs.SetInt("FirstMelee", 2);
+		UIBagData.AddInitThrowWeaponById(3);
+		UIBagData.AddThrowWeaponNumById(3, 1);   // the last grenade
+		PlayerPrefs.SetInt("FirstThrow", 3);
+		Level();
+		UIGoodsData.GetMeleeByIdEnchance(2).CriticalStrikeRate = 0;
+		Ground();
+		Look(0, 1.5f, 10);
+		window.ChangeAttackModeToThrow();
+		aim.ThrowAttackButtom();
+		Assert.Equal("0", window.mThrowNumLabel.text);
+		Assert.True(window.mAddThrowButtom.activeSelf);
+		Engine.RunFor(4f);                       // longer than Reload 3 s: nothing left to load
+		Assert.Equal(1f, window.m_ThrowReloadSprite.fillAmount);
+		Assert.False(window.ThrowEnable());
+		aim.ThrowAttackButtom();                 // nothing in hand to throw
+		Assert.False(aim.mThrowParent.transform.GetChild(0).gameObject.activeSelf);
+		Assert.Equal("0", window.mThrowNumLabel.text);
+
+		Look(0, 1.2f);
+		Saunterer walker = SeenZombie<Saunterer>(1, new Vector3(0, 0, 2.5f));
+		Engine.Frame();
+		Send(walker, "OnTriggerEnter", Trigger("Barricade", "Disorder"));
+		Engine.Frame();
+		MeleeWeaponAttack machete = aim.mMeleeParent.transform.GetChild(0).GetComponent<MeleeWeaponAttack>();
+		machete.ReadAttack();
+		Assert.Equal(new[] { "60" }, Numbers());
+		Assert.Equal("0/[FFFF00]50", window.m_throwLabel.text);
+		Assert.True(window.m_MeleeBroken.activeSelf);
+		Assert.True(window.mRepairButtom.activeSelf);
+		Assert.False(machete.gameObject.activeSelf);
+		machete.ReadAttack();                    // worn out: no blow
+		Assert.Single(Numbers());
+		Assert.False(walker.IsDeath());
 	}
 }
