@@ -43,6 +43,8 @@ public class FailWinTests : GameTest
 	public void HitsTakeTheBloodAndTheLastOneOpensTheFailWindowWithItsPay()
 	{
 		Day(1);
+		// 80 of the 100 exp for level 2: the fail's 20 exp levels up and unlocks the throwing knife.
+		UIPlayerData.AddExp(80);
 		Player player = GameObject.Find("Player").GetComponent<Player>();
 		UIPlayWindow hud = UIPlay.Instance.ui;
 		// Level 1 has 100 blood.
@@ -52,14 +54,17 @@ public class FailWinTests : GameTest
 		Assert.Null(GameObject.Find("UI Root/Camera/UI/UIFailWindow(Clone)"));
 
 		player.BeAttack(100);
-		Assert.Equal("0/100", hud.mPlayerBloodLabel.text);
+		// The fail's level-up refills the bar to level 2's 110 blood.
+		Assert.Equal("110/110", hud.mPlayerBloodLabel.text);
 		UIFailWindow fail = UIFail.Instance.Ui;
 		Assert.Equal(0f, Time.timeScale);
 		Assert.Equal("50", fail.mMoneyLabel.text);
 		Assert.Equal("20", fail.mExpLabel.text);
 		Assert.Equal(50, UIPlayerData.GetGold());
 		Assert.Contains("\"Gold\":50", PlayerPrefs.GetString("jia"));
-		Assert.True(fail.mTweenScale.gameObject.activeSelf);
+		Assert.Equal(2, UIPlayerData.GetLevel());
+		Assert.True(fail.m_ShowUnlock.activeSelf);
+		Assert.False(fail.mTweenScale.gameObject.activeSelf);
 
 		fail.Retry();
 		Engine.Frame();
