@@ -11,17 +11,6 @@ public class AdTests : GameTest
 		new GameObject("ADShow").AddComponent<ADShow>();
 	}
 
-	// What the plug-in and the game log while frames run: the ad calls a run shows.
-	static string Log(Action run)
-	{
-		TextWriter console = Console.Out;
-		StringWriter log = new StringWriter();
-		Console.SetOut(log);
-		try { run(); }
-		finally { Console.SetOut(console); }
-		return log.ToString();
-	}
-
 	[Fact]
 	public void TheFirstStartSetsAdsUpLaterStartsShowAnInterstitialButNotOffline()
 	{

@@ -5,16 +5,6 @@ using Xunit;
 
 public class AnalyticsTests : GameTest
 {
-	static string Log(Action run)
-	{
-		TextWriter console = Console.Out;
-		StringWriter log = new StringWriter();
-		Console.SetOut(log);
-		try { run(); }
-		finally { Console.SetOut(console); }
-		return log.ToString();
-	}
-
 	[Fact]
 	public void TheSessionStartsWithThePlatformsKeyPausesResumesAndEndsOnQuit()
 	{

@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using LitJson;
 using UnityEngine;
 using Xunit;
 
@@ -80,5 +81,131 @@ public abstract class GameTest : IDisposable
 	protected static T Child<T>(GameObject parent, string name) where T : Component
 	{
 		return Child(parent, name).AddComponent<T>();
+	}
+
+	/// <summary>The scene's DBManager and an empty UI root ("UI Root/Camera/UI") for windows to open in.</summary>
+	protected static void UIRootScene()
+	{
+		Database();
+		GameObject ui = new GameObject("UI");
+		GameObject camera = new GameObject("Camera");
+		camera.transform.parent = new GameObject("UI Root").transform;
+		ui.transform.parent = camera.transform;
+	}
+
+	protected static GameObject UI(string name)
+	{
+		return GameObject.Find("UI Root/Camera/UI/" + name);
+	}
+
+	/// <summary>The shop menu with its four tab backgrounds.</summary>
+	protected static void MenuPrefab()
+	{
+		GameObject menu = Prefab("Prefab/UI/Menu");
+		MenuManager manager = menu.AddComponent<MenuManager>();
+		manager.m_GunSelectBackGround = Child(menu, "GunSelect");
+		manager.m_MeleeSelectBackGround = Child(menu, "MeleeSelect");
+		manager.m_ThrowSelectBackGround = Child(menu, "ThrowSelect");
+		manager.m_SuppliseSelectBackGround = Child(menu, "SuppliseSelect");
+	}
+
+	/// <summary>The player bar: gold, diamonds and level.</summary>
+	protected static void PlayerBarPrefab()
+	{
+		GameObject bar = Prefab("Prefab/UI/UIPlayerWindow");
+		UIPlayerWindow player = bar.AddComponent<UIPlayerWindow>();
+		player.mGoldLabel = Child<UILabel>(bar, "Gold");
+		player.mDiamondsLabel = Child<UILabel>(bar, "Diamonds");
+		player.mLevelLabel = Child<UILabel>(bar, "Level");
+	}
+
+	/// <summary>The message box: its label carries the move, fade and scale tweens.</summary>
+	protected static void MessageBoxPrefab()
+	{
+		GameObject box = Prefab("Prefab/UI/UIMessageBox");
+		UIMessageBoxWindow window = box.AddComponent<UIMessageBoxWindow>();
+		window.m_label = Child<UILabel>(box, "Label");
+		window.mTwPos = window.m_label.gameObject.AddComponent<TweenPosition>();
+		window.mAlpha = window.m_label.gameObject.AddComponent<TweenAlpha>();
+		window.m_TwScale = window.m_label.gameObject.AddComponent<TweenScale>();
+	}
+
+	protected static void LoadingWindowPrefab()
+	{
+		GameObject loading = Prefab("Prefab/UI/UILoadingWindow");
+		UILoadingWindow window = loading.AddComponent<UILoadingWindow>();
+		window.slider = Child<UISlider>(loading, "Slider");
+		window.m_label = Child<UILabel>(loading, "Label");
+	}
+
+	protected static void PauseWindowPrefab()
+	{
+		GameObject pause = Prefab("Prefab/UI/UIPauseWindow");
+		UIPauseWindow window = pause.AddComponent<UIPauseWindow>();
+		window.m_TweenScale = Child<TweenScale>(pause, "Scale");
+		window.m_pauseIcon = Child(pause, "PauseIcon");
+		window.m_soundTrue = Child(pause, "SoundOn");
+		window.m_soundFalse = Child(pause, "SoundOff");
+		window.m_musicTrue = Child(pause, "MusicOn");
+		window.m_musicFalse = Child(pause, "MusicOff");
+		window.m_PressFireToggle = Child<UIToggle>(pause, "PressFire");
+		window.m_AutoFireToggle = Child<UIToggle>(pause, "AutoFire");
+		window.m_GameSenceShow = Child(pause, "GameButtons");
+	}
+
+	/// <summary>A shop list row: the children the window finds by name, clicks sent on to the window.</summary>
+	protected static void ShopRow(string path)
+	{
+		GameObject row = Prefab(path);
+		row.AddComponent<UIButtonMessage>().functionName = "ChangeGun";
+		Child<UITexture>(row, "Texture");
+		Child<UILabel>(row, "Price");
+		Child<UILabel>(row, "Name");
+		Child(row, "Lock");
+		Child<UILabel>(row, "Level");
+		Child(row, "NewUnLock");
+		Child<UISprite>(row, "Icon");
+		Child(row, "Equiped");
+		Child<UILabel>(row, "WeaponLevel");
+	}
+
+	/// <summary>The texts of the message boxes on screen, oldest first.</summary>
+	protected static List<string> Messages()
+	{
+		return GameObject.Find("UI Root/Camera/UI").GetComponentsInChildren<UIMessageBoxWindow>().Select(b => b.m_label.text).ToList();
+	}
+
+	/// <summary>A player save as UIPlayerData writes it under "jia".</summary>
+	protected static void SavePlayer(int level, int gold, int diamonds)
+	{
+		PlayerPrefs.SetString("jia", JsonMapper.ToJson(new DB_Player { Level = level, Gold = gold, Diamonds = diamonds }));
+	}
+
+	protected static DB_Player SavedPlayer()
+	{
+		return JsonMapper.ToObject<DB_Player>(PlayerPrefs.GetString("jia"));
+	}
+
+	/// <summary>A bag save as UIBagData writes it under "xu".</summary>
+	protected static void SaveBag(params DB_Bag[] entries)
+	{
+		PlayerPrefs.SetString("xu", JsonMapper.ToJson(new List<DB_Bag>(entries)));
+	}
+
+	/// <summary>The saved bag entry of this kind and id, or null.</summary>
+	protected static DB_Bag SavedBag(int type, int id)
+	{
+		return JsonMapper.ToObject<List<DB_Bag>>(PlayerPrefs.GetString("xu")).FirstOrDefault(b => b.Type == type && b.GoodsId == id);
+	}
+
+	/// <summary>What the plug-ins and the game write to the console while the run goes.</summary>
+	protected static string Log(Action run)
+	{
+		TextWriter console = Console.Out;
+		StringWriter log = new StringWriter();
+		Console.SetOut(log);
+		try { run(); }
+		finally { Console.SetOut(console); }
+		return log.ToString();
 	}
 }

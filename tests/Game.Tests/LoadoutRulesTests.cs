@@ -25,10 +25,10 @@ public class LoadoutRulesTests : LoadoutTest
 
 		// Buying the revolver saves the kit with it: magazines are its total 5 less the loaded one.
 		UIBagData.AddGun(2);
-		Assert.Equal(1, Saved(DB_Bag_Type.GunWeapon, 1).BuyFlag);
-		Assert.Equal(100, Saved(DB_Bag_Type.ThrowWeapon, 1).GoodsNum);
-		Assert.Equal(4, Saved(DB_Bag_Type.GunMagazine, 2).GoodsNum);
-		Assert.Equal(6, Saved(DB_Bag_Type.GunMagazine, 2).ChildNum);
+		Assert.Equal(1, SavedBag(DB_Bag_Type.GunWeapon, 1).BuyFlag);
+		Assert.Equal(100, SavedBag(DB_Bag_Type.ThrowWeapon, 1).GoodsNum);
+		Assert.Equal(4, SavedBag(DB_Bag_Type.GunMagazine, 2).GoodsNum);
+		Assert.Equal(6, SavedBag(DB_Bag_Type.GunMagazine, 2).ChildNum);
 
 		// A later start reads "xu" back, each kind sorted by id, and builds no second kit.
 		SaveBag(Entry(DB_Bag_Type.ThrowWeapon, 3, 5), Entry(DB_Bag_Type.GunWeapon, 2, 0), Magazine(2, 4, 6),

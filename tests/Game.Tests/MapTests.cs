@@ -24,19 +24,7 @@ public class MapTests : GameTest
 			window.m_list.Add(item.gameObject);
 			window.m_listMapItem.Add(item);
 		}
-		GameObject bar = Prefab("Prefab/UI/UIPlayerWindow");
-		UIPlayerWindow player = bar.AddComponent<UIPlayerWindow>();
-		player.mGoldLabel = Child<UILabel>(bar, "Gold");
-		player.mDiamondsLabel = Child<UILabel>(bar, "Diamonds");
-		player.mLevelLabel = Child<UILabel>(bar, "Level");
-	}
-
-	static void LoadingPrefab()
-	{
-		GameObject loading = Prefab("Prefab/UI/UILoadingWindow");
-		UILoadingWindow window = loading.AddComponent<UILoadingWindow>();
-		window.slider = Child<UISlider>(loading, "Slider");
-		window.m_label = Child<UILabel>(loading, "Label");
+		PlayerBarPrefab();
 	}
 
 	static GameObject Marker(int day)
@@ -48,7 +36,7 @@ public class MapTests : GameTest
 	public void TheMapShowsEachDaysMarkerAndAClickedDayLoadsZombiePlay()
 	{
 		MapPrefab(7);
-		LoadingPrefab();
+		LoadingWindowPrefab();
 		MenuScene();
 		Engine.RegisterScene("ZombiePlay", () => new GameObject("Level"));
 		Engine.Frame();

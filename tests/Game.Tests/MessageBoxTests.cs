@@ -6,12 +6,7 @@ public class MessageBoxTests : GameTest
 {
 	static void Prefabs()
 	{
-		GameObject box = Prefab("Prefab/UI/UIMessageBox");
-		UIMessageBoxWindow window = box.AddComponent<UIMessageBoxWindow>();
-		window.m_label = Child<UILabel>(box, "Label");
-		window.mTwPos = window.m_label.gameObject.AddComponent<TweenPosition>();
-		window.mAlpha = box.AddComponent<TweenAlpha>();
-		window.m_TwScale = box.AddComponent<TweenScale>();
+		MessageBoxPrefab();
 
 		Prefab("Prefab/UI/UIShowBox_Crtical").AddComponent<UIShowBox>();
 		Prefab("Prefab/UI/UIShowBox_Head Shot").AddComponent<UIShowBox>();
@@ -27,11 +22,7 @@ public class MessageBoxTests : GameTest
 	// A fight's view: the UI root, the main camera the banners are placed from, the game data.
 	static void FightScene()
 	{
-		Database();
-		GameObject ui = new GameObject("UI");
-		GameObject camera = new GameObject("Camera");
-		camera.transform.parent = new GameObject("UI Root").transform;
-		ui.transform.parent = camera.transform;
+		UIRootScene();
 		GameObject main = new GameObject("Main Camera");
 		main.tag = "MainCamera";
 		main.AddComponent<Camera>();

@@ -5,33 +5,15 @@ public class PauseTests : GameTest
 {
 	static void PausePrefab()
 	{
-		GameObject pause = Prefab("Prefab/UI/UIPauseWindow");
-		UIPauseWindow window = pause.AddComponent<UIPauseWindow>();
-		window.m_TweenScale = Child<TweenScale>(pause, "Scale");
-		window.m_pauseIcon = Child(pause, "PauseIcon");
-		window.m_soundTrue = Child(pause, "SoundOn");
-		window.m_soundFalse = Child(pause, "SoundOff");
-		window.m_musicTrue = Child(pause, "MusicOn");
-		window.m_musicFalse = Child(pause, "MusicOff");
-		window.m_PressFireToggle = Child<UIToggle>(pause, "PressFire");
-		window.m_AutoFireToggle = Child<UIToggle>(pause, "AutoFire");
-		window.m_GameSenceShow = Child(pause, "GameButtons");
-
-		GameObject loading = Prefab("Prefab/UI/UILoadingWindow");
-		UILoadingWindow load = loading.AddComponent<UILoadingWindow>();
-		load.slider = Child<UISlider>(loading, "Slider");
-		load.m_label = Child<UILabel>(loading, "Label");
+		PauseWindowPrefab();
+		LoadingWindowPrefab();
 	}
 
 	// What a level shows under the pause: the UI root, the music, the joystick; the menu scene
 	// gets the same UI root so the pause and loading windows have a place there too.
 	static void LevelScene()
 	{
-		Database();
-		GameObject ui = new GameObject("UI");
-		GameObject camera = new GameObject("Camera");
-		camera.transform.parent = new GameObject("UI Root").transform;
-		ui.transform.parent = camera.transform;
+		UIRootScene();
 		new GameObject("BackgroundMusic").AddComponent<AudioSource>();
 		new GameObject("Joystick");
 	}

@@ -1,6 +1,7 @@
 // Jobs 31 (medkit) and 32 (quick shops): the level's play window with its supplies slot and the
 // four quick-buy pop-ups, built as the level scene holds them.
 using System;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -94,12 +95,6 @@ public class PlayWindowShopTests : GameTest
 		Assert.Equal(0, UIBagData.GetPropById(2).ChildNum);
 	}
 
-	static string LastMessage()
-	{
-		UIMessageBoxWindow[] boxes = GameObject.Find("UI Root/Camera/UI").GetComponentsInChildren<UIMessageBoxWindow>();
-		return boxes[boxes.Length - 1].m_label.text;
-	}
-
 	[Fact]
 	public void EachQuickShopStopsTimeWhileOpenAndBuysForItsCurrency()
 	{
@@ -120,7 +115,7 @@ public class PlayWindowShopTests : GameTest
 		Assert.Equal("deamond", gunShop.m_PriceIcon.spriteName);
 		string before = gunShop.mMagazineNumLabel.text;
 		gunShop.BuyOne();   // no diamonds yet
-		Assert.Equal("Diamonds is not enough", LastMessage());
+		Assert.Equal("Diamonds is not enough", Messages().Last());
 		UIPlayerData.AddDiamonds(5);
 		UIPlayerData.AddGold(200);
 		gunShop.BuyOne();
@@ -150,7 +145,7 @@ public class PlayWindowShopTests : GameTest
 		Assert.Equal(0f, Time.timeScale);
 		supplies.BuyOne();   // level 1 carries at most one
 		supplies.BuyOne();
-		Assert.Equal("Can not buy more!\nYour level is not enough.", LastMessage());
+		Assert.Equal("Can not buy more!\nYour level is not enough.", Messages().Last());
 		Assert.Equal("1", play.mSuppliesOneNumLabel.text);
 		Assert.Equal(110, UIPlayerData.GetGold());
 		supplies.CloseShop();

@@ -35,29 +35,13 @@ public abstract class ShopTest : GameTest
 		}
 	}
 
-	/// <summary>A shop list row: the children the window finds by name, clicks sent on to the window.</summary>
-	protected static void ShopRow(string path)
-	{
-		GameObject row = Prefab(path);
-		row.AddComponent<UIButtonMessage>().functionName = "ChangeGun";
-		Child<UITexture>(row, "Texture");
-		Child<UILabel>(row, "Price");
-		Child<UILabel>(row, "Name");
-		Child(row, "Lock");
-		Child<UILabel>(row, "Level");
-		Child(row, "NewUnLock");
-		Child<UISprite>(row, "Icon");
-		Child(row, "Equiped");
-		Child<UILabel>(row, "WeaponLevel");
-	}
-
 	/// <summary>
 	/// A player saved with this level and money, the title, menu, player bar, message box and the
 	/// four tab windows' prefabs (gun and melee with their rows), then MenuSence's first frame.
 	/// </summary>
 	protected static UIStartMenuWindow ShopScene(int level, int gold, int diamonds)
 	{
-		PlayerPrefs.SetString("jia", JsonMapper.ToJson(new DB_Player { Level = level, Gold = gold, Diamonds = diamonds }));
+		SavePlayer(level, gold, diamonds);
 		UIStartMenuWindow title = Window<UIStartMenuWindow>("Prefab/UI/UIStartMenu");
 		Window<MenuManager>("Prefab/UI/Menu");
 		Window<UIPlayerWindow>("Prefab/UI/UIPlayerWindow");
@@ -76,37 +60,11 @@ public abstract class ShopTest : GameTest
 		return GameObject.Find("UI Root/Camera/UI/UIStartMenu").GetComponent<UIStartMenuWindow>();
 	}
 
-	protected static GameObject UI(string name)
-	{
-		return GameObject.Find("UI Root/Camera/UI/" + name);
-	}
-
 	protected static GameObject Row(MonoBehaviour shop, string id)
 	{
 		return shop.GetComponentsInChildren<UIButtonMessage>().Select(b => b.gameObject).Single(g => g.name == id);
 	}
 
-	/// <summary>The texts of the message boxes on screen now.</summary>
-	protected static List<string> Messages()
-	{
-		List<string> texts = new List<string>();
-		foreach (Transform t in GameObject.Find("UI Root/Camera/UI").transform)
-		{
-			UIMessageBoxWindow box = t.GetComponent<UIMessageBoxWindow>();
-			if (box != null) texts.Add(box.m_label.text);
-		}
-		return texts;
-	}
-
-	protected static DB_Player SavedPlayer()
-	{
-		return JsonMapper.ToObject<DB_Player>(PlayerPrefs.GetString("jia"));
-	}
-
-	protected static DB_Bag SavedBag(int type, int id)
-	{
-		return JsonMapper.ToObject<List<DB_Bag>>(PlayerPrefs.GetString("xu")).Single(b => b.Type == type && b.GoodsId == id);
-	}
 }
 
 public class ShopTabsTests : ShopTest

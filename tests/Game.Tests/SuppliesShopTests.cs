@@ -26,16 +26,7 @@ public class SuppliesShopTests : LoadoutTest
 		logic.m_BuyOne = Child(window, "BuyOne");
 		logic.m_BloodNumLabel = Child<UILabel>(window, "BloodNum");
 
-		GameObject item = Prefab("Prefab/PrefabItem/SuppliesShopItem");
-		item.AddComponent<UIButtonMessage>().functionName = "ChangeGun";
-		Child<UITexture>(item, "Texture");
-		Child<UILabel>(item, "Price");
-		Child<UILabel>(item, "Name");
-		Child(item, "NewUnLock");
-		Child(item, "Lock");
-		Child<UILabel>(item, "Level");
-		Child<UISprite>(item, "Icon");
-		Child(item, "Equiped");
+		ShopRow("Prefab/PrefabItem/SuppliesShopItem");
 		return logic;
 	}
 
@@ -105,7 +96,7 @@ public class SuppliesShopTests : LoadoutTest
 		DB_Player player = SavedPlayer();
 		Assert.Equal(200, player.Gold);
 		Assert.Equal(5, player.Diamonds);
-		Assert.Equal(8, Saved(DB_Bag_Type.Prop, 1).ChildNum);
-		Assert.Equal(2, Saved(DB_Bag_Type.Prop, 3).ChildNum);
+		Assert.Equal(8, SavedBag(DB_Bag_Type.Prop, 1).ChildNum);
+		Assert.Equal(2, SavedBag(DB_Bag_Type.Prop, 3).ChildNum);
 	}
 }

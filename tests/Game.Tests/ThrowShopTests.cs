@@ -25,16 +25,7 @@ public class ThrowShopTests : LoadoutTest
 		logic.mMaxObj = Child(window, "Max");
 		logic.BuyOneObj = Child(window, "BuyOne");
 
-		GameObject item = Prefab("Prefab/PrefabItem/ThrowShopItem");
-		item.AddComponent<UIButtonMessage>().functionName = "ChangeGun";
-		Child<UITexture>(item, "Texture");
-		Child<UILabel>(item, "Price");
-		Child<UILabel>(item, "Name");
-		Child(item, "NewUnLock");
-		Child(item, "Lock");
-		Child<UILabel>(item, "Level");
-		Child<UISprite>(item, "Icon");
-		Child(item, "Equiped");
+		ShopRow("Prefab/PrefabItem/ThrowShopItem");
 		return logic;
 	}
 
@@ -94,8 +85,8 @@ public class ThrowShopTests : LoadoutTest
 		// 150 - 20 for the knife - 100 for the grenade.
 		Assert.Equal(30, SavedPlayer().Gold);
 		Assert.Equal("30", GameObject.Find("UI Root/Camera/UI/UIPlayerWindow").GetComponent<UIPlayerWindow>().mGoldLabel.text);
-		Assert.Equal(99, Saved(DB_Bag_Type.ThrowWeapon, 2).ChildNum);
-		Assert.Equal(1, Saved(DB_Bag_Type.ThrowWeapon, 3).ChildNum);
+		Assert.Equal(99, SavedBag(DB_Bag_Type.ThrowWeapon, 2).ChildNum);
+		Assert.Equal(1, SavedBag(DB_Bag_Type.ThrowWeapon, 3).ChildNum);
 
 		UICamera.Click(bomb.gameObject);
 		Assert.True(shop.mWeaponObjLock.activeSelf);

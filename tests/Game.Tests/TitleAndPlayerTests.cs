@@ -12,52 +12,20 @@ public class TitleAndPlayerTests : GameTest
 	// prefabs stay bare.
 	static void ScreenPrefabs()
 	{
-		GameObject menu = Prefab("Prefab/UI/Menu");
-		MenuManager manager = menu.AddComponent<MenuManager>();
-		manager.m_GunSelectBackGround = Child(menu, "Gun");
-		manager.m_MeleeSelectBackGround = Child(menu, "Melee");
-		manager.m_ThrowSelectBackGround = Child(menu, "Throw");
-		manager.m_SuppliseSelectBackGround = Child(menu, "Supplies");
+		MenuPrefab();
 		Prefab("Prefab/UI/UIWeaponWindow");
 		Prefab("Prefab/UI/UIBagWindow");
 		Prefab("Prefab/UI/UIMapWindow").AddComponent<UIMapWindow>();
 
-		GameObject pause = Prefab("Prefab/UI/UIPauseWindow");
-		UIPauseWindow p = pause.AddComponent<UIPauseWindow>();
-		p.m_TweenScale = Child<TweenScale>(pause, "Scale");
-		p.m_pauseIcon = Child(pause, "PauseIcon");
-		p.m_GameSenceShow = Child(pause, "GameSence");
-		p.m_soundTrue = Child(pause, "SoundOn");
-		p.m_soundFalse = Child(pause, "SoundOff");
-		p.m_musicTrue = Child(pause, "MusicOn");
-		p.m_musicFalse = Child(pause, "MusicOff");
-		p.m_PressFireToggle = Child<UIToggle>(pause, "PressFire");
-		p.m_AutoFireToggle = Child<UIToggle>(pause, "AutoFire");
+		PauseWindowPrefab();
 		PlayerPrefabs();
 	}
 
 	// The player bar and the message box the player data shows its changes in.
 	static void PlayerPrefabs()
 	{
-		GameObject bar = Prefab("Prefab/UI/UIPlayerWindow");
-		UIPlayerWindow w = bar.AddComponent<UIPlayerWindow>();
-		w.mGoldLabel = Child<UILabel>(bar, "Gold");
-		w.mDiamondsLabel = Child<UILabel>(bar, "Diamonds");
-		w.mLevelLabel = Child<UILabel>(bar, "Level");
-
-		GameObject box = Prefab("Prefab/UI/UIMessageBox");
-		UIMessageBoxWindow m = box.AddComponent<UIMessageBoxWindow>();
-		m.m_label = Child<UILabel>(box, "Label");
-		m.mTwPos = m.m_label.gameObject.AddComponent<TweenPosition>();
-		m.mAlpha = m.m_label.gameObject.AddComponent<TweenAlpha>();
-		m.m_TwScale = m.m_label.gameObject.AddComponent<TweenScale>();
-	}
-
-	static GameObject UI(string name) { return GameObject.Find("UI Root/Camera/UI/" + name); }
-
-	static List<string> Boxes()
-	{
-		return GameObject.Find("UI Root/Camera/UI").GetComponentsInChildren<UIMessageBoxWindow>().Select(b => b.m_label.text).ToList();
+		PlayerBarPrefab();
+		MessageBoxPrefab();
 	}
 
 	// The menu with its bar open, and the level's play window that a level-up refreshes (its
@@ -124,8 +92,8 @@ public class TitleAndPlayerTests : GameTest
 		title.ToShop();
 		Engine.Frame();
 		Assert.Null(UI("UIStartMenu"));
-		Assert.NotNull(UI("Menu/Gun"));
-		Assert.Null(UI("Menu/Melee"));
+		Assert.NotNull(UI("Menu/GunSelect"));
+		Assert.Null(UI("Menu/MeleeSelect"));
 		Assert.NotNull(UI("UIWeaponWindow"));
 		Assert.Equal("0", UI("UIPlayerWindow").GetComponent<UIPlayerWindow>().mGoldLabel.text);
 		Assert.Equal("shop", GameObject.Find("BackgroundMusic").audio.clip.name);
@@ -217,7 +185,7 @@ public class TitleAndPlayerTests : GameTest
 		UIPlayerData.AddDiamonds(-2);
 		Assert.Equal("300", bar.mGoldLabel.text);
 		Assert.Equal("5", bar.mDiamondsLabel.text);
-		Assert.Equal(new[] { "+500", "-200", "+7", "-2" }, Boxes());
+		Assert.Equal(new[] { "+500", "-200", "+7", "-2" }, Messages());
 
 		// Level 1 needs 100 exp: 90 stays on level 1, 30 more reaches level 2 with 20 over.
 		UIPlayerData.AddExp(90);
@@ -227,14 +195,14 @@ public class TitleAndPlayerTests : GameTest
 		Assert.Equal(20, UIPlayerData.GetExp());
 		Assert.Equal("2", bar.mLevelLabel.text);
 		Assert.Equal("110/110", play.mPlayerBloodLabel.text);
-		Assert.Contains("+Exp 30", Boxes());
-		Assert.Contains("Level Up", Boxes());
+		Assert.Contains("+Exp 30", Messages());
+		Assert.Contains("Level Up", Messages());
 
 		// The +N boxes go after 1 s, the Level Up box after 2 s.
 		Engine.RunFor(1.1f);
-		Assert.Equal(new[] { "Level Up" }, Boxes());
+		Assert.Equal(new[] { "Level Up" }, Messages());
 		Engine.RunFor(1f);
-		Assert.Empty(Boxes());
+		Assert.Empty(Messages());
 
 		RestoreStatics(); // a later run: statics as at start, saves kept
 		Assert.Equal(300, UIPlayerData.GetGold());
@@ -279,6 +247,6 @@ public class TitleAndPlayerTests : GameTest
 		UIPlayerData.AddExp(10000);
 		Assert.Equal(100, UIPlayerData.GetLevel());
 		Assert.Equal(20, UIPlayerData.GetExp());
-		Assert.DoesNotContain("+Exp 10000", Boxes());
+		Assert.DoesNotContain("+Exp 10000", Messages());
 	}
 }

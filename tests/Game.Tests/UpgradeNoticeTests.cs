@@ -5,18 +5,8 @@ public class UpgradeNoticeTests : GameTest
 {
 	static void UIScene()
 	{
-		Database();
-		GameObject ui = new GameObject("UI");
-		GameObject camera = new GameObject("Camera");
-		camera.transform.parent = new GameObject("UI Root").transform;
-		ui.transform.parent = camera.transform;
-
-		GameObject box = Prefab("Prefab/UI/UIMessageBox");
-		UIMessageBoxWindow window = box.AddComponent<UIMessageBoxWindow>();
-		window.m_label = Child<UILabel>(box, "Label");
-		window.mTwPos = window.m_label.gameObject.AddComponent<TweenPosition>();
-		window.mAlpha = box.AddComponent<TweenAlpha>();
-		window.m_TwScale = box.AddComponent<TweenScale>();
+		UIRootScene();
+		MessageBoxPrefab();
 	}
 
 	// The node list as its prefab would hold it, with the day item it fills 25 of.
@@ -39,10 +29,7 @@ public class UpgradeNoticeTests : GameTest
 		window.mTopIcon = Child<UISprite>(list, "TopIcon");
 		window.mGrid = Child<UIGrid>(list, "Grid");
 		window.mParent = window.mGrid.gameObject;
-		GameObject loading = Prefab("Prefab/UI/UILoadingWindow");
-		UILoadingWindow load = loading.AddComponent<UILoadingWindow>();
-		load.slider = Child<UISlider>(loading, "Slider");
-		load.m_label = Child<UILabel>(loading, "Label");
+		LoadingWindowPrefab();
 		return AssetManager.Instantiate("Prefab/UI/UINodeWindow", GameObject.Find("UI Root/Camera/UI")).GetComponent<UINodeWindow>();
 	}
 
