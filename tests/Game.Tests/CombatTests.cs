@@ -165,7 +165,7 @@ public abstract class LevelTest : GameTest
 		bigBoom.AddComponent<SphereCollider>().isTrigger = true;
 		bigBoom.AddComponent<ThrowBoom>();
 		Prefab("Prefab/Effect/NguiBlood").AddComponent<UISprite>();
-		Widgets(Prefab("Prefab/UI/UIMessageBox").AddComponent<UIMessageBoxWindow>(), Child);
+		MessageBoxPrefab();
 		foreach (string box in new[] { "Num", "Crtical", "Excellent", "Head Shot", "Killed" })
 		{
 			GameObject b = Prefab("Prefab/UI/UIShowBox_" + box);

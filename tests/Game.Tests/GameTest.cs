@@ -64,7 +64,7 @@ public abstract class GameTest : IDisposable
 	}
 
 	/// <summary>A prefab under a Resources path: an asset tree, as Unity's prefab file holds it.</summary>
-	protected static GameObject Prefab(string path)
+	protected internal static GameObject Prefab(string path)
 	{
 		GameObject go = Engine.NewPrefab(path.Substring(path.LastIndexOf('/') + 1));
 		Engine.AddAsset(path, go);
@@ -110,17 +110,18 @@ public abstract class GameTest : IDisposable
 	}
 
 	/// <summary>The player bar: gold, diamonds and level.</summary>
-	protected static void PlayerBarPrefab()
+	protected static GameObject PlayerBarPrefab()
 	{
 		GameObject bar = Prefab("Prefab/UI/UIPlayerWindow");
 		UIPlayerWindow player = bar.AddComponent<UIPlayerWindow>();
 		player.mGoldLabel = Child<UILabel>(bar, "Gold");
 		player.mDiamondsLabel = Child<UILabel>(bar, "Diamonds");
 		player.mLevelLabel = Child<UILabel>(bar, "Level");
+		return bar;
 	}
 
 	/// <summary>The message box: its label carries the move, fade and scale tweens.</summary>
-	protected static void MessageBoxPrefab()
+	protected internal static void MessageBoxPrefab()
 	{
 		GameObject box = Prefab("Prefab/UI/UIMessageBox");
 		UIMessageBoxWindow window = box.AddComponent<UIMessageBoxWindow>();

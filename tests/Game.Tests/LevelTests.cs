@@ -6,13 +6,6 @@ using Xunit;
 // The level scene ZombiePlay as its scene file holds it, for the level jobs' tests.
 public static class LevelScene
 {
-	static GameObject Asset(string path)
-	{
-		GameObject go = Engine.NewPrefab(path.Substring(path.LastIndexOf('/') + 1));
-		Engine.AddAsset(path, go);
-		return go;
-	}
-
 	static GameObject Child(GameObject parent, string name, float x = 0, float z = 0)
 	{
 		GameObject go = Engine.NewPrefab(name);
@@ -53,7 +46,7 @@ public static class LevelScene
 	/// <summary>The zombie prefabs the NPC table names, for NPC 1 (Saunterer).</summary>
 	public static void Zombies()
 	{
-		GameObject z = Asset("Prefab/Zombie/Saunterer");
+		GameObject z = GameTest.Prefab("Prefab/Zombie/Saunterer");
 		Saunterer s = z.AddComponent<Saunterer>();
 		z.AddComponent<CapsuleCollider>();
 		z.AddComponent<Rigidbody>();
@@ -62,15 +55,12 @@ public static class LevelScene
 		s.mBloodTranPos = Child(z, "BloodPos").transform;
 		s.m_BloodEffect = Child(z, "BloodEffect");
 		s.m_NeedHide = new GameObject[0];
-		Asset("Prefab/Effect/NguiBlood").AddComponent<UISprite>();
-		Asset("Prefab/UI/UIShowBox_Killed").AddComponent<UIShowBox>();
-		GameObject excellent = Asset("Prefab/UI/UIShowBox_Excellent");
+		GameTest.Prefab("Prefab/Effect/NguiBlood").AddComponent<UISprite>();
+		GameTest.Prefab("Prefab/UI/UIShowBox_Killed").AddComponent<UIShowBox>();
+		GameObject excellent = GameTest.Prefab("Prefab/UI/UIShowBox_Excellent");
 		excellent.AddComponent<UIShowBox>();
 		Child<UILabel>(excellent, "Label");
-		GameObject box = Asset("Prefab/UI/UIMessageBox");
-		UIMessageBoxWindow mb = box.AddComponent<UIMessageBoxWindow>();
-		foreach (var f in typeof(UIMessageBoxWindow).GetFields().Where(f => typeof(Component).IsAssignableFrom(f.FieldType)))
-			f.SetValue(mb, Child(box, f.Name).AddComponent(f.FieldType));
+		GameTest.MessageBoxPrefab();
 	}
 
 	/// <summary>The level HUD, UIPlayWindow, with the widgets its fields name, and its MiaoZhun.</summary>
@@ -91,7 +81,7 @@ public static class LevelScene
 		m.mPlayWindow = w;
 		w.mMiaoZhun = m;
 		// Gun 1's model: effect points and its fire and reload tweens.
-		GameObject gun = Asset("Prefab/Gun/pistol");
+		GameObject gun = GameTest.Prefab("Prefab/Gun/pistol");
 		Child(gun, "EffectPoint"); Child(gun, "BulletPoint");
 		gun.AddComponent<TweenPosition>(); gun.AddComponent<TweenPosition>();
 		gun.AddComponent<TweenRotation>(); gun.AddComponent<TweenRotation>();

@@ -37,16 +37,12 @@ public class PlayWindowShopTests : GameTest
 	{
 		MenuScene();
 		GameObject ui = GameObject.Find("UI Root/Camera/UI");
-		GameObject bar = Prefab("Prefab/UI/UIPlayerWindow");
-		Wire(bar, bar.AddComponent<UIPlayerWindow>());
-		UnityEngine.Object.Instantiate(bar).name = "UIPlayerWindow";
+		UnityEngine.Object.Instantiate(PlayerBarPrefab()).name = "UIPlayerWindow";
 		GameObject.Find("UIPlayerWindow").transform.SetParent(ui.transform, false);
-		foreach (string path in new[] { "Prefab/UI/UIMessageBox", "Prefab/UI/UIShowAddBlood" })
-		{
-			GameObject box = Prefab(path);
-			Wire(box, box.AddComponent<UIMessageBoxWindow>());
-			Child<UILabel>(box, "Label");
-		}
+		MessageBoxPrefab();
+		GameObject blood = Prefab("Prefab/UI/UIShowAddBlood");
+		Wire(blood, blood.AddComponent<UIMessageBoxWindow>());
+		Child<UILabel>(blood, "Label");
 		GameObject gun = Prefab("Prefab/Gun/pistol");   // MainType 2: kick rotation, reload rotation and position
 		gun.AddComponent<TweenRotation>(); gun.AddComponent<TweenRotation>(); gun.AddComponent<TweenPosition>();
 		gun = Prefab("Prefab/Gun/doublebarrel");        // MainType 3: kick position, reload rotation and position
