@@ -1,8 +1,6 @@
 // Shared start of the throw shop, supplies shop and bag tests: the menu scene with the prefabs every
 // one of these screens reaches (the shop menu with its tabs, the player bar, the message box), and
 // the player's save as the game writes it.
-using System.Collections.Generic;
-using LitJson;
 using UnityEngine;
 
 public abstract class LoadoutTest : GameTest

@@ -1,8 +1,6 @@
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using LitJson;
 using UnityEngine;
 using Xunit;
 

@@ -1,6 +1,5 @@
 // Menu scene jobs: the title's buttons, the quit dialog, the F12 cheat, the player's gold,
 // diamonds and experience with their bar and +N/-N boxes, and the unlock notice on level-up.
-using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
