@@ -1,20 +1,8 @@
-using System;
-using System.IO;
 using UnityEngine;
 using Xunit;
 
 public class AnalyticsTests : GameTest
 {
-	static string Log(Action run)
-	{
-		TextWriter console = Console.Out;
-		StringWriter log = new StringWriter();
-		Console.SetOut(log);
-		try { run(); }
-		finally { Console.SetOut(console); }
-		return log.ToString();
-	}
-
 	[Fact]
 	public void TheSessionStartsWithThePlatformsKeyPausesResumesAndEndsOnQuit()
 	{
