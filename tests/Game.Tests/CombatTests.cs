@@ -385,6 +385,7 @@ public class ShootingTests : LevelTest
 		Level();
 		DB_GunWeapon pistol = UIGoodsData.GetGunByIdEnchance(1);
 		pistol.CriticalStrikeRate = 0;      // no crits until the test says so
+		UIGoodsData.GetGunByIdEnchance(14).CriticalStrikeRate = 0;
 		Saunterer walker = Zombie<Saunterer>(1, new Vector3(0, 0, 12), Vector3.zero, Vector3.zero);
 		ExplosionProof riot = Zombie<ExplosionProof>(5, new Vector3(4, 0, 12), new Vector3(4, 0, 0), new Vector3(4, 0, 0), Shield);
 		Engine.Frame();

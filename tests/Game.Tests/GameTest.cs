@@ -27,7 +27,7 @@ public abstract class GameTest : IDisposable
 	{
 		if (DatabaseManager.Instance.GetSqlite() != null) DatabaseManager.Instance.Destroy();
 		Engine.Reset();
-		Time.timeScale = 1f;
+		Directory.Delete(Application.persistentDataPath, true);
 	}
 
 	// Static fields of the game and of the plug-in stand-ins back to the values they had before
