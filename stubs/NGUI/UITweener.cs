@@ -15,7 +15,6 @@ public abstract class UITweener : MonoBehaviour
 	public float delay;
 	public float duration = 1f;
 	public bool steeperCurves;
-	public int tweenGroup;
 
 	bool mStarted;
 	float mStartTime;
@@ -36,7 +35,6 @@ public abstract class UITweener : MonoBehaviour
 			return mAmountPerDelta;
 		}
 	}
-	public float tweenFactor { get { return mFactor; } set { mFactor = Mathf.Clamp01(value); } }
 
 	void Update()
 	{

@@ -23,14 +23,12 @@ namespace UnityEngine
 		public int GetInteger(string name) { return Get<int>(name); }
 		public void SetInteger(string name, int value) { parameters[name] = value; }
 		/// <summary>A trigger stays set until ResetTrigger: no state machine here consumes it.</summary>
-		public void SetTrigger(string name) { parameters[name] = true; }
 		public void ResetTrigger(string name) { parameters[name] = false; }
 
 		/// <summary>Records the state asked for; no clip plays.</summary>
 		public void Play(string stateName, int layer = -1, float normalizedTime = float.NegativeInfinity) { state = stateName; }
 		public void CrossFade(string stateName, float transitionDuration, int layer = -1) { state = stateName; }
 		/// <summary>The state last given to Play or CrossFade (a stand-in aid for tests).</summary>
-		public string playedState { get { return state; } }
 	}
 
 	public class Animation : Behaviour
@@ -44,7 +42,6 @@ namespace UnityEngine
 		public void CrossFade(string animation, float fadeLength) { playing = animation; }
 		public void Stop() { playing = null; }
 		public void Stop(string name) { if (playing == name) playing = null; }
-		public bool IsPlaying(string name) { return playing == name; }
 		public bool isPlaying { get { return playing != null; } }
 	}
 }

@@ -16,7 +16,6 @@ namespace UnityEngine
 		public float volume = 1f;
 		public float pitch = 1f;
 		public bool loop;
-		public bool mute;
 		public bool playOnAwake = true;
 		[NonSerialized] bool playing;
 		[NonSerialized] AudioClip lastOneShot;
@@ -24,7 +23,6 @@ namespace UnityEngine
 		/// <summary>True from Play (with a clip) until Stop or Pause; the silent clip never ends.</summary>
 		public bool isPlaying { get { return playing; } }
 		/// <summary>The clip last given to PlayOneShot.</summary>
-		public AudioClip lastOneShotClip { get { return lastOneShot; } }
 
 		public void Play() { playing = clip != null; }
 		public void Stop() { playing = false; }

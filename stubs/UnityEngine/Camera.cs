@@ -9,7 +9,6 @@ namespace UnityEngine
 	{
 		public float fieldOfView = 60f;
 		public float nearClipPlane = 0.3f;
-		public float farClipPlane = 1000f;
 		/// <summary>Where the camera would draw instead of the screen; nothing is drawn.</summary>
 		public RenderTexture targetTexture;
 		/// <summary>The part of the screen drawn into, in viewport units (0..1).</summary>

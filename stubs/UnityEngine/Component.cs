@@ -57,6 +57,5 @@ namespace UnityEngine
 					Engine.Call(this, value ? "OnEnable" : "OnDisable", null);
 			}
 		}
-		public bool isActiveAndEnabled { get { return enabledField && gameObject.activeInHierarchy; } }
 	}
 }

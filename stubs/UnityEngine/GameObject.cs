@@ -153,7 +153,6 @@ namespace UnityEngine
 			return null;
 		}
 		public static GameObject FindGameObjectWithTag(string tag) { return FindGameObjectsWithTag(tag).FirstOrDefault(); }
-		public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
 		public static GameObject[] FindGameObjectsWithTag(string tag)
 		{
 			return Engine.LiveObjects().Where(go => go.activeInHierarchy && go.tag == tag).ToArray();

@@ -18,7 +18,6 @@ namespace UnityEngine
 	{
 		public int fingerId;
 		public Vector2 position;
-		public Vector2 deltaPosition;
 		public TouchPhase phase;
 	}
 
@@ -35,14 +34,11 @@ namespace UnityEngine
 
 		public static bool GetKey(KeyCode key) { return keys.Contains(key); }
 		public static bool GetKeyDown(KeyCode key) { return keys.Contains(key); }
-		public static bool GetKeyUp(KeyCode key) { return false; }
 		public static bool GetMouseButton(int button) { return buttons.Contains(button); }
 		public static bool GetMouseButtonDown(int button) { return buttons.Contains(button); }
-		public static bool GetMouseButtonUp(int button) { return false; }
 
 		/// <summary>The host and the tests: a key pressed for the next frame.</summary>
 		public static void PressKey(KeyCode key) { keys.Add(key); }
-		public static void PressMouse(int button, Vector3 position) { buttons.Add(button); mousePosition = position; }
 		public static void SetTouches(params Touch[] list) { touchList = list; }
 
 		internal static void EndFrame() { keys.Clear(); buttons.Clear(); touchList = new Touch[0]; }

@@ -31,10 +31,7 @@ namespace UnityEngine
         public static float Max(float a, float b) { return a > b ? a : b; }
         public static int Max(int a, int b) { return a > b ? a : b; }
         public static float Floor(float f) { return (float)Math.Floor(f); }
-        public static float Ceil(float f) { return (float)Math.Ceiling(f); }
         public static float Round(float f) { return (float)Math.Round(f); }
-        public static int FloorToInt(float f) { return (int)Math.Floor(f); }
-        public static int CeilToInt(float f) { return (int)Math.Ceiling(f); }
         public static int RoundToInt(float f) { return (int)Math.Round(f); }
         public static float Sign(float f) { return f >= 0f ? 1f : -1f; }
 
@@ -58,42 +55,12 @@ namespace UnityEngine
         public static float Lerp(float from, float to, float t) { return from + (to - from) * Clamp01(t); }
         public static float LerpAngle(float a, float b, float t)
         {
-            float num = Repeat(b - a, 360f);
-            if (num > 180f) num -= 360f;
-            return a + num * Clamp01(t);
-        }
-        public static float InverseLerp(float from, float to, float value)
-        {
-            if (from < to)
-            {
-                if (value < from) return 0f;
-                if (value > to) return 1f;
-                return (value - from) / (to - from);
-            }
-            if (from <= to) return 0f;
-            if (value < to) return 1f;
-            if (value > from) return 0f;
-            return 1f - (value - to) / (from - to);
+            return a + DeltaAngle(a, b) * Clamp01(t);
         }
         public static float MoveTowards(float current, float target, float maxDelta)
         {
             if (Abs(target - current) <= maxDelta) return target;
             return current + Sign(target - current) * maxDelta;
-        }
-        public static float MoveTowardsAngle(float current, float target, float maxDelta)
-        {
-            target = current + DeltaAngle(current, target);
-            return MoveTowards(current, target, maxDelta);
-        }
-        public static float SmoothStep(float from, float to, float t)
-        {
-            t = Clamp01(t);
-            t = -2f * t * t * t + 3f * t * t;
-            return to * t + from * (1f - t);
-        }
-        public static bool Approximately(float a, float b)
-        {
-            return Abs(b - a) < Max(1E-06f * Max(Abs(a), Abs(b)), Epsilon * 8f);
         }
         public static float Repeat(float t, float length) { return t - Floor(t / length) * length; }
         public static float PingPong(float t, float length)
@@ -111,9 +78,8 @@ namespace UnityEngine
 
         public static float DeltaAngle(float current, float target)
         {
-            float num = Repeat(target - current, 360f);
-            if (num > 180f) num -= 360f;
-            return num;
+            float delta = Repeat(target - current, 360f);
+            return delta > 180f ? delta - 360f : delta;
         }
     }
 }

@@ -40,9 +40,7 @@ namespace UnityEngine
 		public void StopCoroutine(string methodName) { coroutines.FindAll(c => c.methodName == methodName).ForEach(c => c.Stop()); }
 		public void StopCoroutine(IEnumerator routine) { coroutines.FindAll(c => c.routine == routine).ForEach(c => c.Stop()); }
 		public void StopCoroutine(Coroutine routine) { if (routine != null) routine.Stop(); }
-		public void StopAllCoroutines() { coroutines.ToArray().ForEach(c => c.Stop()); }
 
-		public static void print(object message) { Debug.Log(message); }
 	}
 
 	static class ArrayExtensions

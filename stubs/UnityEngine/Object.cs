@@ -15,7 +15,6 @@ namespace UnityEngine
 		string objectName = "";
 
 		public virtual string name { get { return objectName; } set { objectName = value; } }
-		public int GetInstanceID() { return instanceId; }
 		public override string ToString() { return name + " (" + GetType().Name + ")"; }
 		public override bool Equals(object other) { return this == (other as Object) && (other is Object || other == null); }
 		public override int GetHashCode() { return instanceId; }

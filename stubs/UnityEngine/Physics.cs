@@ -231,8 +231,6 @@ namespace UnityEngine
 	{
 		public bool useGravity = true;
 		public bool isKinematic;
-		public float mass = 1f;
-		public Vector3 velocity;
 		public RigidbodyConstraints constraints;
 	}
 
@@ -241,7 +239,6 @@ namespace UnityEngine
 	public class Collision
 	{
 		Collider colliderField;
-		public Vector3 relativeVelocity;
 
 		public Collision() { }
 		public Collision(Collider collider) { colliderField = collider; }

@@ -45,7 +45,6 @@ namespace UnityEngine
 			return v != null && v[0] == 's' ? v.Substring(1) : defaultValue;
 		}
 		public static bool HasKey(string key) { return Values.ContainsKey(key); }
-		public static void DeleteKey(string key) { Values.Remove(key); Save(); }
 		public static void DeleteAll() { Values.Clear(); Save(); }
 		public static void Save()
 		{

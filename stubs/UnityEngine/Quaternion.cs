@@ -57,66 +57,39 @@ namespace UnityEngine
         public static Quaternion LookRotation(Vector3 forward) { return LookRotation(forward, Vector3.up); }
         public static Quaternion LookRotation(Vector3 forward, Vector3 upwards)
         {
-            float mag = forward.magnitude;
-            if (mag < Vector3.kEpsilon)
+            if (forward.magnitude < Vector3.kEpsilon)
             {
                 Debug.Log("Look rotation viewing vector is zero");
                 return identity;
             }
-            Vector3 zAxis = forward / mag;
+            Vector3 zAxis = forward.normalized;
             Vector3 xAxis = Vector3.Cross(upwards, zAxis);
-            float xMag = xAxis.magnitude;
-            if (xMag >= Vector3.kEpsilon)
-            {
-                xAxis /= xMag;
-                Vector3 yAxis = Vector3.Cross(zAxis, xAxis);
-                if (Mathf.Abs(yAxis.sqrMagnitude - 1f) <= 1E-05f)
-                    return FromBasis(xAxis, yAxis, zAxis);
-            }
-            // Forward along up: Unity turns the z axis onto forward.
-            return FromToRotation(Vector3.forward, zAxis);
+            // Forward along up: the z axis is simply turned onto forward.
+            if (xAxis.magnitude < Vector3.kEpsilon) return FromToRotation(Vector3.forward, zAxis);
+            xAxis = xAxis.normalized;
+            return FromAxes(xAxis, Vector3.Cross(zAxis, xAxis), zAxis);
         }
 
         public static Quaternion FromToRotation(Vector3 fromDirection, Vector3 toDirection)
         {
             Vector3 from = fromDirection.normalized, to = toDirection.normalized;
             if (from == Vector3.zero || to == Vector3.zero) return identity;
-            float d = Vector3.Dot(from, to);
-            Quaternion q;
-            if (d < -1f + 1E-06f)
-            {
-                // Opposite: half a turn about the axis Unity picks (from the coordinate axis least along from).
-                Vector3 a = new Vector3(Mathf.Abs(from.x), Mathf.Abs(from.y), Mathf.Abs(from.z));
-                Vector3 pick = a.x < a.y ? (a.x < a.z ? Vector3.right : Vector3.forward) : (a.y < a.z ? Vector3.up : Vector3.forward);
-                Vector3 axis = Vector3.Cross(pick, from).normalized;
-                q = new Quaternion(axis.x, axis.y, axis.z, 0f);
-            }
-            else
-            {
-                Vector3 c = Vector3.Cross(from, to);
-                q = Normalize(new Quaternion(c.x, c.y, c.z, 1f + d));
-            }
-            // Through the matrix, so the sign is the one Unity's matrix-to-quaternion gives.
-            Vector3 cx = q * Vector3.right, cy = q * Vector3.up, cz = q * Vector3.forward;
-            return FromBasis(cx, cy, cz);
+            Vector3 axis = Vector3.Cross(from, to);
+            if (axis.magnitude > 1E-06f) return AngleAxis(Vector3.Angle(from, to), axis);
+            if (Vector3.Dot(from, to) > 0f) return identity;
+            // Opposite directions: half a turn about any axis square to them.
+            return AngleAxis(180f, Vector3.Cross(Mathf.Abs(from.x) < 0.9f ? Vector3.right : Vector3.up, from));
         }
 
         public static Quaternion Slerp(Quaternion from, Quaternion to, float t)
         {
             t = Mathf.Clamp01(t);
-            float dot = Dot(from, to);
-            Quaternion tmp = to;
-            if (dot < 0f) { dot = -dot; tmp = new Quaternion(-to.x, -to.y, -to.z, -to.w); }
-            if (dot < 0.95f)
-            {
-                float angle = (float)Math.Acos(dot);
-                float sinadiv = 1f / (float)Math.Sin(angle);
-                float sinat = (float)Math.Sin(angle * t);
-                float sinaomt = (float)Math.Sin(angle * (1f - t));
-                return new Quaternion((from.x * sinaomt + tmp.x * sinat) * sinadiv, (from.y * sinaomt + tmp.y * sinat) * sinadiv,
-                    (from.z * sinaomt + tmp.z * sinat) * sinadiv, (from.w * sinaomt + tmp.w * sinat) * sinadiv);
-            }
-            return LerpRaw(from, tmp, t);
+            float cos = Dot(from, to);
+            if (cos < 0f) { cos = -cos; to = new Quaternion(-to.x, -to.y, -to.z, -to.w); }
+            if (cos > 0.9995f) return LerpRaw(from, to, t);
+            float angle = (float)Math.Acos(cos), sin = (float)Math.Sin(angle);
+            float a = (float)Math.Sin((1f - t) * angle) / sin, b = (float)Math.Sin(t * angle) / sin;
+            return new Quaternion(a * from.x + b * to.x, a * from.y + b * to.y, a * from.z + b * to.z, a * from.w + b * to.w);
         }
 
         public static Quaternion Lerp(Quaternion from, Quaternion to, float t) { return LerpRaw(from, to, Mathf.Clamp01(t)); }
@@ -128,14 +101,12 @@ namespace UnityEngine
             return Slerp(from, to, Mathf.Min(1f, maxDegreesDelta / angle));
         }
 
-        static Quaternion LerpRaw(Quaternion q1, Quaternion q2, float t)
+        // Component-wise blend on the nearer side, normalized.
+        static Quaternion LerpRaw(Quaternion from, Quaternion to, float t)
         {
-            Quaternion r;
-            if (Dot(q1, q2) < 0f)
-                r = new Quaternion(q1.x + t * (-q2.x - q1.x), q1.y + t * (-q2.y - q1.y), q1.z + t * (-q2.z - q1.z), q1.w + t * (-q2.w - q1.w));
-            else
-                r = new Quaternion(q1.x + t * (q2.x - q1.x), q1.y + t * (q2.y - q1.y), q1.z + t * (q2.z - q1.z), q1.w + t * (q2.w - q1.w));
-            return Normalize(r);
+            float sign = Dot(from, to) < 0f ? -1f : 1f;
+            return Normalize(new Quaternion(from.x + t * (sign * to.x - from.x), from.y + t * (sign * to.y - from.y),
+                from.z + t * (sign * to.z - from.z), from.w + t * (sign * to.w - from.w)));
         }
 
         static Quaternion Normalize(Quaternion q)
@@ -145,66 +116,44 @@ namespace UnityEngine
             return new Quaternion(q.x / mag, q.y / mag, q.z / mag, q.w / mag);
         }
 
-        // Unity's MatrixToQuaternion for the rotation whose columns are the axes x, y, z.
-        static Quaternion FromBasis(Vector3 xa, Vector3 ya, Vector3 za)
+        // The rotation whose matrix has the columns x, y, z, worked out from its largest component.
+        static Quaternion FromAxes(Vector3 x, Vector3 y, Vector3 z)
         {
-            float[,] m = { { xa.x, ya.x, za.x }, { xa.y, ya.y, za.y }, { xa.z, ya.z, za.z } };
-            float trace = m[0, 0] + m[1, 1] + m[2, 2];
-            float[] q = new float[3];
-            float qw;
-            if (trace > 0f)
+            float w4 = 1f + x.x + y.y + z.z, x4 = 1f + x.x - y.y - z.z, y4 = 1f - x.x + y.y - z.z, z4 = 1f - x.x - y.y + z.z;
+            float s;
+            if (w4 >= x4 && w4 >= y4 && w4 >= z4)
             {
-                float root = Mathf.Sqrt(trace + 1f);
-                qw = 0.5f * root;
-                root = 0.5f / root;
-                q[0] = (m[2, 1] - m[1, 2]) * root;
-                q[1] = (m[0, 2] - m[2, 0]) * root;
-                q[2] = (m[1, 0] - m[0, 1]) * root;
+                s = Mathf.Sqrt(w4) * 2f;
+                return Normalize(new Quaternion((y.z - z.y) / s, (z.x - x.z) / s, (x.y - y.x) / s, s / 4f));
             }
-            else
+            if (x4 >= y4 && x4 >= z4)
             {
-                int[] next = { 1, 2, 0 };
-                int i = 0;
-                if (m[1, 1] > m[0, 0]) i = 1;
-                if (m[2, 2] > m[i, i]) i = 2;
-                int j = next[i], k = next[j];
-                float root = Mathf.Sqrt(m[i, i] - m[j, j] - m[k, k] + 1f);
-                q[i] = 0.5f * root;
-                root = 0.5f / root;
-                qw = (m[k, j] - m[j, k]) * root;
-                q[j] = (m[j, i] + m[i, j]) * root;
-                q[k] = (m[k, i] + m[i, k]) * root;
+                s = Mathf.Sqrt(x4) * 2f;
+                return Normalize(new Quaternion(s / 4f, (y.x + x.y) / s, (z.x + x.z) / s, (y.z - z.y) / s));
             }
-            return Normalize(new Quaternion(q[0], q[1], q[2], qw));
+            if (y4 >= z4)
+            {
+                s = Mathf.Sqrt(y4) * 2f;
+                return Normalize(new Quaternion((y.x + x.y) / s, s / 4f, (z.y + y.z) / s, (z.x - x.z) / s));
+            }
+            s = Mathf.Sqrt(z4) * 2f;
+            return Normalize(new Quaternion((z.x + x.z) / s, (z.y + y.z) / s, s / 4f, (x.y - y.x) / s));
         }
 
-        // Unity's QuaternionToEuler (rotation matrix, then angles in Z-X-Y order), in radians.
+        // Angles about X, Y and Z (applied Z, then X, then Y) read off the rotation matrix, in
+        // radians from 0 to 2 pi.
         static Vector3 ToEulerRad(Quaternion q)
         {
-            float x2 = q.x * 2f, y2 = q.y * 2f, z2 = q.z * 2f;
-            float xx = q.x * x2, yy = q.y * y2, zz = q.z * z2;
-            float xy = q.x * y2, xz = q.x * z2, yz = q.y * z2;
-            float wx = q.w * x2, wy = q.w * y2, wz = q.w * z2;
-            float m00 = 1f - (yy + zz), m01 = xy - wz, m02 = xz + wy;
-            float m10 = xy + wz, m11 = 1f - (xx + zz), m12 = yz - wx;
-            float m22 = 1f - (xx + yy);
-            Vector3 v;
-            if (m12 < 0.999f)
-            {
-                if (m12 > -0.999f)
-                    v = new Vector3((float)Math.Asin(-m12), (float)Math.Atan2(m02, m22), (float)Math.Atan2(m10, m11));
-                else
-                    v = new Vector3(Mathf.PI * 0.5f, (float)Math.Atan2(m01, m00), 0f);
-            }
-            else
-                v = new Vector3(-Mathf.PI * 0.5f, (float)Math.Atan2(-m01, m00), 0f);
-            const float negativeFlip = -0.0001f;
-            const float positiveFlip = Mathf.PI * 2f - 0.0001f;
+            float m02 = 2f * (q.x * q.z + q.w * q.y), m20 = 2f * (q.x * q.z - q.w * q.y);
+            float m10 = 2f * (q.x * q.y + q.w * q.z), m11 = 1f - 2f * (q.x * q.x + q.z * q.z);
+            float m12 = 2f * (q.y * q.z - q.w * q.x), m22 = 1f - 2f * (q.x * q.x + q.y * q.y);
+            float m00 = 1f - 2f * (q.y * q.y + q.z * q.z);
+            Vector3 v = new Vector3((float)Math.Asin(Mathf.Clamp(-m12, -1f, 1f)), 0f, 0f);
+            // Looking straight up or down only Y and Z together are known: Z is taken as 0.
+            if (Mathf.Abs(m12) < 0.999999f) { v.y = (float)Math.Atan2(m02, m22); v.z = (float)Math.Atan2(m10, m11); }
+            else v.y = (float)Math.Atan2(-m20, m00);
             for (int i = 0; i < 3; i++)
-            {
-                if (v[i] < negativeFlip) v[i] += Mathf.PI * 2f;
-                else if (v[i] > positiveFlip) v[i] -= Mathf.PI * 2f;
-            }
+                if (v[i] < -1E-06f) v[i] += Mathf.PI * 2f;
             return v;
         }
 
@@ -217,16 +166,12 @@ namespace UnityEngine
                 lhs.w * rhs.w - lhs.x * rhs.x - lhs.y * rhs.y - lhs.z * rhs.z);
         }
 
+        // v' = v + 2w (q x v) + 2 q x (q x v), with q the quaternion's vector part.
         public static Vector3 operator *(Quaternion rotation, Vector3 point)
         {
-            float num = rotation.x * 2f, num2 = rotation.y * 2f, num3 = rotation.z * 2f;
-            float num4 = rotation.x * num, num5 = rotation.y * num2, num6 = rotation.z * num3;
-            float num7 = rotation.x * num2, num8 = rotation.x * num3, num9 = rotation.y * num3;
-            float num10 = rotation.w * num, num11 = rotation.w * num2, num12 = rotation.w * num3;
-            return new Vector3(
-                (1f - (num5 + num6)) * point.x + (num7 - num12) * point.y + (num8 + num11) * point.z,
-                (num7 + num12) * point.x + (1f - (num4 + num6)) * point.y + (num9 - num10) * point.z,
-                (num8 - num11) * point.x + (num9 + num10) * point.y + (1f - (num4 + num5)) * point.z);
+            Vector3 q = new Vector3(rotation.x, rotation.y, rotation.z);
+            Vector3 t = Vector3.Cross(q, point) * 2f;
+            return point + t * rotation.w + Vector3.Cross(q, t);
         }
 
         public static bool operator ==(Quaternion lhs, Quaternion rhs) { return Dot(lhs, rhs) > 0.999999f; }
@@ -238,7 +183,7 @@ namespace UnityEngine
             Quaternion q = (Quaternion)other;
             return x.Equals(q.x) && y.Equals(q.y) && z.Equals(q.z) && w.Equals(q.w);
         }
-        public override int GetHashCode() { return x.GetHashCode() ^ y.GetHashCode() << 2 ^ z.GetHashCode() >> 2 ^ w.GetHashCode() >> 1; }
+        public override int GetHashCode() { return HashCode.Combine(x, y, z, w); }
         public override string ToString()
         {
             return string.Format("({0}, {1}, {2}, {3})", Mathf.Format(x, "F1"), Mathf.Format(y, "F1"), Mathf.Format(z, "F1"), Mathf.Format(w, "F1"));

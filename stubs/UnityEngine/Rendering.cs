@@ -72,7 +72,6 @@ namespace UnityEngine
 	public struct CombineInstance
 	{
 		public Mesh mesh;
-		public int subMeshIndex;
 		public Matrix4x4 transform;
 	}
 
@@ -158,7 +157,6 @@ namespace UnityEngine
 	{
 		public LightType type = LightType.Point;
 		public Color color = Color.white;
-		public float intensity = 1f;
 		public float range = 10f;
 	}
 

@@ -83,11 +83,6 @@ namespace UnityEngine
             if (num < float.Epsilon) return zero;
             return onNormal * Dot(vector, onNormal) / num;
         }
-        public static Vector3 ClampMagnitude(Vector3 vector, float maxLength)
-        {
-            if (vector.sqrMagnitude > maxLength * maxLength) return vector.normalized * maxLength;
-            return vector;
-        }
         public static Vector3 Min(Vector3 lhs, Vector3 rhs)
         {
             return new Vector3(Mathf.Min(lhs.x, rhs.x), Mathf.Min(lhs.y, rhs.y), Mathf.Min(lhs.z, rhs.z));
@@ -112,7 +107,7 @@ namespace UnityEngine
             Vector3 v = (Vector3)other;
             return x.Equals(v.x) && y.Equals(v.y) && z.Equals(v.z);
         }
-        public override int GetHashCode() { return x.GetHashCode() ^ y.GetHashCode() << 2 ^ z.GetHashCode() >> 2; }
+        public override int GetHashCode() { return HashCode.Combine(x, y, z); }
         public override string ToString()
         {
             return ToString("F1");
