@@ -1,37 +1,16 @@
-// Small replacement for the NGUI library (UIButtonMessage): on its trigger (a click by default, as
-// UICamera sends OnClick) it sends functionName to target (its own object when none), or to target
-// and all below it with includeChildren, passing the button's gameObject.
+// Small replacement for the NGUI library (UIButtonMessage): a click (UICamera sends OnClick) sends
+// functionName to target, or to the button's own object when there is none, with the button's
+// gameObject as the argument.
 using UnityEngine;
 
 public class UIButtonMessage : MonoBehaviour
 {
-	public enum Trigger { OnClick, OnMouseOver, OnMouseOut, OnPress, OnRelease, OnDoubleClick }
-
 	public GameObject target;
 	public string functionName;
-	public Trigger trigger = Trigger.OnClick;
-	public bool includeChildren;
 
-	void OnHover(bool isOver)
+	void OnClick()
 	{
-		if (enabled && (isOver && trigger == Trigger.OnMouseOver || !isOver && trigger == Trigger.OnMouseOut)) Send();
-	}
-	void OnPress(bool isPressed)
-	{
-		if (enabled && (isPressed && trigger == Trigger.OnPress || !isPressed && trigger == Trigger.OnRelease)) Send();
-	}
-	void OnClick() { if (enabled && trigger == Trigger.OnClick) Send(); }
-	void OnDoubleClick() { if (enabled && trigger == Trigger.OnDoubleClick) Send(); }
-
-	void Send()
-	{
-		if (string.IsNullOrEmpty(functionName)) return;
-		if (target == null) target = gameObject;
-		if (includeChildren)
-		{
-			foreach (Transform t in target.GetComponentsInChildren<Transform>())
-				t.gameObject.SendMessage(functionName, gameObject, SendMessageOptions.DontRequireReceiver);
-		}
-		else target.SendMessage(functionName, gameObject, SendMessageOptions.DontRequireReceiver);
+		if (!enabled || string.IsNullOrEmpty(functionName)) return;
+		(target != null ? target : gameObject).SendMessage(functionName, gameObject, SendMessageOptions.DontRequireReceiver);
 	}
 }

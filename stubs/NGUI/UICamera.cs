@@ -1,5 +1,5 @@
 // Small replacement for the NGUI library (UICamera): the component on the UI camera that sends the
-// widgets NGUI's events. There is no pointer here: Click (and Notify, as in NGUI) send them when a
+// widgets NGUI's events. There is no pointer here: Click sends them when a
 // host or a test presses a widget. mainCamera is the first enabled UICamera's camera; currentCamera
 // the camera of the last event, which is the UI camera from its Awake on.
 using System.Collections.Generic;
@@ -8,10 +8,7 @@ using UnityEngine;
 public class UICamera : MonoBehaviour
 {
 	public static readonly List<UICamera> list = new List<UICamera>();
-	public static UICamera current;
 	public static Camera currentCamera;
-	public static GameObject hoveredObject;
-	public static GameObject selectedObject;
 
 	public Camera cachedCamera { get { return GetComponent<Camera>(); } }
 
@@ -32,21 +29,13 @@ public class UICamera : MonoBehaviour
 	}
 	void OnDestroy() { list.Remove(this); }
 
-	/// <summary>Sends a message to an active object, as NGUI does for its events.</summary>
-	public static void Notify(GameObject go, string funcName, object obj)
-	{
-		if (go != null && go.activeInHierarchy) go.SendMessage(funcName, obj, SendMessageOptions.DontRequireReceiver);
-	}
-
 	/// <summary>A tap on the widget go through the first UICamera: OnPress(true), OnPress(false), OnClick.</summary>
 	public static void Click(GameObject go)
 	{
-		current = list.Count > 0 ? list[0] : null;
-		if (current != null) currentCamera = current.cachedCamera;
-		hoveredObject = selectedObject = go;
-		Notify(go, "OnPress", true);
-		Notify(go, "OnPress", false);
-		Notify(go, "OnClick", null);
-		current = null;
+		if (list.Count > 0) currentCamera = list[0].cachedCamera;
+		if (go == null || !go.activeInHierarchy) return;
+		go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+		go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
+		go.SendMessage("OnClick", null, SendMessageOptions.DontRequireReceiver);
 	}
 }

@@ -1,14 +1,10 @@
 // Small replacement for the NGUI library (UIScrollView): the scroll view moves its own object (the
-// clipping panel) along its movement axis. Scroll(delta), NGUI's scroll-wheel step, moves it at
-// once by delta the way the wheel pushes it (a positive delta moves the content left, or down for a
-// vertical view); ResetPosition brings it back to where it started.
+// clipping panel) sideways. Scroll(delta), NGUI's scroll-wheel step, moves it at once by delta (a
+// positive delta moves the content left); ResetPosition brings it back to where it started.
 using UnityEngine;
 
 public class UIScrollView : MonoBehaviour
 {
-	public enum Movement { Horizontal, Vertical, Unrestricted }
-
-	public Movement movement = Movement.Horizontal;
 	bool mStartKept;
 	Vector3 mStartPosition;
 
@@ -25,10 +21,7 @@ public class UIScrollView : MonoBehaviour
 	{
 		if (!enabled || !gameObject.activeInHierarchy || delta == 0f) return;
 		KeepStart();
-		Vector3 p = transform.localPosition;
-		if (movement != Movement.Vertical) p.x -= delta;
-		if (movement != Movement.Horizontal) p.y -= delta;
-		transform.localPosition = p;
+		transform.localPosition -= new Vector3(delta, 0f, 0f);
 	}
 
 	public void ResetPosition()
