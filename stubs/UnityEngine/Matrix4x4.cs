@@ -1,93 +1,17 @@
-// Stand-in for Unity's engine (UnityEngine.Matrix4x4): the 4x4 transform matrix (Transform.localToWorldMatrix), with Unity's formulas.
-using System;
-using System.Globalization;
-
+// Stand-in for Unity's engine (UnityEngine.Matrix4x4): the transform matrix that
+// Transform.localToWorldMatrix gives, held as its three axis columns and its position.
 namespace UnityEngine
 {
     public struct Matrix4x4
     {
-        // mRC: row R, column C.
-        public float m00, m10, m20, m30, m01, m11, m21, m31, m02, m12, m22, m32, m03, m13, m23, m33;
-
-        public float this[int row, int column] { get { return this[row + column * 4]; } set { this[row + column * 4] = value; } }
-
-        // Column-major index, as Unity's.
-        public float this[int index]
-        {
-            get
-            {
-                switch (index)
-                {
-                    case 0: return m00; case 1: return m10; case 2: return m20; case 3: return m30;
-                    case 4: return m01; case 5: return m11; case 6: return m21; case 7: return m31;
-                    case 8: return m02; case 9: return m12; case 10: return m22; case 11: return m32;
-                    case 12: return m03; case 13: return m13; case 14: return m23; case 15: return m33;
-                }
-                throw new IndexOutOfRangeException("Invalid matrix index!");
-            }
-            set
-            {
-                switch (index)
-                {
-                    case 0: m00 = value; break; case 1: m10 = value; break; case 2: m20 = value; break; case 3: m30 = value; break;
-                    case 4: m01 = value; break; case 5: m11 = value; break; case 6: m21 = value; break; case 7: m31 = value; break;
-                    case 8: m02 = value; break; case 9: m12 = value; break; case 10: m22 = value; break; case 11: m32 = value; break;
-                    case 12: m03 = value; break; case 13: m13 = value; break; case 14: m23 = value; break; case 15: m33 = value; break;
-                    default: throw new IndexOutOfRangeException("Invalid matrix index!");
-                }
-            }
-        }
-
-        public static Matrix4x4 zero { get { return new Matrix4x4(); } }
-        public static Matrix4x4 identity { get { Matrix4x4 m = new Matrix4x4(); m.m00 = m.m11 = m.m22 = m.m33 = 1f; return m; } }
+        Vector3 xAxis, yAxis, zAxis, position;
 
         // Translation, then rotation, then scale: T * R * S.
         public static Matrix4x4 TRS(Vector3 pos, Quaternion q, Vector3 s)
         {
-            float x = q.x * 2f, y = q.y * 2f, z = q.z * 2f;
-            float xx = q.x * x, yy = q.y * y, zz = q.z * z, xy = q.x * y, xz = q.x * z, yz = q.y * z;
-            float wx = q.w * x, wy = q.w * y, wz = q.w * z;
-            Matrix4x4 m;
-            m.m00 = (1f - (yy + zz)) * s.x; m.m10 = (xy + wz) * s.x; m.m20 = (xz - wy) * s.x; m.m30 = 0f;
-            m.m01 = (xy - wz) * s.y; m.m11 = (1f - (xx + zz)) * s.y; m.m21 = (yz + wx) * s.y; m.m31 = 0f;
-            m.m02 = (xz + wy) * s.z; m.m12 = (yz - wx) * s.z; m.m22 = (1f - (xx + yy)) * s.z; m.m32 = 0f;
-            m.m03 = pos.x; m.m13 = pos.y; m.m23 = pos.z; m.m33 = 1f;
-            return m;
+            return new Matrix4x4 { xAxis = q * Vector3.right * s.x, yAxis = q * Vector3.up * s.y, zAxis = q * Vector3.forward * s.z, position = pos };
         }
 
-        public Vector3 MultiplyPoint3x4(Vector3 v)
-        {
-            return new Vector3(m00 * v.x + m01 * v.y + m02 * v.z + m03, m10 * v.x + m11 * v.y + m12 * v.z + m13,
-                m20 * v.x + m21 * v.y + m22 * v.z + m23);
-        }
-
-        public static Matrix4x4 operator *(Matrix4x4 lhs, Matrix4x4 rhs)
-        {
-            Matrix4x4 r = new Matrix4x4();
-            for (int row = 0; row < 4; row++)
-                for (int col = 0; col < 4; col++)
-                    r[row, col] = lhs[row, 0] * rhs[0, col] + lhs[row, 1] * rhs[1, col] + lhs[row, 2] * rhs[2, col] + lhs[row, 3] * rhs[3, col];
-            return r;
-        }
-
-        public static bool operator ==(Matrix4x4 lhs, Matrix4x4 rhs)
-        {
-            for (int i = 0; i < 16; i++) if (lhs[i] != rhs[i]) return false;
-            return true;
-        }
-        public static bool operator !=(Matrix4x4 lhs, Matrix4x4 rhs) { return !(lhs == rhs); }
-        public override bool Equals(object other) { return other is Matrix4x4 && this == (Matrix4x4)other; }
-        public override int GetHashCode()
-        {
-            int h = 0;
-            for (int i = 0; i < 16; i++) h = h * 31 + this[i].GetHashCode();
-            return h;
-        }
-        public override string ToString()
-        {
-            return string.Format(CultureInfo.InvariantCulture,
-                "{0:F5}\t{1:F5}\t{2:F5}\t{3:F5}\n{4:F5}\t{5:F5}\t{6:F5}\t{7:F5}\n{8:F5}\t{9:F5}\t{10:F5}\t{11:F5}\n{12:F5}\t{13:F5}\t{14:F5}\t{15:F5}\n",
-                m00, m01, m02, m03, m10, m11, m12, m13, m20, m21, m22, m23, m30, m31, m32, m33);
-        }
+        public Vector3 MultiplyPoint3x4(Vector3 v) { return xAxis * v.x + yAxis * v.y + zAxis * v.z + position; }
     }
 }
