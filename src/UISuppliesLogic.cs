@@ -227,6 +227,8 @@ public class UISuppliesLogic : MonoBehaviour
     public void SetSupplies(DB_Prop _supplies)
     {
         mCurrentId = _supplies.Id;
+        mcurrentThrowNum = 0;
+        UpdatePrice();
 
         mWeaponName.text = _supplies.Name;
         if (UIPlayerData.GetLevel() >= _supplies.OpenLevel)

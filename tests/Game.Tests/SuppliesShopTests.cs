@@ -86,17 +86,28 @@ public class SuppliesShopTests : LoadoutTest
 		Assert.Equal("deamond", shop.mUnitPriceIcon.spriteName);
 		shop.AddOne();
 		shop.AddOne();
+		shop.AddOne();
+		// Choosing another item starts its count and total over.
+		UICamera.Click(grid.FindChild("2").gameObject);
+		Assert.Equal("0", shop.mNeedNumLabel.text);
+		Assert.Equal("0", shop.mNeedMoneyLabel.text);
+		shop.AddOne();
+		shop.Buy();
+		UICamera.Click(grid.FindChild("3").gameObject);
+		shop.AddOne();
+		shop.AddOne();
 		shop.Buy();
 		Assert.Equal("2", shop.mCurrentThrowNumLabel.text);
 		shop.BuyOne();
 		Assert.Equal("Diamonds is not enough", Messages()[Messages().Count - 1]);
 		Assert.Equal("2", shop.mCurrentThrowNumLabel.text);
 
-		// 400 - 150 - 50 gold for bandages; 25 - 20 diamonds for two large medkits.
+		// 400 - 150 - 50 gold for bandages - 150 for a medkit; 25 - 20 diamonds for two large medkits.
 		DB_Player player = SavedPlayer();
-		Assert.Equal(200, player.Gold);
+		Assert.Equal(50, player.Gold);
 		Assert.Equal(5, player.Diamonds);
 		Assert.Equal(8, SavedBag(DB_Bag_Type.Prop, 1).ChildNum);
+		Assert.Equal(1, SavedBag(DB_Bag_Type.Prop, 2).ChildNum);
 		Assert.Equal(2, SavedBag(DB_Bag_Type.Prop, 3).ChildNum);
 	}
 }
