@@ -1,6 +1,7 @@
 // Small replacement for the NGUI library (UITweener): the base of the tweens. While enabled, its
-// factor runs from 0 to 1 (back to 0 when played in reverse) over duration seconds of scaled time
-// (a timeScale of 0 holds it), and the tween is set at that factor. Once stops at the end and
+// factor runs from 0 to 1 (back to 0 when played in reverse) over duration seconds of real time
+// (as NGUI's tweens by default: a timeScale of 0 does not hold it), and the tween is set at that
+// factor. Once stops at the end and
 // disables itself; Loop starts over; PingPong turns round at each end.
 using UnityEngine;
 
@@ -16,7 +17,7 @@ public abstract class UITweener : MonoBehaviour
 
 	void Update()
 	{
-		float step = duration > 0f ? Time.deltaTime / duration : 2f;
+		float step = duration > 0f ? Time.unscaledDeltaTime / duration : 2f;
 		factor += reverse ? -step : step;
 		if (factor > 1f || factor < 0f)
 		{

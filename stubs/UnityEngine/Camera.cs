@@ -1,6 +1,7 @@
 // Stand-in for Unity's engine (UnityEngine.Camera): Camera.main by the MainCamera tag and the
-// perspective projections between world, viewport and screen from the camera's transform, its
-// vertical field of view and the Screen size. Nothing is drawn.
+// projections between world, viewport and screen from the camera's transform, its vertical field
+// of view (perspective) or half-height (orthographic, as NGUI's UI camera) and the Screen size.
+// Nothing is drawn.
 using System.Linq;
 
 namespace UnityEngine
@@ -8,6 +9,9 @@ namespace UnityEngine
 	public class Camera : Behaviour
 	{
 		public float fieldOfView = 60f;
+		public bool orthographic;
+		/// <summary>Half the view's height in world units, when orthographic.</summary>
+		public float orthographicSize = 5f;
 		public float nearClipPlane = 0.3f;
 		/// <summary>Where the camera would draw instead of the screen; nothing is drawn.</summary>
 		public RenderTexture targetTexture;
@@ -33,7 +37,7 @@ namespace UnityEngine
 		// View space: the camera's position and rotation (scale plays no part), looking along +z.
 		Vector3 ViewToWorld(Vector3 view) { return transform.position + transform.rotation * view; }
 		Vector3 WorldToView(Vector3 world) { return Quaternion.Inverse(transform.rotation) * (world - transform.position); }
-		float HalfHeightAt(float depth) { return Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad) * depth; }
+		float HalfHeightAt(float depth) { return orthographic ? orthographicSize : Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad) * depth; }
 
 		/// <summary>x, y in 0..1 across the camera's rect; z the distance in front of the camera.</summary>
 		public Vector3 ViewportToWorldPoint(Vector3 position)

@@ -16,7 +16,7 @@ namespace UnityEngine
 		static readonly List<GameObject> live = new List<GameObject>();
 		static readonly List<KeyValuePair<Object, float>> doomed = new List<KeyValuePair<Object, float>>();
 		static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
-		internal static readonly Dictionary<string, Object> assets = new Dictionary<string, Object>();
+		internal static readonly Dictionary<string, Object> assets = new Dictionary<string, Object>(StringComparer.OrdinalIgnoreCase);
 		internal static string pendingLevel;
 		internal static AsyncOperation pendingAsync;
 		internal static string loadedLevel = "";

@@ -59,7 +59,14 @@ namespace UnityEngine
 			Engine.pendingAsync = new AsyncOperation(name);
 			return Engine.pendingAsync;
 		}
-		public static void Quit() { isQuitting = true; Debug.Log("Application.Quit"); }
+		/// <summary>Sends OnApplicationQuit to the scripts on active objects, as Unity does before it quits.</summary>
+		public static void Quit()
+		{
+			isQuitting = true;
+			Debug.Log("Application.Quit");
+			foreach (GameObject go in Engine.LiveObjects())
+				if (go.activeInHierarchy) foreach (MonoBehaviour b in go.GetComponents<MonoBehaviour>()) Engine.Call(b, "OnApplicationQuit", null);
+		}
 	}
 
 	// A scene loaded over a few frames: progress rises by a quarter a frame, then the scene loads.

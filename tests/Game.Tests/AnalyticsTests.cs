@@ -6,23 +6,23 @@ public class AnalyticsTests : GameTest
 	[Fact]
 	public void TheSessionStartsWithThePlatformsKeyPausesResumesAndEndsOnQuit()
 	{
-		GameObject services = new GameObject("ADShow");
-		services.AddComponent<ADShow>();
-		services.AddComponent<UmengManager>();
 		Application.platform = RuntimePlatform.Android;
 		try
 		{
-			string start = Log(() => Engine.Frame());
+			string start = Log(() => { Program.Start(); Engine.Frame(); });
 			Assert.Contains("StartWithAppKeyAndChannelId(YOUR_UMENG_ANDROID_APP_KEY, Google Play)", start);
 			Assert.Contains("onResume(YOUR_UMENG_ANDROID_APP_KEY, Google Play)", start);
 
-			// The session object outlives the scene; pause and resume alternate, quit ends it.
+			// The session outlives the scenes: back at the menu no second one starts.
 			Engine.LoadScene("ZombiePlay");
-			GameObject session = GameObject.Find("ADShow");
-			Assert.NotNull(session);
+			Assert.DoesNotContain("onResume", Log(() => { Engine.LoadScene("MenuSence"); Engine.Frame(); }));
+			GameObject session = GameObject.Find("Umeng");
 			Assert.Contains("onPause()", Log(() => session.SendMessage("OnApplicationPause")));
 			Assert.Contains("onResume(", Log(() => session.SendMessage("OnApplicationPause")));
-			Assert.Contains("onKillProcess()", Log(() => session.SendMessage("OnApplicationQuit")));
+			// Yes in the quit dialog quits, and the quit ends the session.
+			Input.PressKey(KeyCode.Escape);
+			Engine.Frame();
+			Assert.Contains("onKillProcess()", Log(() => UIQuit.Instance.ui.Yes()));
 
 			// Any other platform reports to the App Store key.
 			Application.platform = RuntimePlatform.IPhonePlayer;

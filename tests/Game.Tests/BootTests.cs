@@ -3,26 +3,10 @@ using Xunit;
 
 public class BootTests : GameTest
 {
-	internal static UIStartMenuWindow TitlePrefab()
-	{
-		GameObject title = Prefab("Prefab/UI/UIStartMenu");
-		UIStartMenuWindow window = title.AddComponent<UIStartMenuWindow>();
-		window.m_TweenPostionIcon = Child<TweenPosition>(title, "Icon");
-		window.m_SecondIcon = Child(title, "SecondIcon");
-		window.m_TweenScaleShop = Child<TweenScale>(title, "Shop");
-		window.m_TweenScaleBag = Child<TweenScale>(title, "Bag");
-		window.m_TweenScaleMap = Child<TweenScale>(title, "Map");
-		window.m_TweenScaleTool = Child<TweenScale>(title, "Tool");
-		window.m_MannuObj = Child(title, "Manual");
-		window.m_ManuTwScale = Child<TweenScale>(window.m_MannuObj, "Scale");
-		return window;
-	}
-
 	[Fact]
 	public void TheMenuSceneOpensTheTitleWithMusicAndPlaysItsTweens()
 	{
-		TitlePrefab();
-		MenuScene();
+		Program.Start();
 		Engine.Frame();
 		GameObject title = GameObject.Find("UI Root/Camera/UI/UIStartMenu");
 		Assert.NotNull(title);

@@ -64,24 +64,9 @@ public abstract class GameTest : IDisposable
 	}
 
 	/// <summary>A prefab under a Resources path: an asset tree, as Unity's prefab file holds it.</summary>
-	protected internal static GameObject Prefab(string path)
-	{
-		GameObject go = Engine.NewPrefab(path.Substring(path.LastIndexOf('/') + 1));
-		Engine.AddAsset(path, go);
-		return go;
-	}
-
-	protected static GameObject Child(GameObject parent, string name)
-	{
-		GameObject go = Engine.NewPrefab(name);
-		go.transform.SetParent(parent.transform, false);
-		return go;
-	}
-
-	protected static T Child<T>(GameObject parent, string name) where T : Component
-	{
-		return Child(parent, name).AddComponent<T>();
-	}
+	protected internal static GameObject Prefab(string path) { return Program.Prefab(path); }
+	protected static GameObject Child(GameObject parent, string name) { return Program.Child(parent, name); }
+	protected static T Child<T>(GameObject parent, string name) where T : Component { return Program.Child<T>(parent, name); }
 
 	/// <summary>The scene's DBManager and an empty UI root ("UI Root/Camera/UI") for windows to open in.</summary>
 	protected static void UIRootScene()
@@ -144,6 +129,8 @@ public abstract class GameTest : IDisposable
 		GameObject pause = Prefab("Prefab/UI/UIPauseWindow");
 		UIPauseWindow window = pause.AddComponent<UIPauseWindow>();
 		window.m_TweenScale = Child<TweenScale>(pause, "Scale");
+		window.m_TweenScale.from = Vector3.zero;
+		window.m_TweenScale.duration = 0.1f;
 		window.m_pauseIcon = Child(pause, "PauseIcon");
 		window.m_soundTrue = Child(pause, "SoundOn");
 		window.m_soundFalse = Child(pause, "SoundOff");

@@ -147,6 +147,8 @@ public class LevelTests : GameTest
 	{
 		Database();
 		LevelScene.Zombies();
+		AudioClip[] growls = Enumerable.Range(1, 9).Select(i => new AudioClip()).ToArray();
+		for (int i = 0; i < 9; i++) Engine.AddAsset("Audio/Zombies/zombi_idle" + (i + 1), growls[i]);
 		DayData.SetCurrentDay(1);
 		NewEnemy enemy = LevelScene.Build();
 		Engine.Frame();
@@ -168,6 +170,8 @@ public class LevelTests : GameTest
 		Assert.Equal("WAVE 1", enemy.m_WaveLabel.text);
 		Engine.RunFor(1.1f);
 		Assert.Equal("THEY ARE COMING!", enemy.m_ZombieInfo.text);
+		// With it a growl, asked for as "audio/Zombies/...": Resources finds it whatever the case.
+		Assert.Contains(enemy.audio.clip, growls);
 		Engine.RunFor(2.1f);
 		Transform npc = GameObject.Find("Npc").transform;
 		Assert.Equal(10, npc.childCount);

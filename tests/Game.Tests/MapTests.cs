@@ -68,7 +68,15 @@ public class MapTests : GameTest
 		Assert.Null(Marker(3));
 		Assert.Null(Marker(7));
 
+		// A finger drags the map, which stops at its limits (x within 334, y down to -226).
 		UIMapWindow window = GameObject.Find("UI Root/Camera/UI/UIMapWindow").GetComponent<UIMapWindow>();
+		foreach (Vector2 at in new[] { new Vector2(640, 360), new Vector2(740, 360), new Vector2(1240, 0) })
+		{
+			Input.SetTouches(new Touch { fingerId = 3, position = at, phase = TouchPhase.Moved });
+			Engine.Frame();
+			if (at.x == 740) Assert.Equal(100f, window.mTextureObj.transform.localPosition.x, 3);
+		}
+		Assert.Equal(new Vector3(334, -226, 0), window.mTextureObj.transform.localPosition);
 		window.CheckPointClick(Marker(2));
 		Engine.Frame();
 		Assert.Equal(2, DayData.GetCurrentDay());

@@ -55,9 +55,11 @@ public class PauseTests : GameTest
 		window.PressFire();
 		Assert.Equal(1, PlayerPrefs.GetInt("PressFire"));
 
+		// Scaled time stands still; the window's scale tween runs in real time to full size.
 		float frozen = Time.time;
-		Engine.Frames(5);
+		Engine.Frames(6);
 		Assert.Equal(frozen, Time.time);
+		Assert.Equal(Vector3.one, window.m_TweenScale.transform.localScale);
 		window.Continue();
 		Engine.Frame();
 		Assert.Equal(1f, Time.timeScale);

@@ -31,7 +31,7 @@ public class TitleAndPlayerTests : GameTest
 	// Start is the level's work, so it stays disabled and only its blood bar is read).
 	static UIPlayWindow PlayerScene()
 	{
-		BootTests.TitlePrefab();
+		Program.TitlePrefab();
 		PlayerPrefabs();
 		MenuScene();
 		GameObject play = new GameObject("UIPlayWindow");
@@ -51,7 +51,7 @@ public class TitleAndPlayerTests : GameTest
 	[InlineData(1, "UIBagWindow")]
 	public void ComingBackFromALevelTheMenuOpensOnTheMapOrTheBag(int scene, string screen)
 	{
-		BootTests.TitlePrefab();
+		Program.TitlePrefab();
 		ScreenPrefabs();
 		SenceManager.CurrentSence = scene;
 		MenuScene();
@@ -63,7 +63,7 @@ public class TitleAndPlayerTests : GameTest
 	[Fact]
 	public void TitleButtonsOpenTheirScreenAndCloseTheTitle()
 	{
-		BootTests.TitlePrefab();
+		Program.TitlePrefab();
 		ScreenPrefabs();
 		MenuScene();
 		Engine.Frame();
@@ -121,9 +121,8 @@ public class TitleAndPlayerTests : GameTest
 	[Fact]
 	public void EscapeAsksToQuitNoClosesTheDialogYesQuits()
 	{
-		BootTests.TitlePrefab();
-		GameObject dialog = Prefab("Prefab/UI/UIQuitWindow");
-		dialog.AddComponent<UIQuitWindow>().m_twScale = Child<TweenScale>(dialog, "Scale");
+		Program.TitlePrefab();
+		Program.QuitPrefab();
 		MenuScene();
 		Engine.Frame();
 
@@ -149,7 +148,7 @@ public class TitleAndPlayerTests : GameTest
 	[Fact]
 	public void F12OpensTwentyDaysAndSavesLevel100WithGoldAndDiamonds()
 	{
-		BootTests.TitlePrefab();
+		Program.TitlePrefab();
 		MenuScene();
 		Engine.Frame();
 		Assert.Equal(1, DayData.GetDayInfo(2).Lock);
