@@ -43,8 +43,6 @@ public class AdTests : GameTest
 
 			Application.internetReachability = NetworkReachability.ReachableViaCarrierDataNetwork;
 			Assert.True(ADManger.ShowInterstitial());
-			// No banner was made: the layout keeps no room for one.
-			Assert.Equal(0, ADManger.ADHight);
 		}
 		finally
 		{

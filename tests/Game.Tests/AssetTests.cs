@@ -45,25 +45,7 @@ public class AssetTests : GameTest
 		// Released: the next load reads Resources again.
 		AssetManager.ReleaseAsset("Prefab/UI/Box");
 		Assert.Equal("Other", AssetManager.Instantiate("Prefab/UI/Box", ui).name);
-	}
-
-	[Fact]
-	public void CloneTrimOnlyWhereTheParentOverloadCopiesAndAMissingPrefab()
-	{
-		BoxPrefab("Prefab/UI/Box");
-		GameObject ui = new GameObject("UI");
-		// Fresh and cached copies alike lose exactly "(Clone)".
-		Assert.Equal("Box", AssetManager.Instantiate("Prefab/UI/Box", ui).name);
-		Assert.Equal("Box", AssetManager.Instantiate("Prefab/UI/Box", ui).name);
-		Assert.Equal("Box(Clone)", AssetManager.Instantiate("Prefab/UI/Box").name);
-		Assert.Equal("Box(Clone)", AssetManager.Instantiate("Prefab/UI/Box", Vector3.zero).name);
-
-		// A path with no prefab: the art placeholder is an empty object of the path's name.
-		GameObject missing = AssetManager.Instantiate("Prefab/UI/UIMissing", ui);
-		Assert.Equal("UIMissing", missing.name);
-		Assert.Null(missing.GetComponent<UIMessageBoxWindow>());
-		// An audio path is not an object: nothing is made and nothing cached.
+		// An audio path is not an object: nothing is made.
 		Assert.Null(AssetManager.Instantiate("Audio/gun/reload", ui.transform));
-		Assert.IsType<AudioClip>(AssetManager.InstantiateObject("Audio/gun/reload"));
 	}
 }

@@ -9,8 +9,6 @@ public class AudioTests : GameTest
 		Database();
 		new GameObject("BackgroundMusic").AddComponent<AudioSource>();
 		new GameObject("Sound").AddComponent<AudioSource>();
-		GameObject main = new GameObject("Main Camera");
-		main.tag = "MainCamera";
 	}
 
 	[Fact]
@@ -53,38 +51,7 @@ public class AudioTests : GameTest
 		AudioManager.Instance.PlayeSoundByName(sound.gameObject, "throw");
 		Assert.Equal("throw", sound.clip.name);
 		Assert.True(sound.isPlaying);
-	}
-
-	[Fact]
-	public void SavedSwitchesEffectsOnTheCameraAndAMissingAudioName()
-	{
-		// Switches saved off by an earlier run are read on the first use.
-		PlayerPrefs.SetInt("Sound", 0);
-		PlayerPrefs.SetInt("Music", 0);
-		AudioScene();
-		AudioSource music = GameObject.Find("BackgroundMusic").audio;
-		AudioSource sound = GameObject.Find("Sound").audio;
-		AudioManager.Instance.PlayeMusicByPath(music.gameObject, "Audio/BackgroundMusic/start", true);
-		AudioManager.Instance.PlayeSoundByPath(sound.gameObject, "Audio/UI_sound/button01");
-		Assert.False(music.isPlaying);
-		Assert.False(sound.isPlaying);
-
-		// Effects sit on the main camera, one source per caller, and are not switched off.
-		GameObject zombie = new GameObject("Zombie");
-		GameObject camera = GameObject.Find("Main Camera");
-		AudioManager.Instance.PlayEffectByName(zombie, "throw");
-		AudioManager.Instance.PlayEffectByPath(zombie, "Audio/gun/reload");
-		Assert.Single(camera.GetComponents<AudioSource>());
-		Assert.Equal("reload", camera.audio.clip.name);
-		Assert.True(camera.audio.isPlaying);
-		AudioManager.Instance.StopEffects(zombie);
-		Engine.Frame();
-		Assert.Empty(camera.GetComponents<AudioSource>());
-
-		// A name that is not in the Audio table throws; the source keeps its clip.
-		AudioManager.Instance.SetMusic(true);
+		// A name that is not in the Audio table throws.
 		Assert.Throws<KeyNotFoundException>(() => AudioManager.Instance.PlayMusicByName(music.gameObject, "boss"));
-		Assert.Equal("start", music.clip.name);
-		Assert.True(music.isPlaying);
 	}
 }

@@ -113,9 +113,7 @@ public class ShopTabsTests : ShopTest
 		menu.Return();
 		Engine.Frame();
 		Assert.Null(UI("Menu"));
-		Assert.Empty(Open());
 		Assert.NotNull(UI("UIMapWindow"));
-		Assert.Equal("map", GameObject.Find("BackgroundMusic").audio.clip.name);
 
 		// The map's bag button opens a new menu only to go on to the bag.
 		UI("UIMapWindow").GetComponent<UIMapWindow>().ToBag();

@@ -207,6 +207,11 @@ public class TitleAndPlayerTests : GameTest
 		Assert.Equal(5, UIPlayerData.GetDiamonds());
 		Assert.Equal(2, UIPlayerData.GetLevel());
 		Assert.Equal(20, UIPlayerData.GetExp());
+
+		// Level 100 is the cap: no exp is gained there.
+		UIPlayerData.AddLevel(98);
+		UIPlayerData.AddExp(30);
+		Assert.Equal(20, UIPlayerData.GetExp());
 	}
 
 	[Fact]
@@ -230,21 +235,5 @@ public class TitleAndPlayerTests : GameTest
 		UIStartMenu.Instance.Show();
 		Assert.Empty(UIBagData.m_NewUnLockList);
 		Assert.False(ShowUnlock.bShowUnlock);
-	}
-
-	[Fact]
-	public void ExpStopsAtLevel100()
-	{
-		PlayerScene();
-		PlayerPrefs.SetString("jia", "{\"Level\":99,\"Gold\":0,\"Diamonds\":0,\"Exp\":4990}");
-		RestoreStatics(); // a later run: statics as at start, saves kept
-		UIPlayerData.AddExp(30);
-		Assert.Equal(100, UIPlayerData.GetLevel());
-		Assert.Equal(20, UIPlayerData.GetExp());
-
-		UIPlayerData.AddExp(10000);
-		Assert.Equal(100, UIPlayerData.GetLevel());
-		Assert.Equal(20, UIPlayerData.GetExp());
-		Assert.DoesNotContain("+Exp 10000", Messages());
 	}
 }

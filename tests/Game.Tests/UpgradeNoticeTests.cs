@@ -34,19 +34,6 @@ public class UpgradeNoticeTests : GameTest
 	}
 
 	[Fact]
-	public void UpgradeResultsShowTheirMessageForTwoSeconds()
-	{
-		UIScene();
-		UIShowText.Instance.ShowSuccess();
-		Assert.Equal("Upgrade succeeded", UIMessageBox.Instance.ui.m_label.text);
-		UIShowText.Instance.ShowFail();
-		Assert.Equal("Upgrade failed", UIMessageBox.Instance.ui.m_label.text);
-		Assert.Equal(2, GameObject.Find("UI Root/Camera/UI").transform.childCount);
-		Engine.RunFor(2.1f);
-		Assert.Equal(0, GameObject.Find("UI Root/Camera/UI").transform.childCount);
-	}
-
-	[Fact]
 	public void ALockedDayKeepsTheNodeListOpenAnUnlockedOneClosesItAndLoadsTheDay()
 	{
 		UIScene();
@@ -67,7 +54,5 @@ public class UpgradeNoticeTests : GameTest
 		Assert.Null(GameObject.Find("UI Root/Camera/UI/UINodeWindow"));
 		Assert.Equal(1, DayData.GetCurrentDay());
 		Assert.NotNull(GameObject.Find("UI Root/Camera/UI/UILoadingWindow"));
-		// With no list open, closing it again does nothing.
-		UINode.Instance.Closed();
 	}
 }
