@@ -68,6 +68,22 @@ public abstract class GameTest : IDisposable
 	protected static GameObject Child(GameObject parent, string name) { return Program.Child(parent, name); }
 	protected static T Child<T>(GameObject parent, string name) where T : Component { return Program.Child<T>(parent, name); }
 
+	/// <summary>Every widget and object a script's public fields name gets a child of that name
+	/// holding it, as the prefab's inspector wiring would; fields already set and the game's own
+	/// script types are left to the caller. Scene objects take children made by sceneChild.</summary>
+	protected internal static void Wire(Component c, Func<GameObject, string, GameObject> sceneChild = null)
+	{
+		Func<GameObject, string, GameObject> child = sceneChild ?? Child;
+		foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
+		{
+			if (f.GetValue(c) as UnityEngine.Object != null) continue;
+			if (f.FieldType == typeof(GameObject)) f.SetValue(c, child(c.gameObject, f.Name));
+			else if (f.FieldType == typeof(Transform)) f.SetValue(c, child(c.gameObject, f.Name).transform);
+			else if (typeof(Component).IsAssignableFrom(f.FieldType) && f.FieldType.Assembly != typeof(MainLogic).Assembly)
+				f.SetValue(c, child(c.gameObject, f.Name).AddComponent(f.FieldType));
+		}
+	}
+
 	/// <summary>The scene's DBManager and an empty UI root ("UI Root/Camera/UI") for windows to open in.</summary>
 	protected static void UIRootScene()
 	{

@@ -68,10 +68,7 @@ public static class LevelScene
 	{
 		GameObject go = Engine.NewPrefab("UIPlayWindow");
 		UIPlayWindow w = go.AddComponent<UIPlayWindow>();
-		foreach (var f in typeof(UIPlayWindow).GetFields().Where(f => f.FieldType == typeof(GameObject)))
-			f.SetValue(w, Child(go, f.Name));
-		foreach (var f in typeof(UIPlayWindow).GetFields().Where(f => typeof(Component).IsAssignableFrom(f.FieldType) && f.FieldType != typeof(MiaoZhun) && f.FieldType != typeof(UIGunSmallShop)))
-			f.SetValue(w, Child(go, f.Name).AddComponent(f.FieldType));
+		GameTest.Wire(w);
 		GameObject aim = Child(go, "MiaoZhun");
 		MiaoZhun m = aim.AddComponent<MiaoZhun>();
 		m.MiaoLelf = Child<UISprite>(aim, "L").gameObject; m.MiaoRight = Child<UISprite>(aim, "R").gameObject;

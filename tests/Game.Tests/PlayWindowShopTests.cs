@@ -2,30 +2,15 @@
 // four quick-buy pop-ups, built as the level scene holds them.
 using System;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
 public class PlayWindowShopTests : GameTest
 {
-	// Every widget a component names gets a child of that kind, as the prefab's inspector wiring
-	// would hold it; the game's own script types are left to the caller.
-	internal static void Wire(GameObject go, Component c)
-	{
-		foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
-		{
-			if (f.GetValue(c) as UnityEngine.Object != null) continue;
-			if (f.FieldType == typeof(GameObject)) f.SetValue(c, Child(go, f.Name));
-			else if (f.FieldType == typeof(Transform)) f.SetValue(c, Child(go, f.Name).transform);
-			else if (typeof(Component).IsAssignableFrom(f.FieldType) && f.FieldType.Assembly != typeof(MainLogic).Assembly)
-				f.SetValue(c, Child(go, f.Name).AddComponent(f.FieldType));
-		}
-	}
-
 	static T Shop<T>(GameObject window, UIPlayWindow play) where T : Component
 	{
 		T shop = Child<T>(window, typeof(T).Name);
-		Wire(shop.gameObject, shop);
+		Wire(shop);
 		typeof(T).GetField("mPlayWindow").SetValue(shop, play);
 		shop.gameObject.SetActive(false);
 		return shop;
@@ -41,7 +26,7 @@ public class PlayWindowShopTests : GameTest
 		GameObject.Find("UIPlayerWindow").transform.SetParent(ui.transform, false);
 		MessageBoxPrefab();
 		GameObject blood = Prefab("Prefab/UI/UIShowAddBlood");
-		Wire(blood, blood.AddComponent<UIMessageBoxWindow>());
+		Wire(blood.AddComponent<UIMessageBoxWindow>());
 		Child<UILabel>(blood, "Label");
 		GameObject gun = Prefab("Prefab/Gun/pistol");   // MainType 2: kick rotation, reload rotation and position
 		gun.AddComponent<TweenRotation>(); gun.AddComponent<TweenRotation>(); gun.AddComponent<TweenPosition>();
@@ -55,11 +40,11 @@ public class PlayWindowShopTests : GameTest
 		play.mThrowShop = Shop<UIThrowSmallShop>(prefab, play);
 		play.mMeleeSmallShopObj = Shop<UIMeleeSmallShop>(prefab, play).gameObject;
 		play.mSuppliesShopObj = Shop<UISuppliseSmallShop>(prefab, play).gameObject;
-		Wire(prefab, play);
+		Wire(play);
 
 		GameObject aim = Engine.NewPrefab("MiaoZhun");
 		MiaoZhun miao = aim.AddComponent<MiaoZhun>();
-		Wire(aim, miao);
+		Wire(miao);
 		GameObject window = UnityEngine.Object.Instantiate(prefab);
 		window.name = "UIPlayWindow";
 		window.transform.SetParent(ui.transform, false);

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -18,21 +17,6 @@ public abstract class ShopTest : GameTest
 		return window;
 	}
 
-	static void Wire(MonoBehaviour window)
-	{
-		foreach (FieldInfo f in window.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
-		{
-			if (f.GetValue(window) != null) continue;
-			if (f.FieldType == typeof(GameObject)) f.SetValue(window, Child(window.gameObject, f.Name));
-			else if (typeof(Component).IsAssignableFrom(f.FieldType))
-			{
-				Component c = Child(window.gameObject, f.Name).AddComponent(f.FieldType);
-				f.SetValue(window, c);
-				if (c is MonoBehaviour && f.FieldType.Assembly == typeof(MainLogic).Assembly) Wire((MonoBehaviour)c);
-			}
-		}
-	}
-
 	/// <summary>
 	/// A player saved with this level and money, the title, menu, player bar, message box and the
 	/// four tab windows' prefabs (gun and melee with their rows), then MenuSence's first frame.
@@ -44,7 +28,9 @@ public abstract class ShopTest : GameTest
 		Window<MenuManager>("Prefab/UI/Menu");
 		Window<UIPlayerWindow>("Prefab/UI/UIPlayerWindow");
 		Window<UIMessageBoxWindow>("Prefab/UI/UIMessageBox");
-		Window<UIGunWeaponWindow>("Prefab/UI/UIWeaponWindow");
+		// The gun shop's stats panel is a script of the game's with widgets of its own.
+		UIGunWeaponWindow guns = Window<UIGunWeaponWindow>("Prefab/UI/UIWeaponWindow");
+		Wire(guns.mAttributeLogic = Child<UIAttributeLogic>(guns.gameObject, "mAttributeLogic"));
 		ShopRow("Prefab/PrefabItem/WeaponShopItem");
 		Window<UIMeleeWeaponLogic>("Prefab/UI/UIMeleeWeapon");
 		ShopRow("Prefab/PrefabItem/MeleeShopItem");
