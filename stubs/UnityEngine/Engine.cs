@@ -60,6 +60,7 @@ namespace UnityEngine
 			pendingAsync = null;
 			loadedLevel = "";
 			fixedTime = 0f;
+			Physics.touching.Clear();
 			Time.Reset();
 			Application.isQuitting = false;
 			Input.Clear();
@@ -89,6 +90,7 @@ namespace UnityEngine
 			{
 				fixedTime += Time.fixedDeltaTime;
 				foreach (MonoBehaviour b in Behaviours()) if (Running(b)) Send(b, "FixedUpdate", null, false);
+				Physics.Step();
 			}
 			foreach (MonoBehaviour b in Behaviours()) if (Running(b) && b.started) Send(b, "Update", null, false);
 			foreach (MonoBehaviour b in Behaviours())

@@ -1,6 +1,7 @@
 // Stand-in for Unity's engine: Physics (Raycast / RaycastAll against enabled colliders' world
 // bounds with the layer mask), RaycastHit, the colliders, Rigidbody and Collision. There is no
-// simulation: bodies keep what is set, and no trigger or collision message is sent by the engine.
+// simulation: bodies keep what is set. After each physics step the engine sends the trigger and
+// collision messages for colliders whose world bounds begin to overlap or part.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -91,6 +92,57 @@ namespace UnityEngine
 				tExit = Math.Min(tExit, t2);
 			}
 			return tEnter >= 0f && tEnter <= tExit;
+		}
+
+		// The pairs of colliders that overlapped after the last physics step.
+		internal static readonly HashSet<Tuple<Collider, Collider>> touching = new HashSet<Tuple<Collider, Collider>>();
+
+		/// <summary>Run by the engine after each physics step. Enabled colliders with a shape on
+		/// active objects pair up when their world bounds overlap and one of the two has a
+		/// Rigidbody (two of one object or one body never pair). A new pair sends each side
+		/// OnTriggerEnter(the other collider) if either is a trigger, else OnCollisionEnter; a
+		/// trigger pair that parts sends OnTriggerExit. A pair with a collider gone, off or
+		/// inactive leaves the set without a message.</summary>
+		internal static void Step()
+		{
+			List<Collider> all = new List<Collider>();
+			List<Bounds> box = new List<Bounds>();
+			foreach (Collider c in Engine.LiveObjects().Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<Collider>()))
+			{
+				Bounds b = c.bounds;
+				if (!c.enabled || b.extents == Vector3.zero) continue;
+				all.Add(c);
+				box.Add(b);
+			}
+			HashSet<Tuple<Collider, Collider>> now = new HashSet<Tuple<Collider, Collider>>();
+			for (int i = 0; i < all.Count; i++)
+				for (int j = i + 1; j < all.Count; j++)
+				{
+					Collider a = all[i], b = all[j];
+					// No body on either (both null) or the same body: no pair.
+					if (a.gameObject != b.gameObject && a.attachedRigidbody != b.attachedRigidbody && Overlap(box[i], box[j])) now.Add(Tuple.Create(a, b));
+				}
+			List<Tuple<Collider, Collider>> began = now.Where(p => !touching.Contains(p)).ToList();
+			List<Tuple<Collider, Collider>> parted = touching.Where(p => !now.Contains(p) && all.Contains(p.Item1) && all.Contains(p.Item2)).ToList();
+			touching.Clear();
+			touching.UnionWith(now);
+			foreach (Tuple<Collider, Collider> p in began) { Enter(p.Item1, p.Item2); Enter(p.Item2, p.Item1); }
+			foreach (Tuple<Collider, Collider> p in parted.Where(p => p.Item1.isTrigger || p.Item2.isTrigger)) { Exit(p.Item1, p.Item2); Exit(p.Item2, p.Item1); }
+		}
+
+		// The messages go to the behaviours on the collider's object; one without the method is passed over.
+		static void Enter(Collider to, Collider other)
+		{
+			if (to.isTrigger || other.isTrigger) to.gameObject.SendMessage("OnTriggerEnter", other, SendMessageOptions.DontRequireReceiver);
+			else to.gameObject.SendMessage("OnCollisionEnter", new Collision(other), SendMessageOptions.DontRequireReceiver);
+		}
+		static void Exit(Collider to, Collider other) { to.gameObject.SendMessage("OnTriggerExit", other, SendMessageOptions.DontRequireReceiver); }
+
+		static bool Overlap(Bounds a, Bounds b)
+		{
+			for (int axis = 0; axis < 3; axis++)
+				if (a.min[axis] >= b.max[axis] || b.min[axis] >= a.max[axis]) return false;
+			return true;
 		}
 
 		internal static Bounds FromPoints(IEnumerable<Vector3> points)
@@ -226,7 +278,8 @@ namespace UnityEngine
 		}
 	}
 
-	/// <summary>No simulation runs: a body keeps what is set on it and nothing moves it.</summary>
+	/// <summary>No simulation runs: a body keeps what is set on it and nothing moves it. Two colliders
+	/// that meet get trigger or collision messages only if one has a body (its own or a parent's).</summary>
 	public class Rigidbody : Component
 	{
 		public bool useGravity = true;
@@ -234,8 +287,7 @@ namespace UnityEngine
 		public RigidbodyConstraints constraints;
 	}
 
-	/// <summary>What OnCollisionEnter receives. The engine makes none by itself: a test builds one
-	/// from the collider that was hit, as the physics would.</summary>
+	/// <summary>What OnCollisionEnter receives: the engine builds one from the other collider.</summary>
 	public class Collision
 	{
 		Collider colliderField;

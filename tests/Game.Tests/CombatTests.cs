@@ -1,7 +1,8 @@
 // Jobs 25-29 (zombies, shooting, throwing, melee, enemy axes) on the level as ZombiePlay holds it:
 // the play window, the aim (MiaoZhun) with its weapon parents, the player, the camera; zombies and
-// weapons built as their prefabs hold them. The physics sends no trigger, collision or animation
-// event here: the tests call OnTriggerEnter / OnCollisionEnter / the clip's event method themselves.
+// weapons built as their prefabs hold them. The engine's physics step sends the trigger and
+// collision messages as zombies, zones, axes and throwables meet; no animation plays, so the tests
+// call the clip's event methods themselves.
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
@@ -40,11 +41,13 @@ public abstract class LevelTest : GameTest
 		look.m_Icon = new GameObject("Icon").transform;
 		look.m_Icon.SetParent(touch.transform);
 		touch.SetActive(true);
-		player = new GameObject("Player").AddComponent<Player>();
+		player = new GameObject("Player", typeof(Rigidbody)).AddComponent<Player>();
+		player.gameObject.AddComponent<BoxCollider>().isTrigger = true;   // where blasts reach the player
 		new GameObject("ThrowStartPosition").transform.position = new Vector3(0, 1.2f, 0.5f);
 		Scene("ThrowStartPosition/Cube").transform.position = new Vector3(0, 1.2f, 0.5f);
 		Scene("MiaoDian/Gun").AddComponent<AudioSource>();
 		GameObject ui = Scene("UI Root/Camera/UI");
+		ui.transform.root.position = new Vector3(0, -100, 0);   // apart from the street: its button boxes touch nothing there
 		spawner = InactiveSpawner();
 
 		GameObject playObj = new GameObject("UIPlayWindow");
@@ -142,7 +145,7 @@ public abstract class LevelTest : GameTest
 		}
 		Prefab("Prefab/Effect/BulletEffects/BulletEffect").AddComponent<ParticleSystem>();
 		foreach (string p in new[] { "Prefab/PrefabItem/rocket", "Prefab/fx_gun/fx_shrapnel" })
-			Prefab(p).AddComponent<RocketMove>();
+			Prefab(p).AddComponent<RocketMove>().gameObject.AddComponent<SphereCollider>().isTrigger = true;
 		foreach (string melee in new[] { "bat", "machete" })
 		{
 			GameObject m = Prefab("Prefab/Melee/" + melee);
@@ -155,15 +158,12 @@ public abstract class LevelTest : GameTest
 			t0.AddComponent<Rigidbody>().useGravity = false;
 			t0.AddComponent<BoxCollider>().enabled = false;
 		}
-		foreach (string b in new[] { "CFXM_GroundExplosion", "CFXM_Wave" })
+		foreach (string b in new[] { "CFXM_GroundExplosion", "CFXM_Wave", "CFXM4+Text" })
 		{
-			GameObject boom = Prefab("Prefab/Effect/Boom/" + b);
-			boom.AddComponent<SphereCollider>().isTrigger = true;
-			boom.AddComponent<ThrowBoom>();
+			SphereCollider blast = Prefab("Prefab/Effect/Boom/" + b).AddComponent<ThrowBoom>().gameObject.AddComponent<SphereCollider>();
+			blast.isTrigger = true;
+			blast.radius = 2;
 		}
-		GameObject bigBoom = Prefab("Prefab/Effect/Boom/CFXM4+Text");
-		bigBoom.AddComponent<SphereCollider>().isTrigger = true;
-		bigBoom.AddComponent<ThrowBoom>();
 		Prefab("Prefab/Effect/NguiBlood").AddComponent<UISprite>();
 		MessageBoxPrefab();
 		foreach (string box in new[] { "Num", "Crtical", "Excellent", "Head Shot", "Killed" })
@@ -224,22 +224,22 @@ public abstract class LevelTest : GameTest
 		return zombie;
 	}
 
-	/// <summary>A trigger object as the level holds it ("SecondRoad", "Center", the barricade tagged Disorder...).</summary>
-	protected static Collider Trigger(string name, string tag = "Untagged")
+	/// <summary>
+	/// A trigger box as the level holds them ("SecondRoad", "Center", the barricade tagged
+	/// Disorder...), put where a zombie stands; a frame runs, so the physics step tells it.
+	/// </summary>
+	protected static Collider Zone(string name, Component at, string tag = "Untagged")
 	{
-		GameObject go = new GameObject(name);
-		go.tag = tag;
-		BoxCollider box = go.AddComponent<BoxCollider>();
+		BoxCollider box = new GameObject(name).AddComponent<BoxCollider>();
+		box.tag = tag;
+		box.transform.position = at.transform.position + Vector3.up;
 		box.isTrigger = true;
+		Engine.Frame();
 		return box;
 	}
 
-	protected static void Send(Component target, string message, object arg = null)
-	{
-		MethodInfo m = target.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
-			.First(x => x.Name == message && x.GetParameters().Length == (arg == null ? 0 : 1));
-		m.Invoke(target, arg == null ? null : new[] { arg });
-	}
+	/// <summary>Off for a frame and on again: what it overlaps touches it anew.</summary>
+	protected static void Retouch(Collider c) { c.enabled = false; Engine.Frame(); c.enabled = true; Engine.Frame(); }
 
 	/// <summary>The damage numbers the game has put on screen, oldest first.</summary>
 	protected static string[] Numbers()
@@ -302,17 +302,15 @@ public class ZombieAttackTests : LevelTest
 		Assert.InRange(walker.transform.position.z, 16.5f, 17.5f);
 		Assert.InRange(hoe.transform.position.z, 16.5f, 17.5f);
 
-		Send(walker, "OnTriggerEnter", Trigger("SecondRoad"));
+		Zone("SecondRoad", walker);
 		Engine.RunFor(1f);
 		Assert.True(walker.transform.position.x > 0.05f);    // turned toward the barricade's end (2, 0, 3)
-		Send(walker, "OnTriggerEnter", Trigger("Center"));
+		Zone("Center", walker);
 		float z = walker.transform.position.z;
 		Engine.RunFor(1f);
 		Assert.InRange(z - walker.transform.position.z, 1.5f, 2.05f);   // near speed 1: 2 units a second
 
-		Collider barricade = Trigger("Barricade", "Disorder");
-		Send(walker, "OnTriggerEnter", barricade);
-		Send(walker, "OnTriggerEnter", barricade);   // a second touch: still one attacker
+		Retouch(Zone("Barricade", walker, "Disorder"));   // a second touch: still one attacker
 		Assert.Single(ZombieBase.mList);
 		Assert.Equal(AttackType.Melee, window.mCurrentAttackType);
 		Assert.False(window.m_GunWeaponShow.activeSelf);
@@ -327,7 +325,7 @@ public class ZombieAttackTests : LevelTest
 		Assert.True(window.m_SpriteTooch.activeSelf);
 		walker.RealAttack();
 		Assert.Equal("88/100", Blood());
-		Send(hoe, "OnTriggerEnter", barricade);
+		Zone("Barricade", hoe, "Disorder");
 		hoe.RealAttack();                       // Hoe's Damage 8
 		Assert.Equal("80/100", Blood());
 		Assert.Equal(2, ZombieBase.mList.Count);
@@ -340,12 +338,10 @@ public class ZombieKindsTests : LevelTest
 	public void EachKindStrikesWithItsOwnDamageAndTheBlasterBlowsItselfUp()
 	{
 		Level();
-		CrazyMob crazy = Zombie<CrazyMob>(4, new Vector3(0, 0, 3), Vector3.zero, Vector3.zero);
-		ZombieDog dog = Zombie<ZombieDog>(7, new Vector3(-2, 0, 3), Vector3.zero, Vector3.zero);
-		Blasting blaster = Zombie<Blasting>(8, new Vector3(2, 0, 3), Vector3.zero, Vector3.zero);
-		Engine.Frame();
-		Collider barricade = Trigger("Barricade", "Disorder");
-		foreach (ZombieBase z in new ZombieBase[] { crazy, dog, blaster }) Send(z, "OnTriggerEnter", barricade);
+		CrazyMob crazy = Zombie<CrazyMob>(4, new Vector3(0, 0, 1.5f), Vector3.zero, Vector3.zero);
+		ZombieDog dog = Zombie<ZombieDog>(7, new Vector3(-2, 0, 1.5f), Vector3.zero, Vector3.zero);
+		Blasting blaster = Zombie<Blasting>(8, new Vector3(2, 0, 1.5f), Vector3.zero, Vector3.zero);
+		foreach (ZombieBase z in new ZombieBase[] { crazy, dog, blaster }) Zone("Barricade", z, "Disorder");
 		Assert.Equal(2, ZombieBase.mList.Count);          // the blaster does not stand and fight
 		Assert.DoesNotContain(blaster, ZombieBase.mList);
 		Assert.Equal(AttackType.Melee, window.mCurrentAttackType);
@@ -357,11 +353,9 @@ public class ZombieKindsTests : LevelTest
 
 		blaster.CrazyEnd();                               // the end of its rush: it explodes
 		Assert.True(blaster.IsDeath());
-		Collider blast = GameObject.Find("BlastingBoom").GetComponent<Collider>();
-		Send(player, "OnTriggerEnter", blast);            // Damage 30
-		Assert.Equal("49/100", Blood());
-		Send(crazy, "OnTriggerEnter", blast);             // and its neighbour
-		Assert.Equal(new[] { "30" }, Numbers());
+		Engine.Frame();
+		Assert.Equal("49/100", Blood());                  // the blast reaches the player: Damage 30
+		Assert.Equal(new[] { "30" }, Numbers());          // and its neighbour, not the dog
 		Assert.False(crazy.IsDeath());
 	}
 }
@@ -419,8 +413,7 @@ public class ShootingTests : LevelTest
 		Shoot();
 		GameObject shrapnel = GameObject.Find("fx_shrapnel(Clone)");
 		Assert.NotNull(shrapnel);
-		Send(shrapnel.GetComponent<RocketMove>(), "OnTriggerEnter", riot.GetComponent<Collider>());
-		Send(riot, "OnTriggerEnter", GameObject.Find("Boom").GetComponent<Collider>());
+		Engine.RunFor(0.3f);                 // it flies into the riot zombie's shield
 		Assert.Equal("200", Numbers().Last());
 		Assert.False(riot.IsDeath());        // Health 300
 		Assert.Equal("5 / [FFFF00]2", window.mGunBulletLabel.text);
@@ -483,23 +476,19 @@ public class ThrowingTests : LevelTest
 		Engine.RunFor(0.3f);
 		Assert.True(window.m_BulletReloadShow.activeSelf);   // the pistol reloads meanwhile (1.5 s)
 
-		ExplosionProof riot = Zombie<ExplosionProof>(5, new Vector3(0, 0, 9), Vector3.zero, Vector3.zero);
-		Saunterer walker = Zombie<Saunterer>(1, new Vector3(2, 0, 9), new Vector3(2, 0, 0), new Vector3(2, 0, 0));
+		ExplosionProof riot = Zombie<ExplosionProof>(5, new Vector3(0, 0, 3), Vector3.zero, Vector3.zero);   // in the grenade's short flight
+		Saunterer walker = Zombie<Saunterer>(1, new Vector3(2, 0, 3), new Vector3(2, 0, 0), new Vector3(2, 0, 0));
 		Engine.Frame();
 		aim.ThrowAttackButtom();
 		Assert.Equal("1", window.mThrowNumLabel.text);
 		aim.ThrowAttackButtom();                 // still reloading (Reload 3 s): nothing thrown
 		Assert.Equal("1", window.mThrowNumLabel.text);
-		Engine.Frame();
-		ThrowMove grenade = GameObject.Find("grenade(Clone)").GetComponent<ThrowMove>();
-		Send(grenade, "OnCollisionEnter", new Collision(riot.GetComponent<Collider>()));
-		Collider blast = GameObject.Find("Boom").GetComponent<Collider>();
-		Send(riot, "OnTriggerEnter", blast);
-		Send(riot, "OnTriggerEnter", blast);      // the same blast hurts once
-		Assert.Equal(new[] { "150" }, Numbers());  // the grenade's Damage
+		Engine.RunFor(0.1f);                      // it strikes the riot zombie and explodes
+		Assert.Equal(new[] { "150", "150" }, Numbers());   // the grenade's Damage, on both in the blast
 		Assert.False(riot.IsDeath());
-		Send(walker, "OnTriggerEnter", blast);    // Health 100: blown away
-		Assert.True(walker.IsDeath());
+		Assert.True(walker.IsDeath());            // Health 100: blown away
+		Retouch(GameObject.Find("Boom").GetComponent<Collider>());
+		Assert.Equal(2, Numbers().Length);        // the same blast hurts once
 
 		window.ChangeAttackModeToThrow();        // the other throwable: the brick, ready
 		Assert.Equal("∞", window.mThrowNumLabel.text);
@@ -507,9 +496,7 @@ public class ThrowingTests : LevelTest
 		Assert.Equal("12 / [FFFF00]∞", window.mGunBulletLabel.text);   // the gun's reload went on
 		Assert.False(window.m_BulletReloadShow.activeSelf);
 		aim.ThrowAttackButtom();
-		Engine.Frame();
-		ThrowMove brick = GameObject.Find("brick(Clone)").GetComponent<ThrowMove>();
-		Send(brick, "OnCollisionEnter", new Collision(riot.GetComponent<Collider>()));
+		Engine.RunFor(0.1f);
 		Assert.Contains("30", Numbers());        // a brick hits the one zombie it strikes
 	}
 }
@@ -530,7 +517,7 @@ public class MeleeTests : LevelTest
 		Assert.Equal(AttackType.Gun, window.mCurrentAttackType);
 		Assert.False(walker.bVisble);
 
-		Send(walker, "OnTriggerEnter", Trigger("Barricade", "Disorder"));
+		Zone("Barricade", walker, "Disorder");
 		Assert.Equal(AttackType.Melee, window.mCurrentAttackType);
 		Assert.False(window.m_GunWeaponShow.activeSelf);
 		Assert.True(window.m_MeleeWeaponShow.activeSelf);
@@ -568,10 +555,11 @@ public class AxeTests : LevelTest
 		axe.AddComponent<AxeThrow>().m_tran = child(axe, "blade").transform;
 	}
 
-	// Trigger zones by the player: where incoming axes are noticed, and where they strike.
+	// Trigger zones by the player, on Ignore Raycast (shots pass): where incoming axes are noticed, and where they strike.
 	static T Zone<T>(string name, float z) where T : MonoBehaviour
 	{
 		GameObject go = new GameObject(name);
+		go.layer = 2;
 		go.transform.position = new Vector3(0, 1, z);
 		go.AddComponent<BoxCollider>().isTrigger = true;
 		return go.AddComponent<T>();
@@ -582,11 +570,11 @@ public class AxeTests : LevelTest
 	{
 		CleaverPrefab(Prefab, Child);
 		Level();
-		AxeComing incoming = Zone<AxeComing>("AxeComing", 4);
+		Zone<AxeComing>("AxeComing", 4);
 		AxeAttackPlayer strike = Zone<AxeAttackPlayer>("AxeAttackPlayer", 0.5f);
 		ThrowingZombie thrower = Zombie<ThrowingZombie>(6, new Vector3(0, 0, 12), Vector3.zero, Vector3.zero);
 		Engine.Frame();
-		Send(thrower, "OnTriggerEnter", Trigger("Center"));   // stops and rages
+		Zone("Center", thrower);   // stops and rages
 		float z = thrower.transform.position.z;
 		Engine.RunFor(0.5f);
 		Assert.Equal(z, thrower.transform.position.z);
@@ -598,10 +586,9 @@ public class AxeTests : LevelTest
 		GameObject axe = GameObject.Find("Axe");
 		Assert.NotNull(axe);
 		Vector3 from = axe.transform.position;
-		Engine.RunFor(0.5f);
+		Engine.RunFor(3f);
 		Assert.True(axe.transform.position.z < from.z - 1);   // flying at the player
-		Send(incoming, "OnTriggerEnter", axe.GetComponent<Collider>());
-		Assert.Contains(axe, AxeComing.m_AxeList);
+		Assert.Contains(axe, AxeComing.m_AxeList);           // through the zone where it is noticed
 
 		Look(axe.transform.position.x, axe.transform.position.y);
 		Shoot();                                  // shot down: it drops and is gone 2 s later
@@ -613,10 +600,8 @@ public class AxeTests : LevelTest
 		Assert.Equal("100/100", Blood());
 
 		thrower.RightHandAttack();
-		Engine.Frame();
-		GameObject second = GameObject.Find("Axe");
-		Send(strike, "OnTriggerEnter", second.GetComponent<Collider>());
-		Send(strike, "OnTriggerEnter", second.GetComponent<Collider>());   // the same axe strikes once
+		Engine.RunFor(4.4f);                      // into the zone by the player
+		Retouch(strike.GetComponent<Collider>()); // the same axe strikes once
 		Assert.Equal("90/100", Blood());          // ThrowingZombie's Damage 10
 	}
 }
@@ -641,7 +626,7 @@ public class WornOutWeaponTests : LevelTest
 		aim.ThrowAttackButtom();
 		Assert.Equal("0", window.mThrowNumLabel.text);
 		Assert.True(window.mAddThrowButtom.activeSelf);
-		Engine.RunFor(4f);                       // longer than Reload 3 s: nothing left to load
+		Engine.RunFor(5.5f);                     // past Reload 3 s (nothing left to load) and its blast's 5 s
 		Assert.Equal(1f, window.m_ThrowReloadSprite.fillAmount);
 		Assert.False(window.ThrowEnable());
 		aim.ThrowAttackButtom();                 // nothing in hand to throw
@@ -651,7 +636,7 @@ public class WornOutWeaponTests : LevelTest
 		Look(0, 1.2f);
 		Saunterer walker = SeenZombie<Saunterer>(1, new Vector3(0, 0, 2.5f));
 		Engine.Frame();
-		Send(walker, "OnTriggerEnter", Trigger("Barricade", "Disorder"));
+		Zone("Barricade", walker, "Disorder");
 		Engine.Frame();
 		MeleeWeaponAttack machete = aim.mMeleeParent.transform.GetChild(0).GetComponent<MeleeWeaponAttack>();
 		machete.ReadAttack();

@@ -1,6 +1,6 @@
 // Job 35: the GiantButcher boss, spawned as the level spawns it (AvatarManager, NPC 9 of the game
-// data) into the play window's level; its triggers are called as the physics would, its clip events
-// as the animations would.
+// data) into the play window's level; the level's trigger zones are put around it and the physics
+// step tells it, its clip events are called as the animations would.
 using UnityEngine;
 using Xunit;
 
@@ -32,6 +32,7 @@ public class GiantButcherTests : GameTest
 		prefab.transform.eulerAngles = new Vector3(0, 90, 0);   // facing its road (+x)
 		prefab.AddComponent<Animator>();
 		prefab.AddComponent<CapsuleCollider>();
+		prefab.AddComponent<Rigidbody>().isKinematic = true;
 		GiantButcher script = prefab.AddComponent<GiantButcher>();
 		script.mBloodTranPos = Child(prefab, "BloodPos").transform;
 		script.m_bossLostBloodEffectPosition = Child(prefab, "BloodEffect").transform;
@@ -46,8 +47,18 @@ public class GiantButcherTests : GameTest
 		bar = GameObject.Find("UI Root/Camera/UI").transform.Find("NguiBlood(Clone)").GetComponent<UISprite>();   // hidden while unseen
 	}
 
-	void Enter(string trigger) { boss.SendMessage("OnTriggerEnter", new GameObject(trigger).AddComponent<BoxCollider>()); }
-	void Exit(string trigger) { boss.SendMessage("OnTriggerExit", new GameObject(trigger).AddComponent<BoxCollider>()); }
+	// A trigger zone ("Center", "BossAttackPoint") put around the boss, wide enough that it stays in
+	// while it moves; Exit takes it off the boss. A frame runs, so the physics step tells the boss.
+	GameObject Enter(string zone)
+	{
+		BoxCollider box = new GameObject(zone).AddComponent<BoxCollider>();
+		box.transform.position = boss.transform.position;
+		box.isTrigger = true;
+		box.size = Vector3.one * 10;
+		Engine.Frame();
+		return box.gameObject;
+	}
+	void Exit(GameObject zone) { zone.transform.position += Vector3.up * 20; Engine.Frame(); }
 	float ToPlayer { get { return 30 - boss.transform.position.x; } }
 
 	[Fact]
@@ -57,7 +68,7 @@ public class GiantButcherTests : GameTest
 		Engine.Frames(20);   // walks its road
 		Assert.True(boss.transform.position.x > 1);
 
-		Enter("Center");
+		GameObject center = Enter("Center");
 		Assert.Equal(5, State);   // stops and roars
 		float stopped = boss.transform.position.x;
 		Engine.Frames(10);
@@ -90,7 +101,7 @@ public class GiantButcherTests : GameTest
 		float near = ToPlayer;
 		Engine.Frames(25);
 		Assert.True(ToPlayer > near + 1.5f);   // four times its charge speed, still facing the player
-		Exit("Center");   // out of the centre: roars and charges again
+		Exit(center);   // out of the centre: roars and charges again
 		Assert.Equal(5, State);
 		boss.RoarEnd();
 		near = ToPlayer;
