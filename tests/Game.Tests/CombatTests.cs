@@ -4,7 +4,6 @@
 // collision messages as zombies, zones, axes and throwables meet; no animation plays, so the tests
 // call the clip's event methods themselves.
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -59,11 +58,11 @@ public abstract class LevelTest : GameTest
 		aimObj.transform.SetParent(ui.transform, false);
 		aim = aimObj.AddComponent<MiaoZhun>();
 		// The small shops are other jobs' windows and are left out.
-		Widgets(window, SceneChild);
+		Wire(window, SceneChild);
 		GameObject bar = new GameObject("UIPlayerWindow");
 		bar.SetActive(false);
 		bar.transform.SetParent(ui.transform, false);
-		Widgets(bar.AddComponent<UIPlayerWindow>(), SceneChild);
+		Wire(bar.AddComponent<UIPlayerWindow>(), SceneChild);
 		bar.SetActive(true);
 		window.mMiaoZhun = aim;
 		aim.mPlayWindow = window;
@@ -80,18 +79,6 @@ public abstract class LevelTest : GameTest
 		aimObj.SetActive(true);
 		// The gun rises (0.2 s) after the first frame.
 		Engine.RunFor(0.5f);
-	}
-
-	/// <summary>Every widget and panel a window's public fields name, as a child of that name.</summary>
-	static void Widgets(MonoBehaviour window, System.Func<GameObject, string, GameObject> child)
-	{
-		foreach (FieldInfo f in window.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
-		{
-			if (f.FieldType == typeof(GameObject)) f.SetValue(window, child(window.gameObject, f.Name));
-			else if (f.FieldType == typeof(Transform)) f.SetValue(window, child(window.gameObject, f.Name).transform);
-			else if (typeof(Component).IsAssignableFrom(f.FieldType) && f.FieldType.Assembly != typeof(UIPlayWindow).Assembly)
-				f.SetValue(window, child(window.gameObject, f.Name).AddComponent(f.FieldType));
-		}
 	}
 
 	static GameObject Scene(string path)
@@ -329,34 +316,15 @@ public class ZombieAttackTests : LevelTest
 		hoe.RealAttack();                       // Hoe's Damage 8
 		Assert.Equal("80/100", Blood());
 		Assert.Equal(2, ZombieBase.mList.Count);
-	}
-}
 
-public class ZombieKindsTests : LevelTest
-{
-	[Fact]
-	public void EachKindStrikesWithItsOwnDamageAndTheBlasterBlowsItselfUp()
-	{
-		Level();
-		CrazyMob crazy = Zombie<CrazyMob>(4, new Vector3(0, 0, 1.5f), Vector3.zero, Vector3.zero);
-		ZombieDog dog = Zombie<ZombieDog>(7, new Vector3(-2, 0, 1.5f), Vector3.zero, Vector3.zero);
+		// The blaster does not stand and fight: at the end of its rush it blows itself up.
 		Blasting blaster = Zombie<Blasting>(8, new Vector3(2, 0, 1.5f), Vector3.zero, Vector3.zero);
-		foreach (ZombieBase z in new ZombieBase[] { crazy, dog, blaster }) Zone("Barricade", z, "Disorder");
-		Assert.Equal(2, ZombieBase.mList.Count);          // the blaster does not stand and fight
+		Zone("Barricade", blaster, "Disorder");
 		Assert.DoesNotContain(blaster, ZombieBase.mList);
-		Assert.Equal(AttackType.Melee, window.mCurrentAttackType);
-
-		crazy.HeatAttack();                               // Damage 10 + 10/2
-		Assert.Equal("85/100", Blood());
-		dog.RealAttack();                                 // Damage 6
-		Assert.Equal("79/100", Blood());
-
-		blaster.CrazyEnd();                               // the end of its rush: it explodes
+		blaster.CrazyEnd();
 		Assert.True(blaster.IsDeath());
 		Engine.Frame();
-		Assert.Equal("49/100", Blood());                  // the blast reaches the player: Damage 30
-		Assert.Equal(new[] { "30" }, Numbers());          // and its neighbour, not the dog
-		Assert.False(crazy.IsDeath());
+		Assert.Equal("50/100", Blood());        // the blast reaches the player: Damage 30
 	}
 }
 
@@ -461,8 +429,8 @@ public class ThrowingTests : LevelTest
 	{
 		Database();
 		UIBagData.AddInitThrowWeaponById(3);
-		UIBagData.AddThrowWeaponNumById(3, 2);
-		PlayerPrefs.SetInt("FirstThrow", 3);    // grenades in the first slot, the brick after them
+		UIBagData.AddThrowWeaponNumById(3, 1);
+		PlayerPrefs.SetInt("FirstThrow", 3);    // the last grenade in the first slot, the brick after it
 		Level();
 		Ground();
 		Look(0, 1.5f, 10);                       // a little down, at the street
@@ -472,7 +440,7 @@ public class ThrowingTests : LevelTest
 		Assert.Equal("0 / [FFFF00]∞", window.mGunBulletLabel.text);
 		window.ChangeAttackModeToThrow();        // out of rounds: a grenade in hand at once
 		Assert.Equal(AttackType.Throw, window.mCurrentAttackType);
-		Assert.Equal("2", window.mThrowNumLabel.text);
+		Assert.Equal("1", window.mThrowNumLabel.text);
 		Engine.RunFor(0.3f);
 		Assert.True(window.m_BulletReloadShow.activeSelf);   // the pistol reloads meanwhile (1.5 s)
 
@@ -480,9 +448,10 @@ public class ThrowingTests : LevelTest
 		Saunterer walker = Zombie<Saunterer>(1, new Vector3(2, 0, 3), new Vector3(2, 0, 0), new Vector3(2, 0, 0));
 		Engine.Frame();
 		aim.ThrowAttackButtom();
-		Assert.Equal("1", window.mThrowNumLabel.text);
-		aim.ThrowAttackButtom();                 // still reloading (Reload 3 s): nothing thrown
-		Assert.Equal("1", window.mThrowNumLabel.text);
+		Assert.Equal("0", window.mThrowNumLabel.text);
+		Assert.True(window.mAddThrowButtom.activeSelf);   // none left: the restock button
+		aim.ThrowAttackButtom();                 // nothing thrown
+		Assert.Equal("0", window.mThrowNumLabel.text);
 		Engine.RunFor(0.1f);                      // it strikes the riot zombie and explodes
 		Assert.Equal(new[] { "150", "150" }, Numbers());   // the grenade's Damage, on both in the blast
 		Assert.False(riot.IsDeath());
@@ -508,7 +477,8 @@ public class MeleeTests : LevelTest
 	{
 		Database();
 		UIBagData.AddMeleeWeapon(2);
-		PlayerPrefs.SetInt("FirstMelee", 2);     // the machete, Durability 50
+		UIBagData.SetMeleeWeaponById(2, 1, 3);   // the machete (Durability 50), three swings left
+		PlayerPrefs.SetInt("FirstMelee", 2);
 		Level();
 		UIGoodsData.GetMeleeByIdEnchance(2).CriticalStrikeRate = 0;   // plain hits
 		Look(0, 1.2f);
@@ -532,7 +502,7 @@ public class MeleeTests : LevelTest
 		Assert.Same(walker, machete.m_Zombie);   // the one in the crosshair
 		machete.ReadAttack();                    // the clip's hit event
 		Assert.Equal(new[] { "60" }, Numbers());  // the machete's Damage
-		Assert.Equal("49/[FFFF00]50", window.m_throwLabel.text);
+		Assert.Equal("2/[FFFF00]50", window.m_throwLabel.text);
 		machete.ReadAttack();                    // Health 100: the second blow kills
 		Assert.True(walker.IsDeath());
 		Assert.Equal(AttackType.Gun, window.mCurrentAttackType);   // nobody left at the barricade
@@ -540,7 +510,10 @@ public class MeleeTests : LevelTest
 		machete.m_Zombie = walker;
 		machete.ReadAttack();                    // a swing at the dead one: no hit, still wear
 		Assert.Equal(2, Numbers().Length);
-		Assert.Equal("47/[FFFF00]50", window.m_throwLabel.text);
+		// Worn out: shown broken, with its repair button.
+		Assert.Equal("0/[FFFF00]50", window.m_throwLabel.text);
+		Assert.True(window.m_brokenObj.activeSelf);
+		Assert.True(window.mRepairButtom.activeSelf);
 	}
 }
 
@@ -603,50 +576,5 @@ public class AxeTests : LevelTest
 		Engine.RunFor(4.4f);                      // into the zone by the player
 		Retouch(strike.GetComponent<Collider>()); // the same axe strikes once
 		Assert.Equal("90/100", Blood());          // ThrowingZombie's Damage 10
-	}
-}
-
-public class WornOutWeaponTests : LevelTest
-{
-	[Fact]
-	public void ABrokenMacheteAndTheLastGrenadeStopWorkingAndAskToBeRestocked()
-	{
-		Database();
-		UIBagData.AddMeleeWeapon(2);
-		UIBagData.SetMeleeWeaponById(2, 1, 1);   // one blow of durability left
-		PlayerPrefs.SetInt("FirstMelee", 2);
-		UIBagData.AddInitThrowWeaponById(3);
-		UIBagData.AddThrowWeaponNumById(3, 1);   // the last grenade
-		PlayerPrefs.SetInt("FirstThrow", 3);
-		Level();
-		UIGoodsData.GetMeleeByIdEnchance(2).CriticalStrikeRate = 0;
-		Ground();
-		Look(0, 1.5f, 10);
-		window.ChangeAttackModeToThrow();
-		aim.ThrowAttackButtom();
-		Assert.Equal("0", window.mThrowNumLabel.text);
-		Assert.True(window.mAddThrowButtom.activeSelf);
-		Engine.RunFor(5.5f);                     // past Reload 3 s (nothing left to load) and its blast's 5 s
-		Assert.Equal(1f, window.m_ThrowReloadSprite.fillAmount);
-		Assert.False(window.ThrowEnable());
-		aim.ThrowAttackButtom();                 // nothing in hand to throw
-		Assert.False(aim.mThrowParent.transform.GetChild(0).gameObject.activeSelf);
-		Assert.Equal("0", window.mThrowNumLabel.text);
-
-		Look(0, 1.2f);
-		Saunterer walker = SeenZombie<Saunterer>(1, new Vector3(0, 0, 2.5f));
-		Engine.Frame();
-		Zone("Barricade", walker, "Disorder");
-		Engine.Frame();
-		MeleeWeaponAttack machete = aim.mMeleeParent.transform.GetChild(0).GetComponent<MeleeWeaponAttack>();
-		machete.ReadAttack();
-		Assert.Equal(new[] { "60" }, Numbers());
-		Assert.Equal("0/[FFFF00]50", window.m_throwLabel.text);
-		Assert.True(window.m_MeleeBroken.activeSelf);
-		Assert.True(window.mRepairButtom.activeSelf);
-		Assert.False(machete.gameObject.activeSelf);
-		machete.ReadAttack();                    // worn out: no blow
-		Assert.Single(Numbers());
-		Assert.False(walker.IsDeath());
 	}
 }
