@@ -17,94 +17,18 @@ public abstract class LevelTest : GameTest
 	// Layers the game's rays use: 0/9/10/11 are shot at, 15 is the weapon in hand.
 	protected const int BodyLayer = 9, HeadLayer = 10;
 
-	/// <summary>
-	/// ZombiePlay: the camera at eye height looking down +z, "Touch" (CameraMove), "Player",
-	/// "ThrowStartPosition/Cube", "MiaoDian/Gun", the UI root with UIPlayWindow and the aim, and the
-	/// weapon, effect and text prefabs they load. Frames are run until the gun is raised.
-	/// </summary>
+	/// <summary>ZombiePlay (GameTest.PlayLevel) with the wave spawner asleep; frames are run until the gun is raised.</summary>
 	protected void Level()
 	{
 		// The settings' fire mode 1: the gun fires while the button is held (else it fires by
 		// itself at whatever the crosshair is on).
 		PlayerPrefs.SetInt("PressFire", 1);
-		if (GameObject.Find("DBManager") == null) Database();
-		WeaponPrefabs();
-		GameObject cam = new GameObject("Main Camera");
-		cam.tag = "MainCamera";
-		cam.AddComponent<Camera>();
-		cam.transform.position = new Vector3(0, 1.5f, 0);
-		GameObject touch = new GameObject("Touch");
-		touch.SetActive(false);
-		CameraMove look = touch.AddComponent<CameraMove>();
-		look.m_Target = cam.transform;
-		look.m_Icon = new GameObject("Icon").transform;
-		look.m_Icon.SetParent(touch.transform);
-		touch.SetActive(true);
-		player = new GameObject("Player", typeof(Rigidbody)).AddComponent<Player>();
-		player.gameObject.AddComponent<BoxCollider>().isTrigger = true;   // where blasts reach the player
-		new GameObject("ThrowStartPosition").transform.position = new Vector3(0, 1.2f, 0.5f);
-		Scene("ThrowStartPosition/Cube").transform.position = new Vector3(0, 1.2f, 0.5f);
-		Scene("MiaoDian/Gun").AddComponent<AudioSource>();
-		GameObject ui = Scene("UI Root/Camera/UI");
-		ui.transform.root.position = new Vector3(0, -100, 0);   // apart from the street: its button boxes touch nothing there
+		window = PlayLevel();
+		aim = window.mMiaoZhun;
+		player = GameObject.Find("Player").GetComponent<Player>();
 		spawner = InactiveSpawner();
-
-		GameObject playObj = new GameObject("UIPlayWindow");
-		playObj.SetActive(false);
-		playObj.transform.SetParent(ui.transform, false);
-		window = playObj.AddComponent<UIPlayWindow>();
-		GameObject aimObj = new GameObject("MiaoZhun");
-		aimObj.SetActive(false);
-		aimObj.transform.SetParent(ui.transform, false);
-		aim = aimObj.AddComponent<MiaoZhun>();
-		// The small shops are other jobs' windows and are left out.
-		Wire(window, SceneChild);
-		GameObject bar = new GameObject("UIPlayerWindow");
-		bar.SetActive(false);
-		bar.transform.SetParent(ui.transform, false);
-		Wire(bar.AddComponent<UIPlayerWindow>(), SceneChild);
-		bar.SetActive(true);
-		window.mMiaoZhun = aim;
-		aim.mPlayWindow = window;
-		aim.MiaoLelf = Sprite(aimObj, "Left");
-		aim.MiaoRight = Sprite(aimObj, "Right");
-		aim.MiaoTop = Sprite(aimObj, "Top");
-		aim.MiaoButton = Sprite(aimObj, "Bottom");
-		aim.mMiaoZhunObj = SceneChild(aimObj, "Aim");
-		aim.mGunParent = SceneChild(cam, "GunParent");
-		aim.mThrowParent = SceneChild(cam, "ThrowParent");
-		aim.mMeleeParent = SceneChild(cam, "MeleeParent");
-		aim.m_TargetCamera = cam.transform;
-		playObj.SetActive(true);
-		aimObj.SetActive(true);
 		// The gun rises (0.2 s) after the first frame.
 		Engine.RunFor(0.5f);
-	}
-
-	static GameObject Scene(string path)
-	{
-		GameObject go = null;
-		foreach (string name in path.Split('/'))
-		{
-			GameObject next = go == null ? GameObject.Find(name) : go.transform.Find(name)?.gameObject;
-			if (next == null) { next = new GameObject(name); if (go != null) next.transform.SetParent(go.transform, false); }
-			go = next;
-		}
-		return go;
-	}
-
-	static GameObject SceneChild(GameObject parent, string name)
-	{
-		GameObject go = new GameObject(name);
-		go.transform.SetParent(parent.transform, false);
-		return go;
-	}
-
-	static GameObject Sprite(GameObject parent, string name)
-	{
-		GameObject go = SceneChild(parent, name);
-		go.AddComponent<UISprite>();
-		return go;
 	}
 
 	// The wave spawner the zombies report their deaths to; its own job is the spawning, so it
@@ -116,49 +40,6 @@ public abstract class LevelTest : GameTest
 		NewEnemy spawner = go.AddComponent<NewEnemy>();
 		spawner.m_WaveSlider = SceneChild(go, "WaveSlider").AddComponent<UISlider>();
 		return spawner;
-	}
-
-	/// <summary>Guns (two reload tweens of each kind, EffectPoint, BulletPoint), melee, throwables, effects, texts.</summary>
-	void WeaponPrefabs()
-	{
-		foreach (string gun in new[] { "pistol", "revolver", "gatling", "grenadelauncher", "rocketlauncher" })
-		{
-			GameObject g = Prefab("Prefab/Gun/" + gun);
-			g.AddComponent<TweenPosition>(); g.AddComponent<TweenPosition>();
-			g.AddComponent<TweenRotation>(); g.AddComponent<TweenRotation>();
-			Child(g, "EffectPoint"); Child(g, "BulletPoint");
-			if (gun.EndsWith("gatling")) Child<GatlingRotation>(g, "Barrels");
-			if (gun == "rocketlauncher") Child(g, "rocket");
-		}
-		Prefab("Prefab/Effect/BulletEffects/BulletEffect").AddComponent<ParticleSystem>();
-		foreach (string p in new[] { "Prefab/PrefabItem/rocket", "Prefab/fx_gun/fx_shrapnel" })
-			Prefab(p).AddComponent<RocketMove>().gameObject.AddComponent<SphereCollider>().isTrigger = true;
-		foreach (string melee in new[] { "bat", "machete" })
-		{
-			GameObject m = Prefab("Prefab/Melee/" + melee);
-			m.AddComponent<Animator>();
-			m.AddComponent<MeleeWeaponAttack>();
-		}
-		foreach (string t in new[] { "brick", "knife", "grenade" })
-		{
-			GameObject t0 = Prefab("Prefab/Throw/" + t);
-			t0.AddComponent<Rigidbody>().useGravity = false;
-			t0.AddComponent<BoxCollider>().enabled = false;
-		}
-		foreach (string b in new[] { "CFXM_GroundExplosion", "CFXM_Wave", "CFXM4+Text" })
-		{
-			SphereCollider blast = Prefab("Prefab/Effect/Boom/" + b).AddComponent<ThrowBoom>().gameObject.AddComponent<SphereCollider>();
-			blast.isTrigger = true;
-			blast.radius = 2;
-		}
-		Prefab("Prefab/Effect/NguiBlood").AddComponent<UISprite>();
-		MessageBoxPrefab();
-		foreach (string box in new[] { "Num", "Crtical", "Excellent", "Head Shot", "Killed" })
-		{
-			GameObject b = Prefab("Prefab/UI/UIShowBox_" + box);
-			b.AddComponent<UIShowBox>();
-			Child<UILabel>(b, "Label");
-		}
 	}
 
 	/// <summary>

@@ -84,6 +84,129 @@ public abstract class GameTest : IDisposable
 		}
 	}
 
+	/// <summary>
+	/// ZombiePlay as its scene holds it, but for the wave spawner: the camera at eye height looking
+	/// down +z, "Touch" (CameraMove), "Player" (a trigger box and body, where blasts reach it),
+	/// "Npc", "ThrowStartPosition/Cube", "MiaoDian/Gun", the UI root with the player bar and the
+	/// HUD (UIPlayWindow) with the aim (MiaoZhun), and the weapon, effect and text prefabs they load.
+	/// </summary>
+	protected internal static UIPlayWindow PlayLevel()
+	{
+		if (GameObject.Find("DBManager") == null) Database();
+		WeaponPrefabs();
+		GameObject cam = new GameObject("Main Camera");
+		cam.tag = "MainCamera";
+		cam.AddComponent<Camera>();
+		cam.transform.position = new Vector3(0, 1.5f, 0);
+		GameObject touch = new GameObject("Touch");
+		touch.SetActive(false);
+		CameraMove look = touch.AddComponent<CameraMove>();
+		look.m_Target = cam.transform;
+		look.m_Icon = SceneChild(touch, "Icon").transform;
+		touch.SetActive(true);
+		new GameObject("Player", typeof(Rigidbody)).AddComponent<BoxCollider>().isTrigger = true;
+		GameObject.Find("Player").AddComponent<Player>();
+		new GameObject("Npc");
+		new GameObject("ThrowStartPosition").transform.position = new Vector3(0, 1.2f, 0.5f);
+		Scene("ThrowStartPosition/Cube").transform.position = new Vector3(0, 1.2f, 0.5f);
+		Scene("MiaoDian/Gun").AddComponent<AudioSource>();
+		GameObject ui = Scene("UI Root/Camera/UI");
+		ui.transform.root.position = new Vector3(0, -100, 0);   // apart from the street: its button boxes touch nothing there
+
+		GameObject playObj = new GameObject("UIPlayWindow");
+		playObj.SetActive(false);
+		playObj.transform.SetParent(ui.transform, false);
+		UIPlayWindow window = playObj.AddComponent<UIPlayWindow>();
+		GameObject aimObj = new GameObject("MiaoZhun");
+		aimObj.SetActive(false);
+		aimObj.transform.SetParent(ui.transform, false);
+		MiaoZhun aim = aimObj.AddComponent<MiaoZhun>();
+		Wire(window, SceneChild);
+		GameObject bar = new GameObject("UIPlayerWindow");
+		bar.SetActive(false);
+		bar.transform.SetParent(ui.transform, false);
+		Wire(bar.AddComponent<UIPlayerWindow>(), SceneChild);
+		bar.SetActive(true);
+		window.mMiaoZhun = aim;
+		aim.mPlayWindow = window;
+		aim.MiaoLelf = SceneChild(aimObj, "Left");
+		aim.MiaoRight = SceneChild(aimObj, "Right");
+		aim.MiaoTop = SceneChild(aimObj, "Top");
+		aim.MiaoButton = SceneChild(aimObj, "Bottom");
+		foreach (GameObject side in new[] { aim.MiaoLelf, aim.MiaoRight, aim.MiaoTop, aim.MiaoButton }) side.AddComponent<UISprite>();
+		aim.mMiaoZhunObj = SceneChild(aimObj, "Aim");
+		aim.mGunParent = SceneChild(cam, "GunParent");
+		aim.mThrowParent = SceneChild(cam, "ThrowParent");
+		aim.mMeleeParent = SceneChild(cam, "MeleeParent");
+		aim.m_TargetCamera = cam.transform;
+		playObj.SetActive(true);
+		aimObj.SetActive(true);
+		return window;
+	}
+
+	/// <summary>The scene object at a path, made with the parts that are missing.</summary>
+	protected static GameObject Scene(string path)
+	{
+		GameObject go = null;
+		foreach (string name in path.Split('/'))
+		{
+			GameObject next = go == null ? GameObject.Find(name) : go.transform.Find(name)?.gameObject;
+			if (next == null) { next = new GameObject(name); if (go != null) next.transform.SetParent(go.transform, false); }
+			go = next;
+		}
+		return go;
+	}
+
+	protected static GameObject SceneChild(GameObject parent, string name)
+	{
+		GameObject go = new GameObject(name);
+		go.transform.SetParent(parent.transform, false);
+		return go;
+	}
+
+	/// <summary>Guns (two reload tweens of each kind, EffectPoint, BulletPoint), melee, throwables, effects, texts.</summary>
+	static void WeaponPrefabs()
+	{
+		foreach (string gun in new[] { "pistol", "revolver", "gatling", "grenadelauncher", "rocketlauncher" })
+		{
+			GameObject g = Prefab("Prefab/Gun/" + gun);
+			g.AddComponent<TweenPosition>(); g.AddComponent<TweenPosition>();
+			g.AddComponent<TweenRotation>(); g.AddComponent<TweenRotation>();
+			Child(g, "EffectPoint"); Child(g, "BulletPoint");
+			if (gun.EndsWith("gatling")) Child<GatlingRotation>(g, "Barrels");
+			if (gun == "rocketlauncher") Child(g, "rocket");
+		}
+		Prefab("Prefab/Effect/BulletEffects/BulletEffect").AddComponent<ParticleSystem>();
+		foreach (string p in new[] { "Prefab/PrefabItem/rocket", "Prefab/fx_gun/fx_shrapnel" })
+			Prefab(p).AddComponent<RocketMove>().gameObject.AddComponent<SphereCollider>().isTrigger = true;
+		foreach (string melee in new[] { "bat", "machete" })
+		{
+			GameObject m = Prefab("Prefab/Melee/" + melee);
+			m.AddComponent<Animator>();
+			m.AddComponent<MeleeWeaponAttack>();
+		}
+		foreach (string t in new[] { "brick", "knife", "grenade" })
+		{
+			GameObject t0 = Prefab("Prefab/Throw/" + t);
+			t0.AddComponent<Rigidbody>().useGravity = false;
+			t0.AddComponent<BoxCollider>().enabled = false;
+		}
+		foreach (string b in new[] { "CFXM_GroundExplosion", "CFXM_Wave", "CFXM4+Text" })
+		{
+			SphereCollider blast = Prefab("Prefab/Effect/Boom/" + b).AddComponent<ThrowBoom>().gameObject.AddComponent<SphereCollider>();
+			blast.isTrigger = true;
+			blast.radius = 2;
+		}
+		Prefab("Prefab/Effect/NguiBlood").AddComponent<UISprite>();
+		MessageBoxPrefab();
+		foreach (string box in new[] { "Num", "Crtical", "Excellent", "Head Shot", "Killed" })
+		{
+			GameObject b = Prefab("Prefab/UI/UIShowBox_" + box);
+			b.AddComponent<UIShowBox>();
+			Child<UILabel>(b, "Label");
+		}
+	}
+
 	/// <summary>The scene's DBManager and an empty UI root ("UI Root/Camera/UI") for windows to open in.</summary>
 	protected static void UIRootScene()
 	{
