@@ -17,14 +17,9 @@ public class GiantButcherTests : GameTest
 	// The boss 30 in front of the player along x, its first road mark 10 ahead, the road's end at 25.
 	void Spawn()
 	{
-		play = PlayWindowShopTests.Level();
-		new GameObject("Player").AddComponent<Player>().transform.position = new Vector3(30, 0, 0);
-		new GameObject("Npc");
-		Prefab("Prefab/Effect/NguiBlood").AddComponent<UISprite>();
+		play = PlayLevel();
+		GameObject.Find("Player").transform.position = new Vector3(30, 0, 0);
 		Prefab("Prefab/Effect/CFXM2_BloodHeavy");
-		GameObject num = Prefab("Prefab/UI/UIShowBox_Num");
-		num.AddComponent<UIShowBox>();
-		Child<UILabel>(num, "Label");
 		GameObject axe = Prefab("Prefab/PrefabItem/gouzi");
 		axe.AddComponent<AxeThrow>().m_tran = Child<MeshRenderer>(axe, "gouzi").transform;
 

@@ -55,37 +55,6 @@ public static class LevelScene
 		s.mBloodTranPos = Child(z, "BloodPos").transform;
 		s.m_BloodEffect = Child(z, "BloodEffect");
 		s.m_NeedHide = new GameObject[0];
-		GameTest.Prefab("Prefab/Effect/NguiBlood").AddComponent<UISprite>();
-		GameTest.Prefab("Prefab/UI/UIShowBox_Killed").AddComponent<UIShowBox>();
-		GameObject excellent = GameTest.Prefab("Prefab/UI/UIShowBox_Excellent");
-		excellent.AddComponent<UIShowBox>();
-		Child<UILabel>(excellent, "Label");
-		GameTest.MessageBoxPrefab();
-	}
-
-	/// <summary>The level HUD, UIPlayWindow, with the widgets its fields name, and its MiaoZhun.</summary>
-	public static UIPlayWindow Hud(GameObject ui, GameObject camera)
-	{
-		GameObject go = Engine.NewPrefab("UIPlayWindow");
-		UIPlayWindow w = go.AddComponent<UIPlayWindow>();
-		GameTest.Wire(w);
-		GameObject aim = Child(go, "MiaoZhun");
-		MiaoZhun m = aim.AddComponent<MiaoZhun>();
-		m.MiaoLelf = Child<UISprite>(aim, "L").gameObject; m.MiaoRight = Child<UISprite>(aim, "R").gameObject;
-		m.MiaoTop = Child<UISprite>(aim, "T").gameObject; m.MiaoButton = Child<UISprite>(aim, "B").gameObject;
-		m.mGunParent = Child(aim, "Gun"); m.mThrowParent = Child(aim, "Throw"); m.mMeleeParent = Child(aim, "Melee");
-		m.m_TargetCamera = camera.transform;
-		m.mPlayWindow = w;
-		w.mMiaoZhun = m;
-		// Gun 1's model: effect points and its fire and reload tweens.
-		GameObject gun = GameTest.Prefab("Prefab/Gun/pistol");
-		Child(gun, "EffectPoint"); Child(gun, "BulletPoint");
-		gun.AddComponent<TweenPosition>(); gun.AddComponent<TweenPosition>();
-		gun.AddComponent<TweenRotation>(); gun.AddComponent<TweenRotation>();
-		GameObject hud = (GameObject)Object.Instantiate(go);
-		hud.name = "UIPlayWindow";
-		hud.transform.SetParent(ui.transform, false);
-		return hud.GetComponent<UIPlayWindow>();
 	}
 
 	/// <summary>Every 2 s, till done: shoots every zombie shown on the road, as the player would.</summary>
@@ -100,30 +69,10 @@ public static class LevelScene
 		}
 	}
 
-	/// <summary>ZombiePlay: camera, Touch, Npc, Player, the HUD and NewEnemy on two road variants.</summary>
+	/// <summary>ZombiePlay (GameTest.PlayLevel) with its wave spawner, NewEnemy, on two road variants.</summary>
 	public static NewEnemy Build()
 	{
-		GameObject root = new GameObject("UI Root");
-		GameObject cam = new GameObject("Camera");
-		cam.transform.SetParent(root.transform, false);
-		GameObject ui = new GameObject("UI");
-		ui.transform.SetParent(cam.transform, false);
-		GameObject main = new GameObject("Main Camera");
-		main.tag = "MainCamera";
-		main.AddComponent<Camera>();
-		CameraMove move = new GameObject("Touch").AddComponent<CameraMove>();
-		move.m_Target = main.transform;
-		move.m_Icon = new GameObject("Icon").transform;
-		new GameObject("Npc");
-		new GameObject("Player").AddComponent<Player>();
-		Hud(ui, main);
-		GameObject bar = new GameObject("UIPlayerWindow");
-		bar.transform.SetParent(ui.transform, false);
-		UIPlayerWindow player = bar.AddComponent<UIPlayerWindow>();
-		player.mGoldLabel = bar.AddComponent<UILabel>();
-		player.mDiamondsLabel = new GameObject("Diamonds").AddComponent<UILabel>();
-		player.mLevelLabel = new GameObject("Level").AddComponent<UILabel>();
-
+		GameTest.PlayLevel();
 		GameObject e = Engine.NewPrefab("NewEnemy");
 		NewEnemy enemy = e.AddComponent<NewEnemy>();
 		enemy.m_sences = new List<GameObject> { Road("Road1"), Road("Road2") };

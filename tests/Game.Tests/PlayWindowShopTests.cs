@@ -7,50 +7,29 @@ using Xunit;
 
 public class PlayWindowShopTests : GameTest
 {
-	static T Shop<T>(GameObject window, UIPlayWindow play) where T : Component
+	static T Shop<T>(UIPlayWindow play) where T : Component
 	{
-		T shop = Child<T>(window, typeof(T).Name);
-		Wire(shop);
+		T shop = SceneChild(play.gameObject, typeof(T).Name).AddComponent<T>();
+		Wire(shop, SceneChild);
 		typeof(T).GetField("mPlayWindow").SetValue(shop, play);
 		shop.gameObject.SetActive(false);
 		return shop;
 	}
 
-	// The level: menu scene's UI root and database, the gold bar, the play window with its shops,
-	// and the aim script (not woken: its own start needs the whole level) holding the weapons.
+	// The level (GameTest.PlayLevel) with the play window's four quick shops, its heal box and the
+	// double-barrelled gun (MainType 3: kick position, reload rotation and position).
 	internal static UIPlayWindow Level()
 	{
-		MenuScene();
-		GameObject ui = GameObject.Find("UI Root/Camera/UI");
-		UnityEngine.Object.Instantiate(PlayerBarPrefab()).name = "UIPlayerWindow";
-		GameObject.Find("UIPlayerWindow").transform.SetParent(ui.transform, false);
-		MessageBoxPrefab();
 		GameObject blood = Prefab("Prefab/UI/UIShowAddBlood");
 		Wire(blood.AddComponent<UIMessageBoxWindow>());
 		Child<UILabel>(blood, "Label");
-		GameObject gun = Prefab("Prefab/Gun/pistol");   // MainType 2: kick rotation, reload rotation and position
-		gun.AddComponent<TweenRotation>(); gun.AddComponent<TweenRotation>(); gun.AddComponent<TweenPosition>();
-		gun = Prefab("Prefab/Gun/doublebarrel");        // MainType 3: kick position, reload rotation and position
+		GameObject gun = Prefab("Prefab/Gun/doublebarrel");
 		gun.AddComponent<TweenPosition>(); gun.AddComponent<TweenRotation>(); gun.AddComponent<TweenPosition>();
-		Prefab("Prefab/Melee/bat").AddComponent<MeleeWeaponAttack>();
-
-		GameObject prefab = Prefab("Prefab/UI/UIPlayWindow");
-		UIPlayWindow play = prefab.AddComponent<UIPlayWindow>();
-		play.mGunSmallShop = Shop<UIGunSmallShop>(prefab, play);
-		play.mThrowShop = Shop<UIThrowSmallShop>(prefab, play);
-		play.mMeleeSmallShopObj = Shop<UIMeleeSmallShop>(prefab, play).gameObject;
-		play.mSuppliesShopObj = Shop<UISuppliseSmallShop>(prefab, play).gameObject;
-		Wire(play);
-
-		GameObject aim = Engine.NewPrefab("MiaoZhun");
-		MiaoZhun miao = aim.AddComponent<MiaoZhun>();
-		Wire(miao);
-		GameObject window = UnityEngine.Object.Instantiate(prefab);
-		window.name = "UIPlayWindow";
-		window.transform.SetParent(ui.transform, false);
-		play = window.GetComponent<UIPlayWindow>();
-		miao.mPlayWindow = play;
-		play.mMiaoZhun = miao;
+		UIPlayWindow play = PlayLevel();
+		play.mGunSmallShop = Shop<UIGunSmallShop>(play);
+		play.mThrowShop = Shop<UIThrowSmallShop>(play);
+		play.mMeleeSmallShopObj = Shop<UIMeleeSmallShop>(play).gameObject;
+		play.mSuppliesShopObj = Shop<UISuppliseSmallShop>(play).gameObject;
 		return play;
 	}
 
