@@ -8,32 +8,13 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	[Flags]
-	public enum RigidbodyConstraints
-	{
-		None = 0, FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8, FreezeRotationX = 16,
-		FreezeRotationY = 32, FreezeRotationZ = 64, FreezePosition = 14, FreezeRotation = 112, FreezeAll = 126
-	}
+	public enum RigidbodyConstraints { None }
 
 	public static class Physics
 	{
 		public const int IgnoreRaycastLayer = 1 << 2;
 		public const int DefaultRaycastLayers = ~IgnoreRaycastLayer;
 
-		public static bool Raycast(Vector3 origin, Vector3 direction, float distance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
-		{
-			RaycastHit hit;
-			return Raycast(new Ray(origin, direction), out hit, distance, layerMask);
-		}
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float distance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
-		{
-			return Raycast(new Ray(origin, direction), out hitInfo, distance, layerMask);
-		}
-		public static bool Raycast(Ray ray, float distance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
-		{
-			RaycastHit hit;
-			return Raycast(ray, out hit, distance, layerMask);
-		}
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
 		{
 			RaycastHit[] hits = RaycastAll(ray, distance, layerMask);
@@ -41,10 +22,6 @@ namespace UnityEngine
 			return hits.Length > 0;
 		}
 
-		public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction, float distance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
-		{
-			return RaycastAll(new Ray(origin, direction), distance, layerMask);
-		}
 		/// <summary>Every collider the ray enters within distance, nearest first (Unity gives no
 		/// order; nearest first is one it may give). A ray starting inside a collider misses it.</summary>
 		public static RaycastHit[] RaycastAll(Ray ray, float distance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
@@ -59,19 +36,17 @@ namespace UnityEngine
 					if (!c.enabled) continue;
 					Bounds b = c.bounds;
 					float t;
-					Vector3 normal;
-					if (b.extents == Vector3.zero || !Enter(o, d, b.min, b.max, out t, out normal) || t > distance) continue;
-					hits.Add(new RaycastHit(c, o + d * t, normal, t));
+					if (b.extents == Vector3.zero || !Enter(o, d, b.min, b.max, out t) || t > distance) continue;
+					hits.Add(new RaycastHit(c, o + d * t, t));
 				}
 			}
 			return hits.OrderBy(h => h.distance).ToArray();
 		}
 
-		// The slab test: where the ray enters the box, and the face it enters through.
-		static bool Enter(Vector3 o, Vector3 d, Vector3 min, Vector3 max, out float tEnter, out Vector3 normal)
+		// The slab test: where the ray enters the box.
+		static bool Enter(Vector3 o, Vector3 d, Vector3 min, Vector3 max, out float tEnter)
 		{
 			tEnter = float.NegativeInfinity;
-			normal = Vector3.zero;
 			float tExit = float.PositiveInfinity;
 			for (int axis = 0; axis < 3; axis++)
 			{
@@ -83,12 +58,7 @@ namespace UnityEngine
 				}
 				float t1 = (lo - oi) / di, t2 = (hi - oi) / di;
 				if (t1 > t2) { float s = t1; t1 = t2; t2 = s; }
-				if (t1 > tEnter)
-				{
-					tEnter = t1;
-					normal = Vector3.zero;
-					normal[axis] = di > 0f ? -1f : 1f;
-				}
+				tEnter = Math.Max(tEnter, t1);
 				tExit = Math.Min(tExit, t2);
 			}
 			return tEnter >= 0f && tEnter <= tExit;
@@ -156,31 +126,20 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		Collider colliderField;
-		Vector3 pointField, normalField;
-		float distanceField;
+		Vector3 pointField;
+		internal float distance;
 
-		internal RaycastHit(Collider collider, Vector3 point, Vector3 normal, float distance)
+		internal RaycastHit(Collider collider, Vector3 point, float distance)
 		{
 			colliderField = collider;
 			pointField = point;
-			normalField = normal;
-			distanceField = distance;
+			this.distance = distance;
 		}
 
-		public Vector3 point { get { return pointField; } set { pointField = value; } }
-		public Vector3 normal { get { return normalField; } set { normalField = value; } }
-		public float distance { get { return distanceField; } set { distanceField = value; } }
+		public Vector3 point { get { return pointField; } }
 		public Collider collider { get { return colliderField; } }
-		public Rigidbody rigidbody { get { return colliderField != null ? colliderField.attachedRigidbody : null; } }
-		public Transform transform
-		{
-			get
-			{
-				Rigidbody body = rigidbody;
-				if (body != null) return body.transform;
-				return colliderField != null ? colliderField.transform : null;
-			}
-		}
+		/// <summary>The collider's rigidbody's transform, else the collider's own.</summary>
+		public Transform transform { get { return Collision.Owner(colliderField); } }
 	}
 
 	public class Collider : Component
@@ -241,38 +200,24 @@ namespace UnityEngine
 		public Vector3 center;
 		public float radius = 0.5f;
 		public float height = 2f;
-		/// <summary>The capsule's axis: 0 X, 1 Y, 2 Z.</summary>
-		public int direction = 1;
+		/// <summary>Around the capsule standing along the object's up axis.</summary>
 		internal override Bounds WorldBounds()
 		{
 			Vector3 s = Abs(transform.lossyScale);
-			float r = radius * Math.Max(s[(direction + 1) % 3], s[(direction + 2) % 3]);
-			float half = Math.Max(height * s[direction] * 0.5f, r) - r;
-			Vector3 axis = Vector3.zero;
-			axis[direction] = 1f;
-			axis = transform.rotation * axis;
-			Vector3 c = transform.TransformPoint(center), ends = Abs(axis * half) + Vector3.one * r;
-			return new Bounds(c, ends * 2f);
+			float r = radius * Math.Max(s.x, s.z);
+			float half = Math.Max(height * s.y * 0.5f, r) - r;
+			Vector3 ends = Abs(transform.rotation * Vector3.up * half) + Vector3.one * r;
+			return new Bounds(transform.TransformPoint(center), ends * 2f);
 		}
 	}
 
 	public class MeshCollider : Collider
 	{
-		Mesh meshField;
-		/// <summary>The mesh it collides with; by default the one of the object's MeshFilter.</summary>
-		public Mesh sharedMesh
-		{
-			get
-			{
-				if (meshField != null) return meshField;
-				MeshFilter filter = GetComponent<MeshFilter>();
-				return filter != null ? filter.sharedMesh : null;
-			}
-			set { meshField = value; }
-		}
+		/// <summary>Around the mesh of the object's MeshFilter.</summary>
 		internal override Bounds WorldBounds()
 		{
-			Mesh mesh = sharedMesh;
+			MeshFilter filter = GetComponent<MeshFilter>();
+			Mesh mesh = filter != null ? filter.sharedMesh : null;
 			if (mesh == null || mesh.vertices.Length == 0) return new Bounds(transform.position, Vector3.zero);
 			return Physics.FromPoints(mesh.vertices.Select(v => transform.TransformPoint(v)));
 		}
@@ -292,21 +237,16 @@ namespace UnityEngine
 	{
 		Collider colliderField;
 
-		public Collision() { }
 		public Collision(Collider collider) { colliderField = collider; }
 
-		public Collider collider { get { return colliderField; } }
-		public Rigidbody rigidbody { get { return colliderField != null ? colliderField.attachedRigidbody : null; } }
 		/// <summary>The rigidbody's object, else the collider's, as in Unity.</summary>
-		public GameObject gameObject { get { Transform t = transform; return t != null ? t.gameObject : null; } }
-		public Transform transform
+		public GameObject gameObject { get { return transform.gameObject; } }
+		public Transform transform { get { return Owner(colliderField); } }
+
+		internal static Transform Owner(Collider c)
 		{
-			get
-			{
-				Rigidbody body = rigidbody;
-				if (body != null) return body.transform;
-				return colliderField != null ? colliderField.transform : null;
-			}
+			Rigidbody body = c.attachedRigidbody;
+			return body != null ? body.transform : c.transform;
 		}
 	}
 }
