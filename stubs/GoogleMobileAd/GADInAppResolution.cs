@@ -1,9 +1,6 @@
-// Stand-in for the Android Native plug-in's GADInAppResolution: how an ad's in-app purchase ended,
-// with AdMob's InAppPurchase resolution numbers.
+// Stand-in for the Android Native plug-in's GADInAppResolution: how an ad's in-app purchase ended.
+// The game only ever records a success.
 public enum GADInAppResolution
 {
-	RESOLUTION_FAILURE = 0,
-	RESOLUTION_SUCCESS = 1,
-	RESOLUTION_CANCELED = 2,
-	RESOLUTION_INVALID_PRODUCT = 3
+	RESOLUTION_SUCCESS
 }

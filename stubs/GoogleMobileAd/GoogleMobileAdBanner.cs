@@ -1,13 +1,11 @@
-// Stand-in for the Android Native plug-in's GoogleMobileAdBanner (an AdMob banner): keeps its
-// pixel height and whether it is on screen; Show and Hide are logged.
+// Stand-in for the Android Native plug-in's GoogleMobileAdBanner (an AdMob banner). The game holds
+// one but never makes it, so no banner exists: the members are those its code names.
 using UnityEngine;
 
 public class GoogleMobileAdBanner
 {
-	public int height { get; private set; }
+	public int height { get; }
 	public bool IsOnScreen { get; private set; }
-
-	public GoogleMobileAdBanner(int height) { this.height = height; }
 
 	public void Show() { Debug.Log("GoogleMobileAdBanner.Show()"); IsOnScreen = true; }
 	public void Hide() { Debug.Log("GoogleMobileAdBanner.Hide()"); IsOnScreen = false; }

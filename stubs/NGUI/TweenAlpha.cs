@@ -6,15 +6,12 @@ public class TweenAlpha : UITweener
 {
 	public float from = 1f;
 	public float to = 1f;
-	float mAlpha = 1f;
 
-	UIWidget Widget() { return GetComponent<UIWidget>() ?? GetComponentInChildren<UIWidget>(); }
-
+	/// <summary>Sets the widget's alpha; with no widget there is nothing to set.</summary>
 	public float value
 	{
-		get { UIWidget w = Widget(); return w != null ? w.alpha : mAlpha; }
-		set { UIWidget w = Widget(); if (w != null) w.alpha = value; else mAlpha = value; }
+		set { UIWidget w = GetComponent<UIWidget>() ?? GetComponentInChildren<UIWidget>(); if (w != null) w.alpha = value; }
 	}
 
-	protected override void OnUpdate(float factor, bool isFinished) { value = Mathf.Lerp(from, to, factor); }
+	protected override void OnUpdate(float factor) { value = Mathf.Lerp(from, to, factor); }
 }

@@ -7,10 +7,8 @@ public class TweenRotation : UITweener
 	public Vector3 from;
 	public Vector3 to;
 
-	public Quaternion value { get { return transform.localRotation; } set { transform.localRotation = value; } }
-
-	protected override void OnUpdate(float factor, bool isFinished)
+	protected override void OnUpdate(float factor)
 	{
-		value = Quaternion.Euler(new Vector3(Mathf.Lerp(from.x, to.x, factor), Mathf.Lerp(from.y, to.y, factor), Mathf.Lerp(from.z, to.z, factor)));
+		transform.localRotation = Quaternion.Euler(new Vector3(Mathf.Lerp(from.x, to.x, factor), Mathf.Lerp(from.y, to.y, factor), Mathf.Lerp(from.z, to.z, factor)));
 	}
 }

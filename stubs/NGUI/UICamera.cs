@@ -10,14 +10,12 @@ public class UICamera : MonoBehaviour
 	public static readonly List<UICamera> list = new List<UICamera>();
 	public static Camera currentCamera;
 
-	public Camera cachedCamera { get { return GetComponent<Camera>(); } }
-
 	public static Camera mainCamera
 	{
 		get
 		{
 			foreach (UICamera c in list)
-				if (c != null && c.enabled && c.gameObject.activeInHierarchy) return c.cachedCamera;
+				if (c != null && c.enabled && c.gameObject.activeInHierarchy) return c.camera;
 			return null;
 		}
 	}
@@ -25,14 +23,14 @@ public class UICamera : MonoBehaviour
 	void Awake()
 	{
 		list.Add(this);
-		if (currentCamera == null) currentCamera = cachedCamera;
+		if (currentCamera == null) currentCamera = camera;
 	}
 	void OnDestroy() { list.Remove(this); }
 
 	/// <summary>A tap on the widget go through the first UICamera: OnPress(true), OnPress(false), OnClick.</summary>
 	public static void Click(GameObject go)
 	{
-		if (list.Count > 0) currentCamera = list[0].cachedCamera;
+		if (list.Count > 0) currentCamera = list[0].camera;
 		if (go == null || !go.activeInHierarchy) return;
 		go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
 		go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);

@@ -3,7 +3,7 @@ using UnityEngine;
 
 public class UILabel : UIWidget
 {
-	[SerializeField] string mText = "";
+	string shown = "";
 
-	public string text { get { return mText; } set { mText = value ?? ""; } }
+	public string text { get { return shown; } set { shown = value ?? ""; } }
 }

@@ -4,8 +4,8 @@ using UnityEngine;
 
 public class UISlider : MonoBehaviour
 {
-	[SerializeField] float mValue = 1f;
+	float amount = 1f;
 
-	public float value { get { return mValue; } set { mValue = Mathf.Clamp01(value); } }
+	public float value { get { return amount; } set { amount = Mathf.Clamp01(value); } }
 	public void ForceUpdate() { }
 }

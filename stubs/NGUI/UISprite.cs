@@ -4,9 +4,8 @@ using UnityEngine;
 
 public class UISprite : UIWidget
 {
-	[SerializeField] string mSpriteName;
-	[SerializeField] float mFillAmount = 1f;
+	float fill = 1f;
 
-	public string spriteName { get { return mSpriteName; } set { mSpriteName = value; } }
-	public float fillAmount { get { return mFillAmount; } set { mFillAmount = Mathf.Clamp01(value); } }
+	public string spriteName { get; set; }
+	public float fillAmount { get { return fill; } set { fill = Mathf.Clamp01(value); } }
 }

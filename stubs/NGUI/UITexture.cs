@@ -3,7 +3,5 @@ using UnityEngine;
 
 public class UITexture : UIWidget
 {
-	[SerializeField] Texture mTexture;
-
-	public Texture mainTexture { get { return mTexture; } set { mTexture = value; } }
+	public Texture mainTexture { get; set; }
 }

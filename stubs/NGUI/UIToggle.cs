@@ -3,7 +3,5 @@ using UnityEngine;
 
 public class UIToggle : MonoBehaviour
 {
-	[SerializeField] bool mIsActive;
-
-	public bool value { get { return mIsActive; } set { mIsActive = value; } }
+	public bool value { get; set; }
 }

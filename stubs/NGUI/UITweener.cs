@@ -1,15 +1,14 @@
 // Small replacement for the NGUI library (UITweener): the base of the tweens. While enabled, its
 // factor runs from 0 to 1 (back to 0 when played in reverse) over duration seconds of real time
 // (as NGUI's tweens by default: a timeScale of 0 does not hold it), and the tween is set at that
-// factor. Once stops at the end and
-// disables itself; Loop starts over; PingPong turns round at each end.
+// factor. The game only plays tweens once (Style.Once): at the end a tween stops and disables itself.
 using UnityEngine;
 
 public abstract class UITweener : MonoBehaviour
 {
-	public enum Style { Once, Loop, PingPong }
+	public enum Style { Once }
 
-	public Style style = Style.Once;
+	public Style style;
 	public float duration = 1f;
 
 	float factor;
@@ -19,19 +18,10 @@ public abstract class UITweener : MonoBehaviour
 	{
 		float step = duration > 0f ? Time.unscaledDeltaTime / duration : 2f;
 		factor += reverse ? -step : step;
-		if (factor > 1f || factor < 0f)
-		{
-			if (style == Style.Once)
-			{
-				factor = Mathf.Clamp01(factor);
-				OnUpdate(factor, true);
-				enabled = false;
-				return;
-			}
-			if (style == Style.Loop) factor = Mathf.Repeat(factor, 1f);
-			else { factor = factor > 1f ? 2f - factor : -factor; reverse = !reverse; }
-		}
-		OnUpdate(factor, false);
+		bool end = factor > 1f || factor < 0f;
+		factor = Mathf.Clamp01(factor);
+		OnUpdate(factor);
+		if (end) enabled = false;
 	}
 
 	/// <summary>Plays on from the current factor, towards to (forward) or from (reverse).</summary>
@@ -39,7 +29,7 @@ public abstract class UITweener : MonoBehaviour
 	{
 		reverse = !forward;
 		enabled = true;
-		OnUpdate(factor, false);
+		OnUpdate(factor);
 	}
 	public void Play() { Play(true); }
 	public void PlayForward() { Play(true); }
@@ -49,8 +39,8 @@ public abstract class UITweener : MonoBehaviour
 	public void ResetToBeginning()
 	{
 		factor = reverse ? 1f : 0f;
-		OnUpdate(factor, false);
+		OnUpdate(factor);
 	}
 
-	protected abstract void OnUpdate(float factor, bool isFinished);
+	protected abstract void OnUpdate(float factor);
 }

@@ -1,5 +1,6 @@
-// Stand-in for the A* Pathfinding Project's AIPath, the base the zombie movers derive from. Paths are
-// straight lines to the target (no graph here).
+// Stand-in for the A* Pathfinding Project's AIPath, the base the zombie movers derive from. A path
+// is the straight direction to the target on the ground plane (no graph here); the movers' own
+// Update walks it.
 using UnityEngine;
 
 [RequireComponent(typeof(Seeker))]
@@ -7,27 +8,24 @@ public class AIPath : MonoBehaviour
 {
 	public Transform target;
 	public bool canMove = true;
-	public float speed = 3;
 	public float turningSpeed = 5;
-	public float endReachedDistance = 0.2f;
 
 	protected Transform tr;
 	protected Vector3 targetDirection;
-	bool targetReached;
 
 	protected virtual void Awake() { tr = transform; }
 
 	// The first path search, as A* does when the script starts.
 	protected virtual void Start() { SearchPath(); }
 
-	// A straight path to the target: the direction to it on the ground plane. A new path means
-	// the end is not reached yet; OnTargetReached fires when already standing there.
+	// A straight path to the target: the direction to it on the ground plane. OnTargetReached
+	// fires when already standing there (within 0.2).
 	public virtual void SearchPath()
 	{
 		if (target == null) return;
-		targetDirection = Flat(target.position - GetFeetPosition());
-		targetReached = false;
-		CheckReached();
+		targetDirection = target.position - GetFeetPosition();
+		targetDirection.y = 0;
+		if (targetDirection.magnitude <= 0.2f) OnTargetReached();
 	}
 
 	public virtual void OnTargetReached() { }
@@ -41,24 +39,4 @@ public class AIPath : MonoBehaviour
 		float heading = Mathf.LerpAngle(tr.eulerAngles.y, Mathf.Atan2(dir.x, dir.z) * Mathf.Rad2Deg, turningSpeed * Time.deltaTime);
 		tr.rotation = Quaternion.Euler(0, heading, 0);
 	}
-
-	// Follows the straight path: turn toward the target and walk forward, not past it.
-	public virtual void Update()
-	{
-		if (!canMove || target == null) return;
-		targetDirection = Flat(target.position - GetFeetPosition());
-		RotateTowards(targetDirection);
-		float step = Mathf.Min(speed * Time.deltaTime, Mathf.Max(0, targetDirection.magnitude - endReachedDistance));
-		tr.Translate(Vector3.forward * step);
-		CheckReached();
-	}
-
-	void CheckReached()
-	{
-		if (targetReached || Flat(target.position - GetFeetPosition()).magnitude > endReachedDistance) return;
-		targetReached = true;
-		OnTargetReached();
-	}
-
-	static Vector3 Flat(Vector3 v) { v.y = 0; return v; }
 }

@@ -1,4 +1,4 @@
-// Stand-in for Unity's engine (UnityEngine.Color32): bytes 0-255, converting to and from Color as Unity does.
+// Stand-in for Unity's engine (UnityEngine.Color32): bytes 0-255, turning into a Color (each byte / 255).
 namespace UnityEngine
 {
     public struct Color32
@@ -7,13 +7,6 @@ namespace UnityEngine
 
         public Color32(byte r, byte g, byte b, byte a) { this.r = r; this.g = g; this.b = b; this.a = a; }
 
-        public static implicit operator Color32(Color c)
-        {
-            return new Color32((byte)(Mathf.Clamp01(c.r) * 255f), (byte)(Mathf.Clamp01(c.g) * 255f),
-                (byte)(Mathf.Clamp01(c.b) * 255f), (byte)(Mathf.Clamp01(c.a) * 255f));
-        }
         public static implicit operator Color(Color32 c) { return new Color(c.r / 255f, c.g / 255f, c.b / 255f, c.a / 255f); }
-
-        public override string ToString() { return string.Format("RGBA({0}, {1}, {2}, {3})", r, g, b, a); }
     }
 }

@@ -22,10 +22,6 @@ namespace UnityEngine
 
 		public GameObject() : this("New Game Object") { }
 		public GameObject(string name) : this(name, (Transform)null) { Engine.Bring(this); }
-		public GameObject(string name, params Type[] components) : this(name)
-		{
-			foreach (Type t in components) AddComponent(t);
-		}
 		internal GameObject(string name, Transform parent)
 		{
 			this.name = name;
@@ -40,7 +36,6 @@ namespace UnityEngine
 		{
 			get { return activeSelfField && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
 		}
-		public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
 		public bool CompareTag(string tag) { return this.tag == tag; }
 
 		public void SetActive(bool value)
@@ -62,18 +57,12 @@ namespace UnityEngine
 		public Component AddComponent(Type type)
 		{
 			foreach (RequireComponent req in type.GetCustomAttributes(typeof(RequireComponent), true))
-				foreach (Type needed in new[] { req.m_Type0, req.m_Type1, req.m_Type2 })
-					if (needed != null && GetComponent(needed) == null) AddComponent(needed);
+				if (GetComponent(req.type) == null) AddComponent(req.type);
 			Component c = Attach(type);
 			if (alive && activeInHierarchy) Engine.Wake(c);
 			return c;
 		}
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
-		public Component AddComponent(string className)
-		{
-			Type type = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(className)).FirstOrDefault(t => t != null);
-			return type == null ? null : AddComponent(type);
-		}
 
 		public Component GetComponent(Type type)
 		{
@@ -82,7 +71,6 @@ namespace UnityEngine
 			return null;
 		}
 		public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
-		public Component GetComponent(string type) { return components.FirstOrDefault(c => c.GetType().Name == type && !c.destroyed); }
 		public Component[] GetComponents(Type type) { return components.Where(c => type.IsInstanceOfType(c) && !c.destroyed).ToArray(); }
 		public T[] GetComponents<T>() { return GetComponents(typeof(T)).Cast<T>().ToArray(); }
 		public Component GetComponentInChildren(Type type)
@@ -115,7 +103,7 @@ namespace UnityEngine
 		{
 			for (Transform t = transform; t != null; t = t.parent)
 			{
-				Component c = t.gameObject.activeInHierarchy ? t.GetComponent(type) : null;
+				Component c = t.gameObject.activeInHierarchy ? t.gameObject.GetComponent(type) : null;
 				if (c != null) return c;
 			}
 			return null;
@@ -124,7 +112,6 @@ namespace UnityEngine
 
 		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
 		public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
 		public void SendMessage(string methodName, object value, SendMessageOptions options)
 		{
 			bool received = false;
@@ -132,11 +119,6 @@ namespace UnityEngine
 				if (c is MonoBehaviour && !c.destroyed) received |= Engine.Call(c, methodName, value);
 			if (!received && options == SendMessageOptions.RequireReceiver)
 				Debug.LogError("SendMessage " + methodName + " has no receiver!");
-		}
-		public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-		{
-			SendMessage(methodName, value, SendMessageOptions.DontRequireReceiver);
-			foreach (Transform child in transform.children.ToArray()) child.gameObject.BroadcastMessage(methodName, value, options);
 		}
 
 		public static GameObject Find(string name)
@@ -165,15 +147,13 @@ namespace UnityEngine
 		public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
 		public Collider collider { get { return GetComponent<Collider>(); } }
 		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
-		public Animation animation { get { return GetComponent<Animation>(); } }
 	}
 
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
 	public class RequireComponent : Attribute
 	{
-		public Type m_Type0, m_Type1, m_Type2;
-		public RequireComponent(Type requiredComponent) { m_Type0 = requiredComponent; }
-		public RequireComponent(Type requiredComponent, Type requiredComponent2) { m_Type0 = requiredComponent; m_Type1 = requiredComponent2; }
+		internal readonly Type type;
+		public RequireComponent(Type requiredComponent) { type = requiredComponent; }
 	}
 	[AttributeUsage(AttributeTargets.Class)] public class ExecuteInEditMode : Attribute { }
 	[AttributeUsage(AttributeTargets.Field)] public class HideInInspector : Attribute { }

@@ -1,18 +1,15 @@
-// Stand-in for Unity's engine (UnityEngine.Input): keys, mouse and touches that the host or a test
-// sets; they hold for one frame and are cleared when the frame ends.
+// Stand-in for Unity's engine (UnityEngine.Input): keys and touches that the host or a test sets;
+// they hold for one frame and are cleared when the frame ends. There is no mouse here: its buttons
+// are never down and its position stays at zero.
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
 	public enum KeyCode
 	{
-		None, Backspace, Tab, Return, Escape, Space,
-		Alpha0, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
-		A, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-		UpArrow, DownArrow, RightArrow, LeftArrow,
-		F1, F2, F3, F4, F5, F6, F7, F8, F9, F10, F11, F12
+		Escape, A, D, L, S, W, Y, UpArrow, DownArrow, RightArrow, LeftArrow, F12
 	}
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum TouchPhase { Began, Moved, Ended, Canceled }
 
 	public struct Touch
 	{
@@ -24,24 +21,23 @@ namespace UnityEngine
 	public static class Input
 	{
 		static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>();
-		static readonly HashSet<int> buttons = new HashSet<int>();
 		static Touch[] touchList = new Touch[0];
 
-		public static Vector3 mousePosition { get; set; }
+		public static Vector3 mousePosition { get { return Vector3.zero; } }
 		public static Touch[] touches { get { return (Touch[])touchList.Clone(); } }
 		public static int touchCount { get { return touchList.Length; } }
 		public static Touch GetTouch(int index) { return touchList[index]; }
 
 		public static bool GetKey(KeyCode key) { return keys.Contains(key); }
 		public static bool GetKeyDown(KeyCode key) { return keys.Contains(key); }
-		public static bool GetMouseButton(int button) { return buttons.Contains(button); }
-		public static bool GetMouseButtonDown(int button) { return buttons.Contains(button); }
+		public static bool GetMouseButton(int button) { return false; }
+		public static bool GetMouseButtonDown(int button) { return false; }
 
 		/// <summary>The host and the tests: a key pressed for the next frame.</summary>
 		public static void PressKey(KeyCode key) { keys.Add(key); }
 		public static void SetTouches(params Touch[] list) { touchList = list; }
 
-		internal static void EndFrame() { keys.Clear(); buttons.Clear(); touchList = new Touch[0]; }
-		internal static void Clear() { EndFrame(); mousePosition = Vector3.zero; }
+		internal static void EndFrame() { keys.Clear(); touchList = new Touch[0]; }
+		internal static void Clear() { EndFrame(); }
 	}
 }

@@ -16,10 +16,8 @@ namespace UnityEngine
 		{
 			invokes.Add(new Engine.Invocation { method = methodName, due = Time.time + time, repeat = repeatRate });
 		}
-		public void CancelInvoke() { invokes.Clear(); }
 		public void CancelInvoke(string methodName) { invokes.RemoveAll(i => i.method == methodName); }
 		public bool IsInvoking(string methodName) { return invokes.Exists(i => i.method == methodName); }
-		public bool IsInvoking() { return invokes.Count > 0; }
 
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{
@@ -28,24 +26,11 @@ namespace UnityEngine
 			c.Step();
 			return c;
 		}
-		public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
-		public Coroutine StartCoroutine(string methodName, object value)
+		public Coroutine StartCoroutine(string methodName)
 		{
-			IEnumerator routine = Engine.CallReturning(this, methodName, value) as IEnumerator;
-			if (routine == null) return null;
-			Coroutine c = StartCoroutine(routine);
-			c.methodName = methodName;
-			return c;
+			IEnumerator routine = Engine.CallReturning(this, methodName, null) as IEnumerator;
+			return routine == null ? null : StartCoroutine(routine);
 		}
-		public void StopCoroutine(string methodName) { coroutines.FindAll(c => c.methodName == methodName).ForEach(c => c.Stop()); }
-		public void StopCoroutine(IEnumerator routine) { coroutines.FindAll(c => c.routine == routine).ForEach(c => c.Stop()); }
-		public void StopCoroutine(Coroutine routine) { if (routine != null) routine.Stop(); }
-
-	}
-
-	static class ArrayExtensions
-	{
-		public static void ForEach<T>(this T[] items, System.Action<T> action) { foreach (T item in items) action(item); }
 	}
 
 	public class YieldInstruction { }
@@ -54,14 +39,11 @@ namespace UnityEngine
 		internal float seconds;
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
-	public sealed class WaitForEndOfFrame : YieldInstruction { }
 
 	// A running coroutine: resumed once a frame after Update, or when its WaitForSeconds (scaled
 	// time) or AsyncOperation is over; a yielded IEnumerator or Coroutine runs to its end first.
 	public sealed class Coroutine : YieldInstruction
 	{
-		internal readonly IEnumerator routine;
-		internal string methodName;
 		readonly MonoBehaviour owner;
 		readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
 		object waitingFor;
@@ -70,7 +52,6 @@ namespace UnityEngine
 
 		internal Coroutine(IEnumerator routine, MonoBehaviour owner)
 		{
-			this.routine = routine;
 			this.owner = owner;
 			stack.Push(routine);
 		}

@@ -41,13 +41,12 @@ namespace UnityEngine
 			if (go != null) go.transform.root.gameObject.keepOnLoad = true;
 		}
 
-		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
-		public static Object FindObjectOfType(Type type)
+		public static T FindObjectOfType<T>() where T : Object
 		{
 			foreach (GameObject go in Engine.LiveObjects())
 				if (go.activeInHierarchy)
 					foreach (Component c in go.components)
-						if (type.IsInstanceOfType(c)) return c;
+						if (c is T) return (T)(Object)c;
 			return null;
 		}
 

@@ -1,18 +1,17 @@
-// Stand-in for Unity's engine (UnityEngine.Quaternion): the members the game's scripts and the stand-in call, with Unity's formulas.
+// Stand-in for Unity's engine (UnityEngine.Quaternion): rotations as unit quaternions, made from
+// Euler angles, an angle and axis, a look direction or two directions, blended by Slerp, read back
+// as Euler angles, and applied to one another or to a vector.
 using System;
 
 namespace UnityEngine
 {
     public struct Quaternion
     {
-        public const float kEpsilon = 1E-06f;
         public float x, y, z, w;
 
         public Quaternion(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
 
         public static Quaternion identity { get { return new Quaternion(0f, 0f, 0f, 1f); } }
-
-        public void Set(float new_x, float new_y, float new_z, float new_w) { x = new_x; y = new_y; z = new_z; w = new_w; }
 
         // Degrees; Unity's order: Z, then X, then Y. A new Quaternion() (all zeros) reads as (0,0,0).
         public Vector3 eulerAngles
@@ -48,11 +47,6 @@ namespace UnityEngine
         public static Quaternion Inverse(Quaternion rotation) { return new Quaternion(-rotation.x, -rotation.y, -rotation.z, rotation.w); }
 
         public static float Dot(Quaternion a, Quaternion b) { return a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w; }
-
-        public static float Angle(Quaternion a, Quaternion b)
-        {
-            return Mathf.Acos(Mathf.Min(Mathf.Abs(Dot(a, b)), 1f)) * 2f * Mathf.Rad2Deg;
-        }
 
         public static Quaternion LookRotation(Vector3 forward) { return LookRotation(forward, Vector3.up); }
         public static Quaternion LookRotation(Vector3 forward, Vector3 upwards)
@@ -90,15 +84,6 @@ namespace UnityEngine
             float angle = (float)Math.Acos(cos), sin = (float)Math.Sin(angle);
             float a = (float)Math.Sin((1f - t) * angle) / sin, b = (float)Math.Sin(t * angle) / sin;
             return new Quaternion(a * from.x + b * to.x, a * from.y + b * to.y, a * from.z + b * to.z, a * from.w + b * to.w);
-        }
-
-        public static Quaternion Lerp(Quaternion from, Quaternion to, float t) { return LerpRaw(from, to, Mathf.Clamp01(t)); }
-
-        public static Quaternion RotateTowards(Quaternion from, Quaternion to, float maxDegreesDelta)
-        {
-            float angle = Angle(from, to);
-            if (angle == 0f) return to;
-            return Slerp(from, to, Mathf.Min(1f, maxDegreesDelta / angle));
         }
 
         // Component-wise blend on the nearer side, normalized.
@@ -172,21 +157,6 @@ namespace UnityEngine
             Vector3 q = new Vector3(rotation.x, rotation.y, rotation.z);
             Vector3 t = Vector3.Cross(q, point) * 2f;
             return point + t * rotation.w + Vector3.Cross(q, t);
-        }
-
-        public static bool operator ==(Quaternion lhs, Quaternion rhs) { return Dot(lhs, rhs) > 0.999999f; }
-        public static bool operator !=(Quaternion lhs, Quaternion rhs) { return Dot(lhs, rhs) <= 0.999999f; }
-
-        public override bool Equals(object other)
-        {
-            if (!(other is Quaternion)) return false;
-            Quaternion q = (Quaternion)other;
-            return x.Equals(q.x) && y.Equals(q.y) && z.Equals(q.z) && w.Equals(q.w);
-        }
-        public override int GetHashCode() { return HashCode.Combine(x, y, z, w); }
-        public override string ToString()
-        {
-            return string.Format("({0}, {1}, {2}, {3})", Mathf.Format(x, "F1"), Mathf.Format(y, "F1"), Mathf.Format(z, "F1"), Mathf.Format(w, "F1"));
         }
     }
 }

@@ -5,15 +5,10 @@ namespace UnityEngine
 {
     public sealed class Random
     {
-        static int s_Seed = Environment.TickCount;
-        static System.Random s_Rng = new System.Random(s_Seed);
+        static System.Random s_Rng = new System.Random();
 
         // Setting the seed starts the sequence again, so a run can be repeated.
-        public static int seed
-        {
-            get { return s_Seed; }
-            set { s_Seed = value; s_Rng = new System.Random(value); }
-        }
+        public static int seed { set { s_Rng = new System.Random(value); } }
 
         // 0 to 1, both included.
         public static float value { get { return (float)(s_Rng.Next() / (double)(int.MaxValue - 1)); } }
@@ -41,20 +36,5 @@ namespace UnityEngine
         }
 
         public static Vector3 insideUnitSphere { get { return onUnitSphere * (float)Math.Pow(value, 1.0 / 3.0); } }
-
-        public static Vector2 insideUnitCircle
-        {
-            get
-            {
-                float angle = Range(0f, 2f * Mathf.PI);
-                float r = Mathf.Sqrt(value);
-                return new Vector2(r * Mathf.Cos(angle), r * Mathf.Sin(angle));
-            }
-        }
-
-        public static Quaternion rotation
-        {
-            get { return Quaternion.Euler(Range(0f, 360f), Range(0f, 360f), Range(0f, 360f)); }
-        }
     }
 }

@@ -1,16 +1,11 @@
-// Stand-in for Unity's engine (UnityEngine.Ray): an origin and a direction kept normalized, as Unity's.
+// Stand-in for Unity's engine (UnityEngine.Ray): an origin and a direction kept normalized.
 namespace UnityEngine
 {
-    public struct Ray
-    {
-        Vector3 m_Origin, m_Direction;
+	public struct Ray
+	{
+		public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction.normalized; }
 
-        public Ray(Vector3 origin, Vector3 direction) { m_Origin = origin; m_Direction = direction.normalized; }
-
-        public Vector3 origin { get { return m_Origin; } set { m_Origin = value; } }
-        public Vector3 direction { get { return m_Direction; } set { m_Direction = value.normalized; } }
-
-
-        public override string ToString() { return string.Format("Origin: {0}, Dir: {1}", m_Origin, m_Direction); }
-    }
+		public Vector3 origin { get; }
+		public Vector3 direction { get; }
+	}
 }

@@ -1,29 +1,25 @@
-// Stand-in for Unity's engine: renderers, materials, shaders, textures, meshes, lights, particle
-// systems, RenderSettings, GL and GUI. Nothing is drawn: each keeps what the code sets on it.
+// Stand-in for Unity's engine: renderers, materials, textures, meshes, lights, particle
+// systems, RenderSettings, GL and GUI. Nothing is drawn: each keeps what the code sets on it (a
+// texture has no pixels or size).
 using System;
 using System.Collections.Generic;
 using System.Linq;
 
 namespace UnityEngine
 {
-	public class Shader : Object { }
-
 	public class Material : Object
 	{
-		public Shader shader;
 		public Texture mainTexture;
-		/// <summary>The draw order; 2000 (Geometry) is the default of Unity's shaders.</summary>
-		public int renderQueue = 2000;
+		/// <summary>The draw order: nothing is drawn, so nothing reads it.</summary>
+		public int renderQueue;
 		readonly Dictionary<string, Color> colors = new Dictionary<string, Color>();
 
-		public Material(Shader shader) { this.shader = shader; }
+		internal Material() { }
 		/// <summary>A copy of another material, as Renderer.material makes.</summary>
 		public Material(Material source)
 		{
 			name = source.name;
-			shader = source.shader;
 			mainTexture = source.mainTexture;
-			renderQueue = source.renderQueue;
 			foreach (KeyValuePair<string, Color> c in source.colors) colors[c.Key] = c.Value;
 		}
 
@@ -33,24 +29,18 @@ namespace UnityEngine
 		public Color GetColor(string propertyName) { Color c; return colors.TryGetValue(propertyName, out c) ? c : Color.white; }
 	}
 
-	public class Texture : Object
-	{
-		internal int widthField, heightField;
-		public int width { get { return widthField; } set { widthField = value; } }
-		public int height { get { return heightField; } set { heightField = value; } }
-	}
+	public class Texture : Object { }
 
-	/// <summary>A blank texture of the given size: no pixels are kept.</summary>
+	/// <summary>A blank texture: no pixels are kept, and no size.</summary>
 	public class Texture2D : Texture
 	{
-		public Texture2D(int width, int height) { widthField = width; heightField = height; }
+		public Texture2D(int width, int height) { }
 	}
 
 	/// <summary>A texture a camera would draw into: nothing is drawn, so it stays blank.</summary>
 	public class RenderTexture : Texture
 	{
-		public int depth;
-		public RenderTexture(int width, int height, int depth) { widthField = width; heightField = height; this.depth = depth; }
+		public RenderTexture(int width, int height, int depth) { }
 	}
 
 	public class Mesh : Object
@@ -78,7 +68,7 @@ namespace UnityEngine
 	public class MeshFilter : Component
 	{
 		Mesh meshField;
-		public Mesh sharedMesh { get { return meshField; } set { meshField = value; } }
+		public Mesh sharedMesh { get { return meshField; } }
 		/// <summary>Unity gives the filter its own mesh the first time this is read.</summary>
 		public Mesh mesh
 		{
@@ -100,47 +90,30 @@ namespace UnityEngine
 
 	public class Renderer : Component
 	{
-		internal bool enabledField = true;
 		Material[] shared = new Material[0];
 		[NonSerialized] Material[] own;
 
-		public bool enabled { get { return enabledField; } set { enabledField = value; } }
+		/// <summary>Nothing is drawn, so nothing reads it.</summary>
+		public bool enabled = true;
 
-		public Material sharedMaterial
-		{
-			get { return shared.Length > 0 ? shared[0] : null; }
-			set { SetShared(value == null && shared.Length == 0 ? new Material[0] : ReplaceFirst(shared, value)); }
-		}
-		public Material[] sharedMaterials { get { return (Material[])shared.Clone(); } set { SetShared((Material[])(value ?? new Material[0]).Clone()); } }
+		public Material sharedMaterial { get { return shared.Length > 0 ? shared[0] : null; } }
+		public Material[] sharedMaterials { set { shared = (Material[])(value ?? new Material[0]).Clone(); own = null; } }
 
 		/// <summary>The renderer's own copy of its first material, made on first use, as in Unity.
 		/// A renderer with no material gets a blank one (missing art).</summary>
-		public Material material
-		{
-			get { return materials[0]; }
-			set { SetShared(ReplaceFirst(shared, value)); own = shared; }
-		}
+		public Material material { get { return materials[0]; } }
 		public Material[] materials
 		{
 			get
 			{
 				if (own != shared)
 				{
-					if (shared.Length == 0) shared = new[] { new Material((Shader)null) { name = "Default-Material" } };
+					if (shared.Length == 0) shared = new[] { new Material { name = "Default-Material" } };
 					shared = shared.Select(m => m == null ? null : new Material(m) { name = m.name + " (Instance)" }).ToArray();
 					own = shared;
 				}
 				return (Material[])shared.Clone();
 			}
-			set { SetShared((Material[])(value ?? new Material[0]).Clone()); own = shared; }
-		}
-
-		void SetShared(Material[] value) { shared = value; own = null; }
-		static Material[] ReplaceFirst(Material[] list, Material value)
-		{
-			Material[] copy = list.Length > 0 ? (Material[])list.Clone() : new Material[1];
-			copy[0] = value;
-			return copy;
 		}
 	}
 
@@ -151,14 +124,7 @@ namespace UnityEngine
 		public Mesh mesh;
 	}
 
-	public enum LightType { Spot = 0, Directional = 1, Point = 2, Area = 3 }
-
-	public class Light : Behaviour
-	{
-		public LightType type = LightType.Point;
-		public Color color = Color.white;
-		public float range = 10f;
-	}
+	public class Light : Behaviour { }
 
 	/// <summary>No particles are simulated. A system plays from Play, or with playOnAwake from when
 	/// it is made on a live object, until Stop; one that does not loop ends after its duration and
@@ -181,16 +147,12 @@ namespace UnityEngine
 			}
 		}
 
-		public void Play() { Play(true); }
 		public void Play(bool withChildren)
 		{
 			foreach (ParticleSystem p in Systems(withChildren)) { p.playCalled = true; p.stopped = false; p.playedAt = Time.time; }
 		}
 		public void Stop() { Stop(true); }
 		public void Stop(bool withChildren) { foreach (ParticleSystem p in Systems(withChildren)) p.stopped = true; }
-		public void Clear() { }
-		public void Clear(bool withChildren) { }
-		public bool IsAlive() { return IsAlive(true); }
 		public bool IsAlive(bool withChildren) { return Systems(withChildren).Any(p => p.isPlaying); }
 
 		IEnumerable<ParticleSystem> Systems(bool withChildren)
@@ -199,7 +161,8 @@ namespace UnityEngine
 		}
 	}
 
-	public enum FogMode { Linear = 1, Exponential = 2, ExponentialSquared = 3 }
+	/// <summary>The game only passes a fog mode on, so no mode is named.</summary>
+	public enum FogMode { }
 
 	public static class RenderSettings
 	{
@@ -214,22 +177,13 @@ namespace UnityEngine
 		public static float haloStrength;
 		public static float flareStrength;
 		public static float flareFadeSpeed;
-		static RenderSettings() { Reset(); }
 
-		/// <summary>Unity's defaults for a new scene (for Engine.Reset).</summary>
+		/// <summary>Clears what the tests read back (for Engine.Reset).</summary>
 		internal static void Reset()
 		{
 			fog = false;
-			fogColor = new Color(0.5f, 0.5f, 0.5f, 1f);
-			fogMode = FogMode.ExponentialSquared;
-			fogDensity = 0.01f;
-			fogStartDistance = 0f;
-			fogEndDistance = 300f;
-			ambientLight = new Color(0.2f, 0.2f, 0.2f, 1f);
-			skybox = null;
-			haloStrength = 0.5f;
-			flareStrength = 1f;
-			flareFadeSpeed = 3f;
+			fogColor = default(Color);
+			fogEndDistance = 0f;
 		}
 	}
 

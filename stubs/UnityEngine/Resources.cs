@@ -18,7 +18,6 @@ namespace UnityEngine
 			Engine.assets[path] = blank;
 			return blank;
 		}
-		public static T Load<T>(string path) where T : Object { return Load(path) as T; }
 		public static AsyncOperation UnloadUnusedAssets() { return null; }
 		public static void UnloadAsset(Object assetToUnload) { }
 	}

@@ -12,8 +12,7 @@ namespace UnityEngine
 		public static float deltaTime { get; private set; }
 		public static float unscaledDeltaTime { get; private set; }
 		public static float realtimeSinceStartup { get; private set; }
-		public static float fixedDeltaTime { get; set; } = 0.02f;
-		public static int frameCount { get; private set; }
+		public static float fixedDeltaTime { get; } = 0.02f;
 		public static float timeScale { get { return scale; } set { scale = Math.Max(0f, value); } }
 
 		internal static void Advance(float dt)
@@ -22,18 +21,15 @@ namespace UnityEngine
 			deltaTime = dt * scale;
 			time += deltaTime;
 			realtimeSinceStartup += dt;
-			frameCount++;
 		}
 		internal static void Reset()
 		{
 			time = deltaTime = unscaledDeltaTime = realtimeSinceStartup = 0f;
-			frameCount = 0;
 			scale = 1f;
-			fixedDeltaTime = 0.02f;
 		}
 	}
 
-	public enum RuntimePlatform { OSXEditor, OSXPlayer, WindowsPlayer, WindowsEditor, IPhonePlayer, Android, LinuxPlayer }
+	public enum RuntimePlatform { IPhonePlayer, Android, LinuxPlayer }
 	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
 
 	public static class Application
@@ -88,8 +84,8 @@ namespace UnityEngine
 
 	public static class Screen
 	{
-		public static int width { get; set; } = 1280;
-		public static int height { get; set; } = 720;
+		public static int width { get; } = 1280;
+		public static int height { get; } = 720;
 	}
 
 	public static class Debug

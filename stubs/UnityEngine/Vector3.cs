@@ -1,4 +1,5 @@
-// Stand-in for Unity's engine (UnityEngine.Vector3): the members the game's scripts and the stand-in call, with Unity's formulas.
+// Stand-in for Unity's engine (UnityEngine.Vector3): x, y and z with the vector math the game and
+// the other stand-ins use; == holds within kEpsilon, Equals (for the tests) only when exact.
 using System;
 
 namespace UnityEngine
@@ -13,16 +14,8 @@ namespace UnityEngine
 
         public float this[int index]
         {
-            get
-            {
-                switch (index) { case 0: return x; case 1: return y; case 2: return z; }
-                throw new IndexOutOfRangeException("Invalid Vector3 index!");
-            }
-            set
-            {
-                switch (index) { case 0: x = value; break; case 1: y = value; break; case 2: z = value; break;
-                    default: throw new IndexOutOfRangeException("Invalid Vector3 index!"); }
-            }
+            get { switch (index) { case 0: return x; case 1: return y; case 2: return z; default: throw new IndexOutOfRangeException(); } }
+            set { switch (index) { case 0: x = value; break; case 1: y = value; break; case 2: z = value; break; default: throw new IndexOutOfRangeException(); } }
         }
 
         public static Vector3 zero { get { return new Vector3(0f, 0f, 0f); } }
@@ -35,54 +28,25 @@ namespace UnityEngine
         public static Vector3 right { get { return new Vector3(1f, 0f, 0f); } }
 
         public float magnitude { get { return Mathf.Sqrt(x * x + y * y + z * z); } }
-        public float sqrMagnitude { get { return x * x + y * y + z * z; } }
-        public Vector3 normalized { get { return Normalize(this); } }
+        /// <summary>This vector at length 1, or zero when it is shorter than kEpsilon.</summary>
+        public Vector3 normalized { get { float m = magnitude; return m > kEpsilon ? this / m : zero; } }
 
-        public void Set(float new_x, float new_y, float new_z) { x = new_x; y = new_y; z = new_z; }
-        public void Normalize() { this = Normalize(this); }
-        public void Scale(Vector3 scale) { x *= scale.x; y *= scale.y; z *= scale.z; }
-
-        public static Vector3 Normalize(Vector3 value)
-        {
-            float num = Magnitude(value);
-            if (num > kEpsilon) return value / num;
-            return zero;
-        }
-        public static float Magnitude(Vector3 a) { return Mathf.Sqrt(a.x * a.x + a.y * a.y + a.z * a.z); }
-        public static float SqrMagnitude(Vector3 a) { return a.x * a.x + a.y * a.y + a.z * a.z; }
         public static float Dot(Vector3 lhs, Vector3 rhs) { return lhs.x * rhs.x + lhs.y * rhs.y + lhs.z * rhs.z; }
         public static Vector3 Cross(Vector3 lhs, Vector3 rhs)
         {
             return new Vector3(lhs.y * rhs.z - lhs.z * rhs.y, lhs.z * rhs.x - lhs.x * rhs.z, lhs.x * rhs.y - lhs.y * rhs.x);
         }
-        public static float Distance(Vector3 a, Vector3 b)
-        {
-            Vector3 v = new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
-            return Mathf.Sqrt(v.x * v.x + v.y * v.y + v.z * v.z);
-        }
+        public static float Distance(Vector3 a, Vector3 b) { return (a - b).magnitude; }
         public static float Angle(Vector3 from, Vector3 to)
         {
-            return Mathf.Acos(Mathf.Clamp(Dot(from.normalized, to.normalized), -1f, 1f)) * 57.29578f;
+            return Mathf.Acos(Mathf.Clamp(Dot(from.normalized, to.normalized), -1f, 1f)) * Mathf.Rad2Deg;
         }
         public static Vector3 Lerp(Vector3 from, Vector3 to, float t)
         {
             t = Mathf.Clamp01(t);
             return new Vector3(from.x + (to.x - from.x) * t, from.y + (to.y - from.y) * t, from.z + (to.z - from.z) * t);
         }
-        public static Vector3 MoveTowards(Vector3 current, Vector3 target, float maxDistanceDelta)
-        {
-            Vector3 a = target - current;
-            float magnitude = a.magnitude;
-            if (magnitude <= maxDistanceDelta || magnitude == 0f) return target;
-            return current + a / magnitude * maxDistanceDelta;
-        }
         public static Vector3 Scale(Vector3 a, Vector3 b) { return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z); }
-        public static Vector3 Project(Vector3 vector, Vector3 onNormal)
-        {
-            float num = Dot(onNormal, onNormal);
-            if (num < float.Epsilon) return zero;
-            return onNormal * Dot(vector, onNormal) / num;
-        }
         public static Vector3 Min(Vector3 lhs, Vector3 rhs)
         {
             return new Vector3(Mathf.Min(lhs.x, rhs.x), Mathf.Min(lhs.y, rhs.y), Mathf.Min(lhs.z, rhs.z));
@@ -98,8 +62,8 @@ namespace UnityEngine
         public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
         public static Vector3 operator *(float d, Vector3 a) { return new Vector3(a.x * d, a.y * d, a.z * d); }
         public static Vector3 operator /(Vector3 a, float d) { return new Vector3(a.x / d, a.y / d, a.z / d); }
-        public static bool operator ==(Vector3 lhs, Vector3 rhs) { return SqrMagnitude(lhs - rhs) < 9.99999944E-11f; }
-        public static bool operator !=(Vector3 lhs, Vector3 rhs) { return SqrMagnitude(lhs - rhs) >= 9.99999944E-11f; }
+        public static bool operator ==(Vector3 lhs, Vector3 rhs) { Vector3 d = lhs - rhs; return Dot(d, d) < kEpsilon * kEpsilon; }
+        public static bool operator !=(Vector3 lhs, Vector3 rhs) { return !(lhs == rhs); }
 
         public override bool Equals(object other)
         {
@@ -108,13 +72,5 @@ namespace UnityEngine
             return x.Equals(v.x) && y.Equals(v.y) && z.Equals(v.z);
         }
         public override int GetHashCode() { return HashCode.Combine(x, y, z); }
-        public override string ToString()
-        {
-            return ToString("F1");
-        }
-        public string ToString(string format)
-        {
-            return string.Format("({0}, {1}, {2})", Mathf.Format(x, format), Mathf.Format(y, format), Mathf.Format(z, format));
-        }
     }
 }
