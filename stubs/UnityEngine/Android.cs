@@ -1,6 +1,5 @@
 // Stand-in for Unity's engine: AndroidJavaClass, AndroidJavaObject and AndroidJavaRunnable. There
 // is no Java here: a call does nothing, and a runnable handed to Java (runOnUiThread) is not run.
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -8,9 +7,6 @@ namespace UnityEngine
 
 	public class AndroidJavaObject
 	{
-		/// <summary>Holds nothing: it is here only for Engine.Reset, which clears it.</summary>
-		internal static readonly List<object> calls = new List<object>();
-
 		public void Call(string methodName, params object[] args) { }
 		public void CallStatic(string methodName, params object[] args) { }
 		/// <summary>An object field gives a stand-in object; other fields their default.</summary>

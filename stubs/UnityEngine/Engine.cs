@@ -63,12 +63,11 @@ namespace UnityEngine
 			Physics.touching.Clear();
 			Time.Reset();
 			Application.isQuitting = false;
-			Input.Clear();
+			Input.EndFrame();
 			PlayerPrefs.DeleteAll();
 			RenderSettings.Reset();
 			Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
 			Application.platform = RuntimePlatform.LinuxPlayer;
-			AndroidJavaObject.calls.Clear();
 		}
 
 		public static void LoadScene(string name)
@@ -81,10 +80,10 @@ namespace UnityEngine
 			else Debug.Log("Scene " + name + " has no builder: it is empty.");
 		}
 
-		/// <summary>Runs one frame of dt seconds of real time (scaled by Time.timeScale).</summary>
-		public static void Frame(float dt = 0.02f)
+		/// <summary>Runs one frame of 0.02 s of real time (scaled by Time.timeScale).</summary>
+		public static void Frame()
 		{
-			Time.Advance(dt);
+			Time.Advance(0.02f);
 			foreach (MonoBehaviour b in Behaviours()) if (!b.started && Running(b)) { b.started = true; Send(b, "Start", null, true); }
 			while (fixedTime + Time.fixedDeltaTime <= Time.time)
 			{
@@ -119,8 +118,8 @@ namespace UnityEngine
 			Input.EndFrame();
 		}
 
-		public static void Frames(int count, float dt = 0.02f) { for (int i = 0; i < count; i++) Frame(dt); }
-		public static void RunFor(float seconds, float dt = 0.02f) { for (float t = 0; t < seconds; t += dt) Frame(dt); }
+		public static void Frames(int count) { for (int i = 0; i < count; i++) Frame(); }
+		public static void RunFor(float seconds) { for (float t = 0; t < seconds; t += 0.02f) Frame(); }
 
 		static bool Running(Behaviour b) { return !b.destroyed && b.enabledField && b.awoken && b.gameObject.activeInHierarchy; }
 		static List<MonoBehaviour> Behaviours()

@@ -38,6 +38,5 @@ namespace UnityEngine
 		public static void SetTouches(params Touch[] list) { touchList = list; }
 
 		internal static void EndFrame() { keys.Clear(); touchList = new Touch[0]; }
-		internal static void Clear() { EndFrame(); }
 	}
 }

@@ -99,7 +99,7 @@ public abstract class LevelTest : GameTest
 	protected static Collider Zone(string name, Component at, string tag = "Untagged")
 	{
 		BoxCollider box = new GameObject(name).AddComponent<BoxCollider>();
-		box.tag = tag;
+		box.gameObject.tag = tag;
 		box.transform.position = at.transform.position + Vector3.up;
 		box.isTrigger = true;
 		Engine.Frame();

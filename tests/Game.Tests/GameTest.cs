@@ -104,8 +104,10 @@ public abstract class GameTest : IDisposable
 		look.m_Target = cam.transform;
 		look.m_Icon = SceneChild(touch, "Icon").transform;
 		touch.SetActive(true);
-		new GameObject("Player", typeof(Rigidbody)).AddComponent<BoxCollider>().isTrigger = true;
-		GameObject.Find("Player").AddComponent<Player>();
+		GameObject player = new GameObject("Player");
+		player.AddComponent<Rigidbody>();
+		player.AddComponent<BoxCollider>().isTrigger = true;   // where blasts reach the player
+		player.AddComponent<Player>();
 		new GameObject("Npc");
 		new GameObject("ThrowStartPosition").transform.position = new Vector3(0, 1.2f, 0.5f);
 		Scene("ThrowStartPosition/Cube").transform.position = new Vector3(0, 1.2f, 0.5f);
