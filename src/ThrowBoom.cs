@@ -11,6 +11,7 @@ public class ThrowBoom : MonoBehaviour {
 
         
         AudioManager.Instance.PlayeSoundByPath(gameObject, "Audio/Boom/BOMB3");//播放爆炸音效
+        Invoke("Invlid", m_InvlidTime);
 
 	}
 

@@ -17,7 +17,6 @@ namespace UnityEngine
 		public T GetComponentInParent<T>() { return gameObjectField.GetComponentInParent<T>(); }
 
 		public void SendMessage(string methodName) { gameObjectField.SendMessage(methodName); }
-		public void SendMessage(string methodName, object value) { gameObjectField.SendMessage(methodName, value); }
 
 		public Rigidbody rigidbody { get { return gameObjectField.rigidbody; } }
 		public Renderer renderer { get { return gameObjectField.renderer; } }

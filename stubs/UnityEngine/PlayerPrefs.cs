@@ -44,7 +44,6 @@ namespace UnityEngine
 			string v = Get(key);
 			return v != null && v[0] == 's' ? v.Substring(1) : defaultValue;
 		}
-		public static bool HasKey(string key) { return Values.ContainsKey(key); }
 		public static void DeleteAll() { Values.Clear(); Save(); }
 		public static void Save()
 		{

@@ -339,6 +339,8 @@ public class ThrowingTests : LevelTest
 		Assert.True(walker.IsDeath());            // Health 100: blown away
 		Retouch(GameObject.Find("Boom").GetComponent<Collider>());
 		Assert.Equal(2, Numbers().Length);        // the same blast hurts once
+		Engine.RunFor(0.1f);
+		Assert.False(GameObject.Find("Boom").GetComponent<Collider>().enabled);   // and is over after 0.2 s
 
 		window.ChangeAttackModeToThrow();        // the other throwable: the brick, ready
 		Assert.Equal("∞", window.mThrowNumLabel.text);
