@@ -24,7 +24,7 @@ public abstract class ShopTest : GameTest
 	protected static UIStartMenuWindow ShopScene(int level, int gold, int diamonds)
 	{
 		SavePlayer(level, gold, diamonds);
-		UIStartMenuWindow title = Window<UIStartMenuWindow>("Prefab/UI/UIStartMenu");
+		Program.TitlePrefab();
 		Window<MenuManager>("Prefab/UI/Menu");
 		Window<UIPlayerWindow>("Prefab/UI/UIPlayerWindow");
 		Window<UIMessageBoxWindow>("Prefab/UI/UIMessageBox");
