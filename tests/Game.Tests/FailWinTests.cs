@@ -7,24 +7,10 @@ public class FailWinTests : GameTest
 {
 	static void Windows()
 	{
-		GameObject fail = Prefab("Prefab/UI/UIFailWindow");
-		UIFailWindow f = fail.AddComponent<UIFailWindow>();
-		f.mTweenScale = Child<TweenScale>(fail, "Panel");
-		f.mDiamondLabel = Child<UILabel>(fail, "Diamond");
-		f.mMoneyLabel = Child<UILabel>(fail, "Money");
-		f.mExpLabel = Child<UILabel>(fail, "Exp");
-		f.m_ShowUnlock = Child(fail, "Unlock");
-		f.m_ShowUnlockButtom = Child(fail, "UnlockButton");
-		GameObject win = Prefab("Prefab/UI/UIWinWindow");
-		UIWinWindow w = win.AddComponent<UIWinWindow>();
-		w.mTweenScale = Child<TweenScale>(win, "Panel");
-		w.mDiamondNumLabel = Child<UILabel>(win, "Diamond");
-		w.mMoneyLabel = Child<UILabel>(win, "Money");
-		w.mExpLabel = Child<UILabel>(win, "Exp");
-		w.mStar1 = Child(win, "Star1"); w.mStar2 = Child(win, "Star2"); w.mStar3 = Child(win, "Star3");
+		Wire(Prefab("Prefab/UI/UIFailWindow").AddComponent<UIFailWindow>());
+		UIWinWindow w = Prefab("Prefab/UI/UIWinWindow").AddComponent<UIWinWindow>();
+		Wire(w);
 		foreach (GameObject star in new[] { w.mStar1, w.mStar2, w.mStar3 }) star.SetActive(false);
-		w.m_ShowUnlock = Child(win, "Unlock");
-		w.m_ShowUnlockButtom = Child(win, "UnlockButton");
 	}
 
 	static NewEnemy Day(int day)

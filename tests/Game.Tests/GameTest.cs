@@ -225,25 +225,14 @@ public abstract class GameTest : IDisposable
 	}
 
 	/// <summary>The shop menu with its four tab backgrounds.</summary>
-	protected static void MenuPrefab()
-	{
-		GameObject menu = Prefab("Prefab/UI/Menu");
-		MenuManager manager = menu.AddComponent<MenuManager>();
-		manager.m_GunSelectBackGround = Child(menu, "GunSelect");
-		manager.m_MeleeSelectBackGround = Child(menu, "MeleeSelect");
-		manager.m_ThrowSelectBackGround = Child(menu, "ThrowSelect");
-		manager.m_SuppliseSelectBackGround = Child(menu, "SuppliseSelect");
-	}
+	protected static void MenuPrefab() { Wire(Prefab("Prefab/UI/Menu").AddComponent<MenuManager>()); }
 
 	/// <summary>The player bar: gold, diamonds and level.</summary>
 	protected static GameObject PlayerBarPrefab()
 	{
-		GameObject bar = Prefab("Prefab/UI/UIPlayerWindow");
-		UIPlayerWindow player = bar.AddComponent<UIPlayerWindow>();
-		player.mGoldLabel = Child<UILabel>(bar, "Gold");
-		player.mDiamondsLabel = Child<UILabel>(bar, "Diamonds");
-		player.mLevelLabel = Child<UILabel>(bar, "Level");
-		return bar;
+		UIPlayerWindow bar = Prefab("Prefab/UI/UIPlayerWindow").AddComponent<UIPlayerWindow>();
+		Wire(bar);
+		return bar.gameObject;
 	}
 
 	/// <summary>The message box: its label carries the move, fade and scale tweens.</summary>
@@ -257,29 +246,14 @@ public abstract class GameTest : IDisposable
 		window.m_TwScale = window.m_label.gameObject.AddComponent<TweenScale>();
 	}
 
-	protected static void LoadingWindowPrefab()
-	{
-		GameObject loading = Prefab("Prefab/UI/UILoadingWindow");
-		UILoadingWindow window = loading.AddComponent<UILoadingWindow>();
-		window.slider = Child<UISlider>(loading, "Slider");
-		window.m_label = Child<UILabel>(loading, "Label");
-	}
+	protected static void LoadingWindowPrefab() { Wire(Prefab("Prefab/UI/UILoadingWindow").AddComponent<UILoadingWindow>()); }
 
 	protected static void PauseWindowPrefab()
 	{
-		GameObject pause = Prefab("Prefab/UI/UIPauseWindow");
-		UIPauseWindow window = pause.AddComponent<UIPauseWindow>();
-		window.m_TweenScale = Child<TweenScale>(pause, "Scale");
+		UIPauseWindow window = Prefab("Prefab/UI/UIPauseWindow").AddComponent<UIPauseWindow>();
+		Wire(window);
 		window.m_TweenScale.from = Vector3.zero;
 		window.m_TweenScale.duration = 0.1f;
-		window.m_pauseIcon = Child(pause, "PauseIcon");
-		window.m_soundTrue = Child(pause, "SoundOn");
-		window.m_soundFalse = Child(pause, "SoundOff");
-		window.m_musicTrue = Child(pause, "MusicOn");
-		window.m_musicFalse = Child(pause, "MusicOff");
-		window.m_PressFireToggle = Child<UIToggle>(pause, "PressFire");
-		window.m_AutoFireToggle = Child<UIToggle>(pause, "AutoFire");
-		window.m_GameSenceShow = Child(pause, "GameButtons");
 	}
 
 	/// <summary>A shop list row: the children the window finds by name, clicks sent on to the window.</summary>

@@ -3,31 +3,15 @@ using Xunit;
 
 public class SuppliesShopTests : LoadoutTest
 {
-	static UISuppliesLogic SuppliesWindowPrefab()
+	static void SuppliesWindowPrefab()
 	{
-		GameObject window = Prefab("Prefab/UI/UISuppliesWindow");
-		UISuppliesLogic logic = window.AddComponent<UISuppliesLogic>();
-		logic.mInstructionUILabel = Child<UILabel>(window, "Instruction");
-		logic.mWeaponObj = Child(window, "Weapon");
-		logic.mWeaponName = Child<UILabel>(window, "WeaponName");
-		logic.mWeaponObjLock = Child(window, "WeaponLock");
-		logic.mWeaponTexture = Child<UITexture>(window, "WeaponTexture");
-		logic.mLoadObj = Child(window, "Load");
-		logic.mUnitPriceObj = Child(window, "UnitPriceObj");
-		logic.mCurrentThrowNumLabel = Child<UILabel>(window, "Num");
-		logic.mUnitPriceIcon = Child<UISprite>(window, "UnitPriceIcon");
-		logic.mUnitPriceLabel = Child<UILabel>(window, "UnitPrice");
-		logic.mNeedMoneyIcon = Child<UISprite>(window, "NeedMoneyIcon");
-		logic.mNeedMoneyLabel = Child<UILabel>(window, "NeedMoney");
-		logic.mNeedNumLabel = Child<UILabel>(window, "NeedNum");
-		logic.mPanelScrollView = Child<UIScrollView>(window, "Panel");
+		UISuppliesLogic logic = Prefab("Prefab/UI/UISuppliesWindow").AddComponent<UISuppliesLogic>();
+		// The rows go in the grid of the list's scroll panel.
+		logic.mPanelScrollView = Child<UIScrollView>(logic.gameObject, "Panel");
 		logic.mGrid = Child<UIGrid>(logic.mPanelScrollView.gameObject, "Grid");
 		logic.mSuppliseParent = logic.mGrid.gameObject;
-		logic.m_BuyOne = Child(window, "BuyOne");
-		logic.m_BloodNumLabel = Child<UILabel>(window, "BloodNum");
-
+		Wire(logic);
 		ShopRow("Prefab/PrefabItem/SuppliesShopItem");
-		return logic;
 	}
 
 	[Fact]

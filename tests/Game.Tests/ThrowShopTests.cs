@@ -3,30 +3,15 @@ using Xunit;
 
 public class ThrowShopTests : LoadoutTest
 {
-	static UIThrowWeaponLogic ThrowWindowPrefab()
+	static void ThrowWindowPrefab()
 	{
-		GameObject window = Prefab("Prefab/UI/UIThrowWeapon");
-		UIThrowWeaponLogic logic = window.AddComponent<UIThrowWeaponLogic>();
-		logic.mDamageUILabel = Child<UILabel>(window, "Damage");
-		logic.mRangeUILabel = Child<UILabel>(window, "Range");
-		logic.mDamageSlider = Child<UISlider>(window, "DamageSlider");
-		logic.mRangeSlider = Child<UISlider>(window, "RangeSlider");
-		logic.mWeaponObj = Child(window, "Weapon");
-		logic.mWeaponName = Child<UILabel>(window, "WeaponName");
-		logic.mWeaponObjLock = Child(window, "WeaponLock");
-		logic.mWeaponTexture = Child<UITexture>(window, "WeaponTexture");
-		logic.mCurrentThrowNumLabel = Child<UILabel>(window, "Num");
-		logic.mUnitPriceIcon = Child<UISprite>(window, "UnitPriceIcon");
-		logic.mUnitPriceLabel = Child<UILabel>(window, "UnitPrice");
-		logic.mPanelScrollView = Child<UIScrollView>(window, "Panel");
+		UIThrowWeaponLogic logic = Prefab("Prefab/UI/UIThrowWeapon").AddComponent<UIThrowWeaponLogic>();
+		// The rows go in the grid of the list's scroll panel.
+		logic.mPanelScrollView = Child<UIScrollView>(logic.gameObject, "Panel");
 		logic.mGrid = Child<UIGrid>(logic.mPanelScrollView.gameObject, "Grid");
 		logic.m_ThrowParentPrefab = logic.mGrid.gameObject;
-		logic.mTipsLabel = Child<UILabel>(window, "Tips");
-		logic.mMaxObj = Child(window, "Max");
-		logic.BuyOneObj = Child(window, "BuyOne");
-
+		Wire(logic);
 		ShopRow("Prefab/PrefabItem/ThrowShopItem");
-		return logic;
 	}
 
 	[Fact]
@@ -43,7 +28,7 @@ public class ThrowShopTests : LoadoutTest
 		Engine.Frame();
 
 		UIThrowWeaponLogic shop = GameObject.Find("UI Root/Camera/UI/UIThrowWeapon").GetComponent<UIThrowWeaponLogic>();
-		Assert.True(shop.transform.parent.FindChild("Menu").FindChild("ThrowSelect").gameObject.activeSelf);
+		Assert.True(shop.transform.parent.FindChild("Menu").GetComponent<MenuManager>().m_ThrowSelectBackGround.activeSelf);
 		Transform grid = shop.mGrid.transform;
 		Assert.Equal(4, grid.childCount);
 		// The brick opens the window: unlimited, nothing to buy.

@@ -91,8 +91,9 @@ public class TitleAndPlayerTests : GameTest
 		title.ToShop();
 		Engine.Frame();
 		Assert.Null(UI("UIStartMenu"));
-		Assert.NotNull(UI("Menu/GunSelect"));
-		Assert.Null(UI("Menu/MeleeSelect"));
+		MenuManager menu = UI("Menu").GetComponent<MenuManager>();
+		Assert.True(menu.m_GunSelectBackGround.activeSelf);
+		Assert.False(menu.m_MeleeSelectBackGround.activeSelf);
 		Assert.NotNull(UI("UIWeaponWindow"));
 		Assert.Equal("0", UI("UIPlayerWindow").GetComponent<UIPlayerWindow>().mGoldLabel.text);
 		Assert.Equal("shop", GameObject.Find("BackgroundMusic").audio.clip.name);
