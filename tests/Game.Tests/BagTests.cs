@@ -8,22 +8,15 @@ public class BagTests : LoadoutTest
 	{
 		GameObject window = Prefab("Prefab/UI/UIBagWindow");
 		UIBagWindow bag = window.AddComponent<UIBagWindow>();
-		bag.m_gunSwitchButtom = Child(window, "GunSwitch");
-		bag.m_throwSwitchButtom = Child(window, "ThrowSwitch");
-		bag.m_meleeSwitchButtom = Child(window, "MeleeSwitch");
-		bag.m_suppliesSwitchButtom = Child(window, "SuppliesSwitch");
 		GameObject list = Child(window, "List");
 		list.AddComponent<UIScrollView>();
 		list.AddComponent<UIGrid>();
 		bag.m_bagParent = list.transform;
 		bag.m_smallSuppliesBag = Child<UITexture>(window, "SmallSupplies").gameObject;
-		bag.m_smallSuppliesBagDel = Child(window, "SmallSuppliesDel");
 		bag.m_smallGunListBag = Slots(window, "SmallGun", "SmallGunBag");
 		bag.m_smallThrowListBag = Slots(window, "SmallThrow", "SmallThrowBag");
 		bag.m_smallMeleeListBag = Slots(window, "SmallMelee", "SmallMeleeBag");
-		bag.m_NewUnlock = Child(window, "NewUnlock");
-		bag.m_BloodSpirte = Child(window, "Blood");
-		bag.m_BloodLabel = Child<UILabel>(window, "BloodNum");
+		Wire(bag);
 
 		Row("GunBag", "Capasity", "WeaponLevel", "BulletTexture");
 		Row("MeleeBag", "Capasity", "WeaponLevel");

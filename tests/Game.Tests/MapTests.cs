@@ -15,12 +15,9 @@ public class MapTests : GameTest
 		for (int day = 1; day <= days; day++)
 		{
 			MapItem item = Child<MapItem>(window.m_parent.gameObject, day.ToString());
-			item.m_noComplete = Child(item.gameObject, "NoComplete");
-			item.m_Complete = Child(item.gameObject, "Complete");
-			item.m_boss = Child(item.gameObject, "Boss");
-			Child(item.m_boss, "Skull");
 			item.m_star = Child<UISprite>(item.gameObject, "Star").gameObject;
-			item.m_Label = Child(item.gameObject, "Label");
+			Wire(item);
+			Child(item.m_boss, "Skull");
 			window.m_list.Add(item.gameObject);
 			window.m_listMapItem.Add(item);
 		}

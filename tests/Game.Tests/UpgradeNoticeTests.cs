@@ -12,22 +12,9 @@ public class UpgradeNoticeTests : GameTest
 	// The node list as its prefab would hold it, with the day item it fills 25 of.
 	static UINodeWindow NodeWindow()
 	{
-		GameObject item = Prefab("Prefab/UI/Item");
-		UINodeItem node = item.AddComponent<UINodeItem>();
-		node.mIndex = Child<UILabel>(item, "Index");
-		node.mLock = Child(item, "Lock");
-		node.mBoss = Child(item, "Boss");
-		node.mBJStar1 = Child(item, "BJStar1");
-		node.mBJStar2 = Child(item, "BJStar2");
-		node.mBJStar3 = Child(item, "BJStar3");
-		node.mStar1 = Child(item, "Star1");
-		node.mStar2 = Child(item, "Star2");
-		node.mStar3 = Child(item, "Star3");
-
-		GameObject list = Prefab("Prefab/UI/UINodeWindow");
-		UINodeWindow window = list.AddComponent<UINodeWindow>();
-		window.mTopIcon = Child<UISprite>(list, "TopIcon");
-		window.mGrid = Child<UIGrid>(list, "Grid");
+		Wire(Prefab("Prefab/UI/Item").AddComponent<UINodeItem>());
+		UINodeWindow window = Prefab("Prefab/UI/UINodeWindow").AddComponent<UINodeWindow>();
+		Wire(window);
 		window.mParent = window.mGrid.gameObject;
 		LoadingWindowPrefab();
 		return AssetManager.Instantiate("Prefab/UI/UINodeWindow", GameObject.Find("UI Root/Camera/UI")).GetComponent<UINodeWindow>();
