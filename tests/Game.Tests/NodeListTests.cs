@@ -1,14 +1,8 @@
 using UnityEngine;
 using Xunit;
 
-public class UpgradeNoticeTests : GameTest
+public class NodeListTests : GameTest
 {
-	static void UIScene()
-	{
-		UIRootScene();
-		MessageBoxPrefab();
-	}
-
 	// The node list as its prefab would hold it, with the day item it fills 25 of.
 	static UINodeWindow NodeWindow()
 	{
@@ -23,7 +17,8 @@ public class UpgradeNoticeTests : GameTest
 	[Fact]
 	public void ALockedDayKeepsTheNodeListOpenAnUnlockedOneClosesItAndLoadsTheDay()
 	{
-		UIScene();
+		UIRootScene();
+		MessageBoxPrefab();
 		UINodeWindow window = NodeWindow();
 		Engine.Frame();
 		Assert.Equal("stage1", window.mTopIcon.spriteName);
