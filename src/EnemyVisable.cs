@@ -8,16 +8,12 @@ public class EnemyVisable : MonoBehaviour
 	void OnEnable()
 	{
 		m_Zombie = GetComponentInParent<ZombieBase>();
-		if (m_Zombie == null)
-			return;
 		m_Zombie.m_VisbleCount++;
 		m_Zombie.bVisble = true;
 	}
 
 	void OnDisable()
 	{
-		if (m_Zombie == null)
-			return;
 		m_Zombie.m_VisbleCount--;
 		m_Zombie.bVisble = m_Zombie.m_VisbleCount > 0;
 	}

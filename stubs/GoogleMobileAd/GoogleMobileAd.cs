@@ -8,8 +8,8 @@ public static class GoogleMobileAd
 	public static event Action OnInterstitialLoaded;
 	public static event Action OnInterstitialOpened;
 	public static event Action OnInterstitialClosed;
-	// An ad's in-app purchase request. Only a purchase raises it, never the stand-in: a test calls
-	// GoogleMobileAd.OnAdInAppRequest(productId) itself, which is why it is a plain delegate field.
+	// An ad's in-app purchase request. Only a purchase from an ad would raise it; there are no ads
+	// here, so nothing does. The game listens to it (ZYADManager).
 	public static Action<string> OnAdInAppRequest;
 
 	static bool inited;
@@ -47,7 +47,7 @@ public static class GoogleMobileAd
 	static bool Ready(string call)
 	{
 		Debug.Log("GoogleMobileAd." + call + "()");
-		if (!inited) Debug.LogWarning("GoogleMobileAd." + call + " should be called only after Init. Call ignored");
+		if (!inited) Debug.LogWarning("GoogleMobileAd." + call + " came before Init; nothing done");
 		return inited;
 	}
 }

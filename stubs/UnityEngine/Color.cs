@@ -15,7 +15,7 @@ namespace UnityEngine
         public static Color blue { get { return new Color(0f, 0f, 1f, 1f); } }
         public static Color white { get { return new Color(1f, 1f, 1f, 1f); } }
         public static Color black { get { return new Color(0f, 0f, 0f, 1f); } }
-        public static Color yellow { get { return new Color(1f, 235f / 255f, 4f / 255f, 1f); } }
+        public static Color yellow { get { return new Color(1f, 1f, 0f, 1f); } }
         public static Color gray { get { return new Color(0.5f, 0.5f, 0.5f, 1f); } }
 
         public override bool Equals(object other)

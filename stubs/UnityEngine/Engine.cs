@@ -98,7 +98,7 @@ namespace UnityEngine
 				{
 					if (b.destroyed) break;
 					if (i.repeat > 0f) i.due += i.repeat; else b.invokes.Remove(i);
-					if (!Call(b, i.method, null)) Debug.LogError("Trying to Invoke method: " + b.GetType().Name + "." + i.method + " couldn't be called.");
+					if (!Call(b, i.method, null)) Debug.LogError(b.GetType().Name + " has no method " + i.method + " to invoke.");
 				}
 				foreach (Coroutine c in b.coroutines.ToList()) if (!c.done && b.gameObject.activeInHierarchy && c.Ready()) c.Step();
 			}

@@ -20,7 +20,7 @@ namespace UnityEngine
 		public string tag = "Untagged";
 		public int layer;
 
-		public GameObject() : this("New Game Object") { }
+		public GameObject() : this("GameObject") { }
 		public GameObject(string name) : this(name, (Transform)null) { Engine.Bring(this); }
 		internal GameObject(string name, Transform parent)
 		{
@@ -118,7 +118,7 @@ namespace UnityEngine
 			foreach (Component c in components.ToArray())
 				if (c is MonoBehaviour && !c.destroyed) received |= Engine.Call(c, methodName, value);
 			if (!received && options == SendMessageOptions.RequireReceiver)
-				Debug.LogError("SendMessage " + methodName + " has no receiver!");
+				Debug.LogError("No component of " + name + " takes the message " + methodName + ".");
 		}
 
 		public static GameObject Find(string name)

@@ -52,7 +52,7 @@ namespace UnityEngine
 
 		public static Object Instantiate(Object original)
 		{
-			if (IsNull(original)) throw new ArgumentException("The Object you want to instantiate is null.");
+			if (IsNull(original)) throw new ArgumentException("Instantiate was given no object to copy.");
 			GameObject source = original as GameObject ?? (original as Component)?.gameObject;
 			if (source == null)
 			{

@@ -12,10 +12,10 @@ namespace UnityEngine
 
 	public static class Physics
 	{
-		public const int IgnoreRaycastLayer = 1 << 2;
-		public const int DefaultRaycastLayers = ~IgnoreRaycastLayer;
+		// Every layer but layer 2, the one rays pass through.
+		const int AllButRayproofLayer = ~(1 << 2);
 
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
+		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance = Mathf.Infinity, int layerMask = AllButRayproofLayer)
 		{
 			RaycastHit[] hits = RaycastAll(ray, distance, layerMask);
 			hitInfo = hits.Length > 0 ? hits[0] : default(RaycastHit);
@@ -24,7 +24,7 @@ namespace UnityEngine
 
 		/// <summary>Every collider the ray enters within distance, nearest first (Unity gives no
 		/// order; nearest first is one it may give). A ray starting inside a collider misses it.</summary>
-		public static RaycastHit[] RaycastAll(Ray ray, float distance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
+		public static RaycastHit[] RaycastAll(Ray ray, float distance = Mathf.Infinity, int layerMask = AllButRayproofLayer)
 		{
 			Vector3 o = ray.origin, d = ray.direction.normalized;
 			List<RaycastHit> hits = new List<RaycastHit>();

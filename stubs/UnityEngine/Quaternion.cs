@@ -51,15 +51,15 @@ namespace UnityEngine
         public static Quaternion LookRotation(Vector3 forward) { return LookRotation(forward, Vector3.up); }
         public static Quaternion LookRotation(Vector3 forward, Vector3 upwards)
         {
-            if (forward.magnitude < Vector3.kEpsilon)
+            if (forward == Vector3.zero)
             {
-                Debug.Log("Look rotation viewing vector is zero");
+                Debug.Log("LookRotation was given no direction to look in.");
                 return identity;
             }
             Vector3 zAxis = forward.normalized;
             Vector3 xAxis = Vector3.Cross(upwards, zAxis);
             // Forward along up: the z axis is simply turned onto forward.
-            if (xAxis.magnitude < Vector3.kEpsilon) return FromToRotation(Vector3.forward, zAxis);
+            if (xAxis == Vector3.zero) return FromToRotation(Vector3.forward, zAxis);
             xAxis = xAxis.normalized;
             return FromAxes(xAxis, Vector3.Cross(zAxis, xAxis), zAxis);
         }

@@ -5,13 +5,13 @@ namespace UnityEngine
 {
     public sealed class Random
     {
-        static System.Random s_Rng = new System.Random();
+        static System.Random generator = new System.Random();
 
         // Setting the seed starts the sequence again, so a run can be repeated.
-        public static int seed { set { s_Rng = new System.Random(value); } }
+        public static int seed { set { generator = new System.Random(value); } }
 
         // 0 to 1, both included.
-        public static float value { get { return (float)(s_Rng.Next() / (double)(int.MaxValue - 1)); } }
+        public static float value { get { return (float)(generator.Next() / (double)(int.MaxValue - 1)); } }
 
         // Both ends included.
         public static float Range(float min, float max) { return min + (max - min) * value; }
@@ -19,22 +19,35 @@ namespace UnityEngine
         // min included, max left out; with min > max, as in Unity, a value in (max, min].
         public static int Range(int min, int max)
         {
-            if (min < max) return (int)(min + (long)s_Rng.Next(0, int.MaxValue) % ((long)max - min));
-            if (min > max) return (int)(min - (long)s_Rng.Next(0, int.MaxValue) % ((long)min - max));
+            if (min < max) return generator.Next(min, max);
+            if (min > max) return generator.Next(max, min) + 1;
             return min;
         }
 
+        // A point in the ball of radius 1: points of the cube around it are drawn until one falls inside.
+        public static Vector3 insideUnitSphere
+        {
+            get
+            {
+                while (true)
+                {
+                    Vector3 point = new Vector3(Range(-1f, 1f), Range(-1f, 1f), Range(-1f, 1f));
+                    if (point.magnitude <= 1f) return point;
+                }
+            }
+        }
+
+        // A point on the sphere of radius 1: a point of the ball, away from the centre, moved out to the surface.
         public static Vector3 onUnitSphere
         {
             get
             {
-                float z = Range(-1f, 1f);
-                float angle = Range(0f, 2f * Mathf.PI);
-                float r = Mathf.Sqrt(1f - z * z);
-                return new Vector3(r * Mathf.Cos(angle), r * Mathf.Sin(angle), z);
+                while (true)
+                {
+                    Vector3 point = insideUnitSphere;
+                    if (point.magnitude > 0.001f) return point.normalized;
+                }
             }
         }
-
-        public static Vector3 insideUnitSphere { get { return onUnitSphere * (float)Math.Pow(value, 1.0 / 3.0); } }
     }
 }

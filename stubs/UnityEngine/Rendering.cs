@@ -83,7 +83,7 @@ namespace UnityEngine
 		internal static Mesh CopyOf(Mesh source)
 		{
 			Mesh copy = new Mesh();
-			if (source != null) { copy.name = source.name + " Instance"; copy.vertices = source.vertices; }
+			if (source != null) { copy.name = source.name + " copy"; copy.vertices = source.vertices; }
 			return copy;
 		}
 	}
@@ -108,8 +108,8 @@ namespace UnityEngine
 			{
 				if (own != shared)
 				{
-					if (shared.Length == 0) shared = new[] { new Material { name = "Default-Material" } };
-					shared = shared.Select(m => m == null ? null : new Material(m) { name = m.name + " (Instance)" }).ToArray();
+					if (shared.Length == 0) shared = new[] { new Material { name = "blank" } };
+					shared = shared.Select(m => m == null ? null : new Material(m) { name = m.name + " copy" }).ToArray();
 					own = shared;
 				}
 				return (Material[])shared.Clone();

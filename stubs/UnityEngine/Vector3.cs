@@ -1,12 +1,12 @@
 // Stand-in for Unity's engine (UnityEngine.Vector3): x, y and z with the vector math the game and
-// the other stand-ins use; == holds within kEpsilon, Equals (for the tests) only when exact.
+// the other stand-ins use; == holds within Tolerance, Equals (for the tests) only when exact.
 using System;
 
 namespace UnityEngine
 {
     public struct Vector3
     {
-        public const float kEpsilon = 1E-05f;
+        const float Tolerance = 1E-05f;
         public float x, y, z;
 
         public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
@@ -28,8 +28,8 @@ namespace UnityEngine
         public static Vector3 right { get { return new Vector3(1f, 0f, 0f); } }
 
         public float magnitude { get { return Mathf.Sqrt(x * x + y * y + z * z); } }
-        /// <summary>This vector at length 1, or zero when it is shorter than kEpsilon.</summary>
-        public Vector3 normalized { get { float m = magnitude; return m > kEpsilon ? this / m : zero; } }
+        /// <summary>This vector at length 1, or zero when it is shorter than Tolerance.</summary>
+        public Vector3 normalized { get { float m = magnitude; return m > Tolerance ? this / m : zero; } }
 
         public static float Dot(Vector3 lhs, Vector3 rhs) { return lhs.x * rhs.x + lhs.y * rhs.y + lhs.z * rhs.z; }
         public static Vector3 Cross(Vector3 lhs, Vector3 rhs)
@@ -62,7 +62,7 @@ namespace UnityEngine
         public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
         public static Vector3 operator *(float d, Vector3 a) { return new Vector3(a.x * d, a.y * d, a.z * d); }
         public static Vector3 operator /(Vector3 a, float d) { return new Vector3(a.x / d, a.y / d, a.z / d); }
-        public static bool operator ==(Vector3 lhs, Vector3 rhs) { Vector3 d = lhs - rhs; return Dot(d, d) < kEpsilon * kEpsilon; }
+        public static bool operator ==(Vector3 lhs, Vector3 rhs) { Vector3 d = lhs - rhs; return Dot(d, d) < Tolerance * Tolerance; }
         public static bool operator !=(Vector3 lhs, Vector3 rhs) { return !(lhs == rhs); }
 
         public override bool Equals(object other)

@@ -64,7 +64,9 @@ public static class LevelScene
 		{
 			Engine.RunFor(2f);
 			if (done()) break;
-			foreach (ZombieBase z in GameObject.Find("Npc").GetComponentsInChildren<ZombieBase>().Where(z => !z.IsDeath()))
+			ZombieBase[] shown = GameObject.Find("Npc").GetComponentsInChildren<ZombieBase>();
+			Engine.Frame(); // one that came in the last frame starts now
+			foreach (ZombieBase z in shown.Where(z => !z.IsDeath()))
 				z.BoomBeAttack(10000, z.transform.position, AttackType.Gun);
 		}
 	}
