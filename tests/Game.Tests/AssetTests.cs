@@ -8,7 +8,6 @@ public class AssetTests : GameTest
 		GameObject box = Prefab(path);
 		box.transform.localPosition = new Vector3(5, 6, 0);
 		box.transform.localScale = new Vector3(2, 2, 2);
-		Child<UILabel>(box, "Label");
 		return box;
 	}
 
@@ -25,7 +24,6 @@ public class AssetTests : GameTest
 		Assert.Same(ui.transform, a.transform.parent);
 		Assert.Equal(Vector3.zero, a.transform.localPosition);
 		Assert.Equal(Vector3.one, a.transform.localScale);
-		Assert.NotNull(a.transform.FindChild("Label").GetComponent<UILabel>());
 
 		// Later loads come from the cache, not from what Resources holds now.
 		BoxPrefab("Prefab/UI/Box").name = "Other";

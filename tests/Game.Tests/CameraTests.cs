@@ -1,4 +1,4 @@
-// Job 36: the look drag within its limits, the aim's camera shake, the victory camera turn and the
+// Job 36: the look drag within its limits, the aim's camera shake, the victory camera turn that opens the win window and the
 // win scene's camera detach.
 using UnityEngine;
 using Xunit;
@@ -6,26 +6,32 @@ using Xunit;
 public class CameraTests : GameTest
 {
 	[Fact]
-	public void OnVictoryTheCameraLeavesItsRigAndTurnsSteadily()
+	public void OnVictoryTheCameraLeavesItsRigTurnsForTwoSecondsAndOpensTheWinWindow()
 	{
-		GameObject rig = new GameObject("Player");
-		GameObject cam = new GameObject("Main Camera");
-		cam.tag = "MainCamera";
-		cam.AddComponent<Camera>();
-		cam.transform.SetParent(rig.transform, false);
+		PlayLevel();
+		WinWindowPrefab();
+		DayData.SetCurrentDay(1);
+		Transform cam = Camera.main.transform;
+		cam.SetParent(GameObject.Find("Player").transform, false);
 		new GameObject("castle").transform.position = new Vector3(0, 0, 20);
 		CameraLogic logic = new GameObject("CameraLogic").AddComponent<CameraLogic>();
-		logic.IsRoate = true;
+		logic.IsRoate = true;   // as the win scene sets it
 
 		Engine.Frames(50);
-		Assert.Null(cam.transform.parent);
-		Assert.Equal(5f, cam.transform.eulerAngles.y, 1);   // 0.1 degree a frame, 50 frames
-		Assert.True(logic.IsRoate);
+		Assert.Null(cam.parent);
+		Assert.Equal(5f, cam.eulerAngles.y, 1);   // 0.1 degree a frame, 50 frames
+		Assert.Null(GameObject.Find("UI Root/Camera/UI/UIWinWindow(Clone)"));
+		// Past the two seconds the turn stops and the window opens: 101 steps, as 100 frames of
+		// 0.02 s add up to just under 2.
+		Engine.RunFor(1.5f);
+		Assert.Equal(10.1f, cam.eulerAngles.y, 2);
+		Assert.False(logic.IsRoate);
+		Assert.NotNull(GameObject.Find("UI Root/Camera/UI/UIWinWindow(Clone)"));
 
-		cam.transform.SetParent(rig.transform, false);
+		cam.SetParent(GameObject.Find("Player").transform, false);
 		new GameObject("WinLogic").AddComponent<WinLogic>();
 		Engine.Frame();
-		Assert.Null(cam.transform.parent);
+		Assert.Null(cam.parent);
 	}
 
 	static void Touch(TouchPhase phase, float x, float y, int finger = 0)

@@ -8,9 +8,7 @@ public class FailWinTests : GameTest
 	static void Windows()
 	{
 		Wire(Prefab("Prefab/UI/UIFailWindow").AddComponent<UIFailWindow>());
-		UIWinWindow w = Prefab("Prefab/UI/UIWinWindow").AddComponent<UIWinWindow>();
-		Wire(w);
-		foreach (GameObject star in new[] { w.mStar1, w.mStar2, w.mStar3 }) star.SetActive(false);
+		WinWindowPrefab();
 	}
 
 	static NewEnemy Day(int day)
@@ -91,5 +89,19 @@ public class FailWinTests : GameTest
 		Assert.Equal("0", win.mDiamondNumLabel.text);
 		Assert.Equal(1, UIPlayerData.GetDiamonds());
 		Assert.Equal(460, UIPlayerData.GetGold());
+		// Won again with less of level 2's 110 blood: 72 (above 0.6) gives two stars and half the
+		// gold and exp, 61 one star and a fifth. The day keeps its best, three stars.
+		Player player = GameObject.Find("Player").GetComponent<Player>();
+		foreach (var (damage, stars, gold, exp) in new[] { (38, 2, 60, "20"), (11, 1, 24, "8") })
+		{
+			foreach (GameObject star in new[] { win.mStar1, win.mStar2, win.mStar3 }) star.SetActive(false);
+			int before = UIPlayerData.GetGold();
+			player.BeAttack(damage);
+			win.Show();
+			Assert.Equal(stars, new[] { win.mStar1, win.mStar2, win.mStar3 }.Count(star => star.activeSelf));
+			Assert.Equal(gold, UIPlayerData.GetGold() - before);
+			Assert.Equal(exp, win.mExpLabel.text);
+			Assert.Contains("{\"Day\":2,\"StarNum\":3,", PlayerPrefs.GetString("Day"));
+		}
 	}
 }

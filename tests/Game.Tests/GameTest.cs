@@ -248,6 +248,14 @@ public abstract class GameTest : IDisposable
 
 	protected static void LoadingWindowPrefab() { Wire(Prefab("Prefab/UI/UILoadingWindow").AddComponent<UILoadingWindow>()); }
 
+	/// <summary>The win window with its three stars off, as the prefab holds them.</summary>
+	protected static void WinWindowPrefab()
+	{
+		UIWinWindow w = Prefab("Prefab/UI/UIWinWindow").AddComponent<UIWinWindow>();
+		Wire(w);
+		foreach (GameObject star in new[] { w.mStar1, w.mStar2, w.mStar3 }) star.SetActive(false);
+	}
+
 	protected static void PauseWindowPrefab()
 	{
 		UIPauseWindow window = Prefab("Prefab/UI/UIPauseWindow").AddComponent<UIPauseWindow>();

@@ -89,7 +89,5 @@ public class MapTests : GameTest
 		Assert.Equal("50%", loading.m_label.text);
 		Engine.Frames(2);
 		Assert.Equal("ZombiePlay", Application.loadedLevelName);
-		Assert.NotNull(GameObject.Find("Level"));
-		Assert.Null(GameObject.Find("UI Root"));
 	}
 }

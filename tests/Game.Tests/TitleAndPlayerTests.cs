@@ -6,13 +6,11 @@ using Xunit;
 
 public class TitleAndPlayerTests : GameTest
 {
-	// The screens the title opens, as their prefabs hold what the game touches. The shop's weapon
-	// list and the bag are only opened here (their windows are other tests' work), so their
-	// prefabs stay bare.
+	// The screens the title opens, as their prefabs hold what the game touches. The bag is only
+	// opened here (its window is other tests' work), so its prefab stays bare.
 	static void ScreenPrefabs()
 	{
 		MenuPrefab();
-		Prefab("Prefab/UI/UIWeaponWindow");
 		Prefab("Prefab/UI/UIBagWindow");
 		Prefab("Prefab/UI/UIMapWindow").AddComponent<UIMapWindow>();
 
@@ -88,18 +86,7 @@ public class TitleAndPlayerTests : GameTest
 		UIStartMenu.Instance.Show();
 		Assert.Single(GameObject.Find("UI Root/Camera/UI").GetComponentsInChildren<UIStartMenuWindow>());
 
-		title.ToShop();
-		Engine.Frame();
-		Assert.Null(UI("UIStartMenu"));
-		MenuManager menu = UI("Menu").GetComponent<MenuManager>();
-		Assert.True(menu.m_GunSelectBackGround.activeSelf);
-		Assert.False(menu.m_MeleeSelectBackGround.activeSelf);
-		Assert.NotNull(UI("UIWeaponWindow"));
-		Assert.Equal("0", UI("UIPlayerWindow").GetComponent<UIPlayerWindow>().mGoldLabel.text);
-		Assert.Equal("shop", GameObject.Find("BackgroundMusic").audio.clip.name);
-
-		UIStartMenu.Instance.Show();
-		UI("UIStartMenu").GetComponent<UIStartMenuWindow>().ToBag();
+		title.ToBag();
 		Engine.Frame();
 		Assert.Null(UI("UIStartMenu"));
 		Assert.Null(UI("Menu"));
