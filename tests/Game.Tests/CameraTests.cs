@@ -1,5 +1,5 @@
-// Job 36: the look drag within its limits, the aim's camera shake, the victory camera turn that opens the win window and the
-// win scene's camera detach.
+// Job 36: the look drag within its limits, the aim's camera shake, the victory camera turn that
+// opens the win window, and the win scene's camera detach.
 using UnityEngine;
 using Xunit;
 
