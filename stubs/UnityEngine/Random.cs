@@ -1,5 +1,4 @@
 // Stand-in for Unity's engine (UnityEngine.Random): one shared generator (System.Random), with Unity's ranges.
-using System;
 
 namespace UnityEngine
 {
