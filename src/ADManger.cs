@@ -88,6 +88,7 @@ public class ADManger : MonoBehaviour {
         GoogleMobileAd.Init();
 
         GoogleMobileAd.SetBannersUnitID(androidBanner, iosBanner, string.Empty);
+        banner1 = GoogleMobileAd.CreateAdBanner(TextAnchor.LowerCenter, GADBannerSize.SMART_BANNER);
         GoogleMobileAd.SetInterstisialsUnitID(androidInterstitial, iosInterstitial, string.Empty);
 
         GoogleMobileAd.AddTestDevice("YOUR_TEST_DEVICE_ID");

@@ -64,10 +64,11 @@ public class AssetManager : MonoBehaviour {
 		}
 
 
-		// This runs even when loading failed. The key is then cached with a null value, so later
-		// calls take the cached branch and Instantiate(null) throws there instead of logging. A
-		// second failing call cannot reach here, because the key already exists.
-		m_DicAssetList.Add (ResourcePath, gameObject);
+		// Only a loaded prefab is cached; a failed load is tried again on the next call.
+		if (gameObject != null)
+		{
+			m_DicAssetList.Add (ResourcePath, gameObject);
+		}
 		return go;
 	}
 
@@ -478,9 +479,7 @@ public class AssetManager : MonoBehaviour {
 			gameObject2.name=gameObject2.name.Substring(0,gameObject2.name.Length-7);
 			gameObject2.transform.SetParent(parent.transform,false);
 			gameObject2.transform.localPosition=new Vector3(0f,0f,0f);
-			// new Quaternion() is all zeros, which is not the identity rotation (identity has w =
-			// 1). The code assigns it to the world rotation as written.
-			gameObject2.transform.rotation=new Quaternion();
+			gameObject2.transform.rotation=Quaternion.identity;
 			gameObject2.transform.localScale=new Vector3(1f,1f,1f);
 			return gameObject2;
 		}
@@ -499,7 +498,7 @@ public class AssetManager : MonoBehaviour {
 		go.name=go.name.Substring(0,go.name.Length-7);
 		go.transform.SetParent(parent.transform,false);
 		go.transform.localPosition=new Vector3(0f,0f,0f);
-		go.transform.rotation=new Quaternion();
+		go.transform.rotation=Quaternion.identity;
 		go.transform.localScale=new Vector3(1f,1f,1f);
 		m_DicAssetList.Add (ResourcePath, gameObject);
 		return go;

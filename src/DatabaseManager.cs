@@ -279,7 +279,7 @@ public class DatabaseManager {
 	/// </summary>
 	public int GetLeadingRoleArm ()
 	{
-		string sql = "SELECT Equip_LeftHand FROM RoleId WHERE RoleId = 1";
+		string sql = "SELECT Equip_LeftHand FROM Role WHERE RoleId = 1";
 		List<DB_Role> list = sqlManager.Query<DB_Role> (sql);
 		return list [0].Equip_LeftHand;
 	}

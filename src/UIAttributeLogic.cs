@@ -53,7 +53,7 @@ public class UIAttributeLogic : MonoBehaviour {
 		// here.
 		mSpeedSlider.value = 60f / _gun.AttackTime / 600.0f;
 
-		m_ReloadUIlabel.text = _gun.ReloadSpeed.ToString ("####");
+		m_ReloadUIlabel.text = _gun.ReloadSpeed.ToString ("0.#");
 		// Lower reload time fills more; 7 seconds maps to empty, e.g. 3.5 seconds gives 0.5.
 		m_ReloadSlider.value = (7.0f - _gun.ReloadSpeed) / 7.0f;
 	}

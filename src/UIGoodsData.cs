@@ -261,7 +261,7 @@ public class UIGoodsData
         {
             _lvtem--;
 
-            if (UnityEngine.Random.Range(0, 1000) > 999)
+            if (UnityEngine.Random.Range(0, 1000) > 998)
             {
                 ret = false;
                 return false;
@@ -270,7 +270,7 @@ public class UIGoodsData
         while (_lvtem > 15)
         {
             _lvtem--;
-            if (UnityEngine.Random.Range(0, 100) > 99)
+            if (UnityEngine.Random.Range(0, 100) > 98)
             {
                 ret = false;
                 return false;

@@ -213,14 +213,14 @@ public class UIBagData
     }
 
     /// <summary>
-    /// True once any gun entry exists for the id, including the unbought placeholders made by
-    /// GetGunWeaponById. BuyFlag is not checked.
+    /// True once the gun is bought; the unbought placeholders made by GetGunWeaponById have
+    /// BuyFlag 0.
     /// </summary>
     public static bool CheckBuyWeaponById(int id)
     {
         Init();
 
-        if (mGunWeapons.ContainsKey(id))
+        if (mGunWeapons.ContainsKey(id) && mGunWeapons[id].BuyFlag == 1)
         {
             return true;
         }
@@ -499,17 +499,19 @@ public class UIBagData
         }
 
         // The spare count is MagazineTotalNum - 1. For example, a total of 5 gives 4 spare
-        // magazines of Capasity rounds each. Because mGunMagazines.Add is used, buying a gun whose
-        // magazine entry already exists throws.
+        // magazines of Capasity rounds each. A gun whose magazine entry already exists keeps it.
         DB_GunWeapon gun = UIGoodsData.GetGunById(_id);
 
-        DB_Bag _bag_child = new DB_Bag();
-        _bag_child.Type = (int)DB_Bag_Type.GunMagazine;
-        _bag_child.GoodsId = _id;
-        _bag_child.GoodsNum = gun.MagazineTotalNum - 1;
-        _bag_child.ChildNum = gun.Capasity;
-        mBag.Add(_bag_child);
-        mGunMagazines.Add(_id, _bag_child);
+        if (!mGunMagazines.ContainsKey(_id))
+        {
+            DB_Bag _bag_child = new DB_Bag();
+            _bag_child.Type = (int)DB_Bag_Type.GunMagazine;
+            _bag_child.GoodsId = _id;
+            _bag_child.GoodsNum = gun.MagazineTotalNum - 1;
+            _bag_child.ChildNum = gun.Capasity;
+            mBag.Add(_bag_child);
+            mGunMagazines.Add(_id, _bag_child);
+        }
 
         SaveData();
     }

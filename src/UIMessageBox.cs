@@ -72,9 +72,9 @@ public class UIMessageBox
 		GameObject msgBox = GameObject.Find ("UI Root/Camera/UI");
 		GameObject tmpObj = AssetManager.Instantiate ("Prefab/UI/UIMessageBox", msgBox);
 		// The viewport point is raised by 0.2 of the viewport height before conversion, e.g. (0.5,
-		// 0.3) becomes (0.5, 0.5). The resulting screen pixels are written directly as the local
-		// position.
-		tmpObj.transform.localPosition = (UICamera.currentCamera.ViewportToScreenPoint (_viewPos+new Vector3(0,0.2f,0)));
+		// 0.3) becomes (0.5, 0.5). The resulting screen pixels are turned into NGUI's centred
+		// units for the local position.
+		tmpObj.transform.localPosition = UIScreenToNGUI.ScreenPosToNguiPos (UICamera.currentCamera.ViewportToScreenPoint (_viewPos+new Vector3(0,0.2f,0)));
 		ui = tmpObj.GetComponent<UIMessageBoxWindow> ();
 		ui.Show (_num.ToString());
 	}

@@ -80,7 +80,7 @@ public class UINodeWindow : MonoBehaviour
 			tmpObj.transform.localPosition=Vector3.zero;
 			UINodeItem tmpItem=tmpObj.GetComponent<UINodeItem>();
 			
-			int day=(_index-1)*10+(i+1);
+			int day=(_index-1)*25+(i+1);
 			
 			DB_DayInfo mDayInfo=DayData.GetDayInfo(day);
 

@@ -53,15 +53,18 @@ public class UIPlay
 
     public void FindTarget()
     {
-        // GetComponent is called on Find's result, so this throws when the window is not in the
-        // scene.
-        ui = GameObject.Find("UI Root/Camera/UI/UIPlayWindow").GetComponent<UIPlayWindow>();
+        // With no window in the scene, ui stays null.
+        GameObject window = GameObject.Find("UI Root/Camera/UI/UIPlayWindow");
+        if (window != null)
+        {
+            ui = window.GetComponent<UIPlayWindow>();
+        }
     }
 
     public void Show()
     {
-        // Getting ui already runs FindTarget, so this branch is reached only when the object
-        // exists without a UIPlayWindow.
+        // Getting ui already runs FindTarget, so this branch is reached when the scene has no
+        // play window.
         if (ui == null)
         {
             GameObject ControlInfo = GameObject.Find("UI Root/Camera/UI");

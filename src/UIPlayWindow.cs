@@ -930,6 +930,7 @@ public class UIPlayWindow : MonoBehaviour
 
     public void LevelUp()
     {
+        m_PlayerLv = UIPlayerData.GetCurrentLevelData();
         InitBlood();
     }
 

@@ -217,6 +217,7 @@ public class UIPlayerData {
 	public static void AddLevel(int _money) {
 		Init();
 		mPlayerData.Level += _money;
+		mPlayerLevelData = GetLevel( mPlayerData.Level );
 		UIPlayer.Instance.UpdataUI();//更新
 		SavaData();
 	}

@@ -68,9 +68,7 @@ public class UISuppliesLogic : MonoBehaviour
         {
             if (mCurrentUpdateTime > 0)
             {
-                // This counts down by the fixed step rather than the frame time, so the repeat
-                // rate follows the frame rate.
-                mCurrentUpdateTime -= Time.fixedDeltaTime;
+                mCurrentUpdateTime -= Time.deltaTime;
             }
             else
             {
@@ -87,7 +85,7 @@ public class UISuppliesLogic : MonoBehaviour
         {
             if (mCurrentUpdateTime > 0)
             {
-                mCurrentUpdateTime -= Time.fixedDeltaTime;
+                mCurrentUpdateTime -= Time.deltaTime;
             }
             else
             {
@@ -128,6 +126,7 @@ public class UISuppliesLogic : MonoBehaviour
             Buy();
             // Reset after the purchase attempt, so a failed payment also clears the counter.
             mcurrentThrowNum = 0;
+            UpdatePrice();
         }
         else
         {

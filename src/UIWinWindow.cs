@@ -62,14 +62,17 @@ public class UIWinWindow : MonoBehaviour
 		// reached, later wins pay zero diamonds.
 		if(day.HaveGetDiamond < UIPlayerData.GetDayGoodsByDay(mDay).Diamond)
 		{
-			// Example: cap 10, already got 8, earned 5, so only 2 are paid. HaveGetDiamond is set
-			// to 10 here and then 2 more is added on the next line, leaving it at 12.
+			// Example: cap 10, already got 8, earned 5, so only 2 are paid and HaveGetDiamond is
+			// set to 10.
 			if(day.HaveGetDiamond + dimond > UIPlayerData.GetDayGoodsByDay(mDay).Diamond)
 			{
 				dimond = UIPlayerData.GetDayGoodsByDay(mDay).Diamond - day.HaveGetDiamond;
 				day.HaveGetDiamond = UIPlayerData.GetDayGoodsByDay(mDay).Diamond;
 			}
-			day.HaveGetDiamond += dimond;
+			else
+			{
+				day.HaveGetDiamond += dimond;
+			}
 		}else
 		{
 			dimond = 0;

@@ -2,26 +2,29 @@ using UnityEngine;
 
 public class UmengManager : MonoBehaviour {
     /// <summary>
-    /// Starts true, so the first pause callback closes the session that Start opened.
+    /// Whether the app is paused now; Start opened the session, so it starts false.
     /// </summary>
-    private bool isPause = true;
+    private bool isPause = false;
 	// Use this for initialization
 	void Start () {
         // Survives scene loads, so one analytics session spans the whole game.
         DontDestroyOnLoad(transform.gameObject);
         Umeng.Analytics.onResume(Umeng.Analytics.AppKey, Umeng.Analytics.ChannelId);
 	}
-	void OnApplicationPause(){
-        if (isPause)
+	void OnApplicationPause(bool pauseStatus){
+        // Only a change is reported: the start-up call (not paused) leaves Start's session open.
+        if (pauseStatus == isPause)
+        {
+            return;
+        }
+        if (pauseStatus)
         {
             Umeng.Analytics.onPause();
         }
         else {
             Umeng.Analytics.onResume(Umeng.Analytics.AppKey, Umeng.Analytics.ChannelId);
         }
-        // Toggles on every call without reading the pause flag, so it depends on calls strictly
-        // alternating.
-        isPause = !isPause;
+        isPause = pauseStatus;
     }
     void OnApplicationQuit()
     {

@@ -35,6 +35,7 @@ public class ZYADManager : MonoBehaviour
         GoogleMobileAd.OnInterstitialClosed += OnInterstisialsClosed;
         GoogleMobileAd.OnAdInAppRequest += OnInAppRequest;
         GoogleMobileAd.LoadInterstitialAd();
+        _IsInited = true;
     }
 
     private void OnInAppRequest(String productId)

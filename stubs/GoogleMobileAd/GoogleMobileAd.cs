@@ -42,6 +42,11 @@ public static class GoogleMobileAd
 		if (OnInterstitialClosed != null) OnInterstitialClosed();
 	}
 
+	public static GoogleMobileAdBanner CreateAdBanner(TextAnchor anchor, GADBannerSize size)
+	{
+		return Ready("CreateAdBanner") ? new GoogleMobileAdBanner(anchor, size) : null;
+	}
+
 	public static void RecordInAppResolution(GADInAppResolution resolution) { Debug.Log("GoogleMobileAd.RecordInAppResolution(" + resolution + ")"); }
 
 	static bool Ready(string call)

@@ -163,6 +163,7 @@ namespace UnityEngine
 
 	/// <summary>The game only passes a fog mode on, so no mode is named.</summary>
 	public enum FogMode { }
+	public enum TextAnchor { LowerCenter }
 
 	public static class RenderSettings
 	{

@@ -23,6 +23,7 @@ public class AdTests : GameTest
 			Assert.Contains("GoogleMobileAd.Init()", first);
 			Assert.Contains("Umeng.GA.StartLevel(Start)", first);
 			Assert.Equal(0, shown);
+			Assert.True(ZYADManager.instance.IsInited);
 
 			// Coming back to the menu: the ad loaded at set-up is shown, and the next one asked for.
 			string again = Log(() => { Engine.LoadScene("MenuSence"); Engine.Frame(); });
@@ -49,5 +50,17 @@ public class AdTests : GameTest
 			GoogleMobileAd.OnInterstitialOpened -= opened;
 			Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
 		}
+	}
+
+	[Fact]
+	public void InitMakesTheBannerThatShowAndHideTurnAndItsHeightIsReserved()
+	{
+		ADManger.inter.Init();
+		// The 50 px banner, on a screen as high as the 720 px reference one.
+		Assert.Equal(50, ADManger.ADHight);
+		ADManger.Hide();
+		Assert.Equal(0, ADManger.ADHight);
+		ADManger.Show();
+		Assert.NotEqual(0, ADManger.ADHight);
 	}
 }

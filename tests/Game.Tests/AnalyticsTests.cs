@@ -17,8 +17,10 @@ public class AnalyticsTests : GameTest
 			Engine.LoadScene("ZombiePlay");
 			Assert.DoesNotContain("onResume", Log(() => { Engine.LoadScene("MenuSence"); Engine.Frame(); }));
 			GameObject session = GameObject.Find("Umeng");
-			Assert.Contains("onPause()", Log(() => session.SendMessage("OnApplicationPause")));
-			Assert.Contains("onResume(", Log(() => session.SendMessage("OnApplicationPause")));
+			// The running app's start-up call changes nothing; then a pause and a resume.
+			Assert.DoesNotContain("Umeng.Analytics", Log(() => session.SendMessage("OnApplicationPause", false)));
+			Assert.Contains("onPause()", Log(() => session.SendMessage("OnApplicationPause", true)));
+			Assert.Contains("onResume(", Log(() => session.SendMessage("OnApplicationPause", false)));
 			// Yes in the quit dialog quits, and the quit ends the session.
 			Input.PressKey(KeyCode.Escape);
 			Engine.Frame();

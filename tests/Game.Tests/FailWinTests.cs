@@ -47,6 +47,7 @@ public class FailWinTests : GameTest
 		Assert.Equal(50, UIPlayerData.GetGold());
 		Assert.Contains("\"Gold\":50", PlayerPrefs.GetString("jia"));
 		Assert.Equal(2, UIPlayerData.GetLevel());
+		Assert.Equal("0/150", hud.m_playerExp.text);
 		Assert.True(fail.m_ShowUnlock.activeSelf);
 		Assert.False(fail.mTweenScale.gameObject.activeSelf);
 
@@ -54,6 +55,8 @@ public class FailWinTests : GameTest
 		Engine.Frame();
 		Assert.Equal(1f, Time.timeScale);
 		Assert.Equal("ZombiePlay", Application.loadedLevelName);
+		// The new scene has no play window yet: hiding it is nothing to do.
+		UIPlay.Instance.Hide();
 	}
 
 	[Fact]

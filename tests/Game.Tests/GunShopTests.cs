@@ -30,13 +30,18 @@ public class GunShopTests : ShopTest
 		Assert.Equal("45", stats.mDamageUILabel.text);
 		Assert.Equal("120", stats.mSpeedUILabel.text);
 		Assert.False(stats.mDamageSliderEnchance.gameObject.activeSelf);
+		Assert.False(UIBagData.CheckBuyWeaponById(2));
 		shop.Buy();
+		Assert.True(UIBagData.CheckBuyWeaponById(2));
 		Assert.False(shop.mBuyObj.activeSelf);
 		Assert.True(shop.mHaveLabelObj.activeSelf);
 		Assert.Equal("6x[FFFF00]4", shop.m_bullet_information.text);
 		Assert.Equal(1, SavedBag(DB_Bag_Type.GunWeapon, 2).BuyFlag);
 		shop.BuyMagazine();
 		Assert.Equal("6x[FFFF00]5", shop.m_bullet_information.text);
+		Assert.Equal(5, SavedBag(DB_Bag_Type.GunMagazine, 2).GoodsNum);
+		// Buying a gun again keeps its magazines.
+		UIBagData.AddGun(2);
 		Assert.Equal(5, SavedBag(DB_Bag_Type.GunMagazine, 2).GoodsNum);
 		Assert.Equal("380", UI("UIPlayerWindow").GetComponent<UIPlayerWindow>().mGoldLabel.text);
 

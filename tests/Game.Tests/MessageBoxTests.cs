@@ -72,6 +72,13 @@ public class MessageBoxTests : GameTest
 		Engine.RunFor(1f);
 		Assert.Empty(Shown("UIMessageBox"));
 		Assert.Empty(Shown("UIShowBox_Crtical"));
+
+		// Gold pops up 0.2 of the screen above the viewport point, in the UI root's centred units.
+		GameObject.Find("UI Root/Camera").AddComponent<Camera>();
+		GameObject.Find("UI Root/Camera").AddComponent<UICamera>();
+		UIMessageBox.Instance.ShowGold(30, new Vector3(0.25f, 0.3f, 0));
+		Assert.Equal("30", Text(Shown("UIMessageBox")[0]));
+		Assert.Equal(new Vector3(-320, 0, 0), Shown("UIMessageBox")[0].transform.localPosition);
 	}
 
 	[Fact]

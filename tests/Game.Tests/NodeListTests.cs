@@ -24,6 +24,15 @@ public class NodeListTests : GameTest
 		Assert.Equal("stage1", window.mTopIcon.spriteName);
 		Assert.Equal(25, window.mParent.transform.childCount);
 
+		// The second node holds the next 25 days.
+		window.ChangeNodeIndex(2);
+		Engine.Frame();
+		Assert.Equal(25, window.mParent.transform.childCount);
+		Assert.NotNull(window.mParent.transform.FindChild("26"));
+		Assert.NotNull(window.mParent.transform.FindChild("50"));
+		window.ChangeNodeIndex(1);
+		Engine.Frame();
+
 		// Only day 1 is open on a new game.
 		UINodeItem day2 = window.mParent.transform.FindChild("2").GetComponent<UINodeItem>();
 		Assert.True(day2.mLock.activeSelf);
