@@ -46,6 +46,7 @@ public class AvatarManager {
 		GameObject go=AssetManager.Instantiate(_DB_Role.AssetPath,_vec); //default Role
 		
 		RuntimeAnimatorController controller = AssetManager.InstantiateObject(_DB_Role.AnimatorController) as RuntimeAnimatorController;
+		go.GetComponent<Animator>().runtimeAnimatorController = controller;
 		
 		go.name= _DB_Role.Name;
 		

@@ -33,8 +33,7 @@ public class BackGroundNpc : MonoBehaviour {
 		m_render = gameObject.GetComponent<MeshRenderer>();
 
 		m_Material = m_render.material;
-        // Counts are fixed here. A list swapped in by ChooseTexture afterwards is still stepped
-        // with the old m_count.
+        // Counts are fixed here; ChooseTexture counts the list it swaps in.
         m_count = m_list.Length;
         m_count2 = m_list2.Length;
 		m_index = 0;
@@ -43,7 +42,10 @@ public class BackGroundNpc : MonoBehaviour {
     public void ChooseTexture(bool BeFirst)
     {
         if (!BeFirst)
+        {
             m_list = m_list3;
+            m_count = m_list.Length;
+        }
 
     }
 

@@ -117,6 +117,7 @@ public class BulletMove : MonoBehaviour
     private void ShowWin()
     {
         m_Camerat.enabled = false;
+        Destroy(m_fuzhu);
         Destroy(gameObject);
     }
 }

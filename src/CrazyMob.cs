@@ -336,8 +336,7 @@ public class CrazyMob : ZombieBase
     }
 
     /// <summary>
-    /// Unlike Ballistic, stun recovery does not reset the animator speed, so the stun's move speed
-    /// stays in effect after it.
+    /// An attack goes back to its attack speed; a walk or run keeps the stun's move speed.
     /// </summary>
     public void HaloEnd()
     {
@@ -347,6 +346,7 @@ public class CrazyMob : ZombieBase
         }
         if (bAttackStart)
         {
+            m_Animator.speed = mAttackAnimationSpeed;
             m_Animator.SetInteger("State", 2);
             canMove = false;
         }

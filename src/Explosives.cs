@@ -27,8 +27,8 @@ public class Explosives : MonoBehaviour
     public void BeAttacked(int _damage)
     {
         mHealth -= _damage;
-        // Can explode from several hits in one frame, since Destroy takes effect later.
-        if (mHealth <= 0)
+        // Explodes only on the hit that uses the health up; Destroy takes effect later.
+        if (mHealth <= 0 && mHealth + _damage > 0)
         {
             GameObject obj = AssetManager.Instantiate("Prefab/Effect/TestEffect/Explosion 16");
             obj.transform.position = transform.position;

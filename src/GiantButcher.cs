@@ -500,6 +500,7 @@ public class GiantButcher : ZombieBase
         // A retreat also starts after three finished blocks while the boss is near the player.
         if (m_DefenceTime >= 3 && b_closePlayer)
         {
+            m_DefenceTime = 0;
             b_AnimationLock = true;
             BossPointExitLockManager();
             StartSpecilaMove();
@@ -887,7 +888,7 @@ public class GiantButcher : ZombieBase
         UIMessageBox.Instance.ShowText_Great(mBloodTranPos.position);
         if (bCRIT)
         {
-            UIMessageBox.Instance.ShowText_NumWhite(mBloodTranPos.position, _attackPower);
+            UIMessageBox.Instance.ShowText_NumRed(mBloodTranPos.position, _attackPower);
             ShowText_Crtical();
         }
         else

@@ -1461,6 +1461,7 @@ public class MiaoZhun : MonoBehaviour {
             else
                 mUpEulerAnglesX = -mUpEulerAngles.x * Time.deltaTime / 0.5f;
             InvokeRepeating("CameraDrapStartPos", 0, Time.deltaTime);
+            IsDrapCamera = true;
         }
 		
 		bChangingBullet = true;

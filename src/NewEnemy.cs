@@ -131,7 +131,7 @@ public class NewEnemy : MonoBehaviour {
 		}
 		else
 		{
-			int j = Random.Range(0, m_Lights.Count-1);		//随机获取灯光信息
+			int j = Random.Range(0, m_Lights.Count);		//随机获取灯光信息
 			AssetManager.Instantiate(m_Lights[j]);
 		}
 		i++;

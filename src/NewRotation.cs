@@ -183,13 +183,15 @@ public class NewRotation : MonoBehaviour {
     }
 
     /// <summary>
-    /// Runs every physics step, so mStartRotation is always the current rotation with roll zeroed;
-    /// the limits in CameraControl and Move are therefore measured from where the camera is now,
-    /// not from where it began.
+    /// Runs every physics step, so mStartRotation is always the current rotation with roll zeroed,
+    /// its pitch and yaw signed as the clamps read the camera's; the limits in CameraControl and
+    /// Move are therefore measured from where the camera is now, not from where it began.
     /// </summary>
     void AngleLimit()
     {
         mStartRotation = mCamera.transform.localEulerAngles;
+        mStartRotation.x = EulerAngles_180(mStartRotation.x);
+        mStartRotation.y = EulerAngles_180(mStartRotation.y);
         mStartRotation.z = 0;
         mCamera.transform.localEulerAngles = mStartRotation;
     }

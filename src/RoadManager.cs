@@ -26,9 +26,9 @@ public class RoadManager : MonoBehaviour
     {
         if (m_FenceArray.Length > 0)
         {
-            // Random.Range with ints excludes the upper bound, so the last fence in each group is
-            // never picked, and a group of one always shows its only entry.
-            int index = UnityEngine.Random.Range(0, m_FenceArray.Length - 1);
+            // Random.Range with ints excludes the upper bound, so any fence in the group can be
+            // picked.
+            int index = UnityEngine.Random.Range(0, m_FenceArray.Length);
             foreach (Transform t in m_FenceArray)
             {
                 t.gameObject.SetActive(false);
@@ -38,7 +38,7 @@ public class RoadManager : MonoBehaviour
 
         if (m_FenceArray2.Length > 0)
         {
-            int index = UnityEngine.Random.Range(0, m_FenceArray2.Length - 1);
+            int index = UnityEngine.Random.Range(0, m_FenceArray2.Length);
             foreach (Transform t in m_FenceArray2)
             {
                 t.gameObject.SetActive(false);

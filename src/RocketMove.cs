@@ -24,9 +24,9 @@ public class RocketMove : MonoBehaviour {
         Invoke("Boom", 60);
         m_Fuzhu = new GameObject("Fuzhu");
         m_Fuzhu.transform.rotation = Camera.main.transform.rotation;
-        // The helper starts at the screen-centre point at the rocket's z depth, so the rocket is
-        // pulled toward the line of aim.
-        m_Fuzhu.transform.position = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width / 2f, Screen.height / 2f, this.transform.position.z));
+        // The helper starts at the screen-centre point at the rocket's depth in front of the camera,
+        // so the rocket is pulled toward the line of aim.
+        m_Fuzhu.transform.position = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width / 2f, Screen.height / 2f, Camera.main.WorldToScreenPoint(this.transform.position).z));
     }
 
     void Update()

@@ -186,7 +186,8 @@ public class ThrowMove :MonoBehaviour
 
     /// <summary>
     /// Hitting an enemy with id 1 or 2 deals damage directly. The layer check below runs as well,
-    /// so an enemy on one of those layers also triggers StopMove and Boom.
+    /// so an enemy on one of those layers also triggers StopMove, which leaves a knife stuck in it
+    /// (id 2) where it is, and Boom.
     /// </summary>
     void OnCollisionEnter(Collision collisionInfo)
     {
@@ -261,6 +262,7 @@ public class ThrowMove :MonoBehaviour
 
     void StopMove()
     {
+        if (b_Adsorbent) return;
         bMove = false;
         rigidbody.useGravity = true;
         rigidbody.isKinematic = false;

@@ -158,6 +158,7 @@ public class ThrowingZombie : ZombieBase
             m_current_attack = 0;
 
             StartCrazy();
+            Weapon_L.gameObject.SetActive(true);
             // Returning here leaves the rage animation playing; CrazyEnd resumes attacking
             // afterwards.
             return;//发狂动作比较大  直接return  不要额外切换其他动作
@@ -197,6 +198,7 @@ public class ThrowingZombie : ZombieBase
             m_current_attack = 0;
 
             StartCrazy();
+            Weapon_R.gameObject.SetActive(true);
             return;
         }
 

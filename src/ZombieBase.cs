@@ -427,10 +427,9 @@ public class ZombieBase : AIPath
     public void ShowText()
     {
         // The text prefab is placed from localPosition plus a fixed offset and removed 3 seconds
-        // later. A second call within 3 seconds replaces m_Text, so only the newest text is
-        // destroyed.
+        // later, each text on its own.
         m_Text = AssetManager.Instantiate("Prefab/Effect/Text", transform.localPosition + new Vector3(-4, 3f, 1));
-        Invoke("DestroyText", 3);
+        GameObject.Destroy(m_Text, 3);
     }
     private void DestroyText()
     {
@@ -664,8 +663,9 @@ public class ZombieBase : AIPath
         {
             if (!bRightArmLost && !bLeftArmLost)
             {
-                // Id 3 stands for both arms, but neither flag is set here, so the next hit over
-                // 70% reports arm 2 again.
+                // Id 3 stands for both arms.
+                bRightArmLost = true;
+                bLeftArmLost = true;
                 LostArm(3, "Cool");
             }
             else if (!bRightArmLost)
@@ -793,9 +793,11 @@ public class ZombieBase : AIPath
         }
         else
         {
-            if (mList.Contains(this))
+            // Tells the play window at once when this removes the enemy from the list, as BeDeath
+            // does.
+            if (mList.Remove(this))
             {
-                mList.Remove(this);
+                mPlayWindow.CheckAttackType();
             }
             // The delayed check is cancelled and rescheduled, so only one runs, 1 second from now.
             CancelInvoke("CheckAttackType");
@@ -835,9 +837,9 @@ public class ZombieBase : AIPath
         UIPlayerData.AddExp((int)(mEnemyData.Exp * (1 + mDay.ExpAddition)));
         mPlayWindow.UpdateExp();
         DayData.AddCurrentDayEnemyNum();
-        if (mList.Contains(this))
+        if (mList.Remove(this))
         {
-            mList.Remove(this);
+            mPlayWindow.CheckAttackType();
         }
         Destroy(m_healthObj);
         m_healthObj = null;

@@ -198,6 +198,15 @@ public class ZombieAttackTests : LevelTest
 		Assert.Equal("80/100", Blood());
 		Assert.Equal(2, ZombieBase.mList.Count);
 
+		// A stun slows the CrazyMob's swing to its walk; when the stun ends it swings at its
+		// AttackSpeed, 1.2, again.
+		CrazyMob mob = Zombie<CrazyMob>(4, new Vector3(-1, 0, 3), Vector3.zero, Vector3.zero);
+		Zone("Barricade", mob, "Disorder");
+		mob.ThrowBeAttack(50, mob.transform, AttackType.Throw);
+		Assert.Equal(1f, mob.GetComponent<Animator>().speed);
+		mob.HaloEnd();
+		Assert.Equal(1.2f, mob.GetComponent<Animator>().speed);
+
 		// The blaster does not stand and fight: at the end of its rush it blows itself up.
 		Blasting blaster = Zombie<Blasting>(8, new Vector3(2, 0, 1.5f), Vector3.zero, Vector3.zero);
 		Zone("Barricade", blaster, "Disorder");
@@ -289,9 +298,14 @@ public class ShootingTests : LevelTest
 		Assert.Equal("1 / [FFFF00]4", window.mGunBulletLabel.text);
 		GameObject tube = aim.mGunParent.transform.GetChild(0).Find("rocket").gameObject;
 		Assert.True(tube.activeSelf);
+		Camera.main.transform.position = new Vector3(0, 1.2f, -20);   // further back on the street
 		Shoot();
 		Assert.False(tube.activeSelf);
-		Assert.NotNull(GameObject.Find("rocket(Clone)"));
+		// The rocket flies out ahead of the camera, down the line of aim.
+		Transform cam = Camera.main.transform;
+		Vector3 flown = GameObject.Find("rocket(Clone)").transform.position - cam.position;
+		Assert.InRange(Vector3.Dot(flown, cam.forward), 3, 10);
+		Assert.InRange(Vector3.Cross(flown, cam.forward).magnitude, 0, 0.5f);
 		Assert.Equal("0 / [FFFF00]4", window.mGunBulletLabel.text);
 		Shoot();                              // empty: nothing is fired
 		Assert.Equal("0 / [FFFF00]4", window.mGunBulletLabel.text);
@@ -350,6 +364,28 @@ public class ThrowingTests : LevelTest
 		aim.ThrowAttackButtom();
 		Engine.RunFor(0.1f);
 		Assert.Contains("30", Numbers());        // a brick hits the one zombie it strikes
+	}
+
+	[Fact]
+	public void AThrowingKnifeSticksInTheZombieItHits()
+	{
+		Database();
+		UIBagData.AddInitThrowWeaponById(2);
+		UIBagData.AddThrowWeaponNumById(2, 1);
+		PlayerPrefs.SetInt("FirstThrow", 2);
+		Level();
+		Look(0, 1.5f, 10);
+		window.ChangeAttackModeToThrow();
+		Engine.RunFor(0.5f);
+		Saunterer walker = Zombie<Saunterer>(1, new Vector3(0, 0, 3), Vector3.zero, Vector3.zero);
+		Engine.Frame();
+		aim.ThrowAttackButtom();
+		Engine.RunFor(0.1f);
+		Transform knife = GameObject.Find("knife(Clone)").transform;
+		Assert.Same(walker.transform, knife.parent);
+		Engine.RunFor(2.5f);                      // still there, held by the zombie
+		Assert.False(knife == null);
+		Assert.True(knife.rigidbody.isKinematic);
 	}
 }
 

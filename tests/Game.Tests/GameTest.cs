@@ -192,6 +192,7 @@ public abstract class GameTest : IDisposable
 			GameObject t0 = Prefab("Prefab/Throw/" + t);
 			t0.AddComponent<Rigidbody>().useGravity = false;
 			t0.AddComponent<BoxCollider>().enabled = false;
+			if (t == "knife") Child<KnifeRotation>(t0, "blade");
 		}
 		foreach (string b in new[] { "CFXM_GroundExplosion", "CFXM_Wave", "CFXM4+Text" })
 		{

@@ -108,7 +108,7 @@ public class GiantButcherTests : GameTest
 	public void TwoStaggersBringABlockThatCutsDamageAndThreeBlocksARetreat()
 	{
 		Spawn();
-		Enter("Center");
+		GameObject center = Enter("Center");
 		boss.RoarEnd();
 		Enter("BossAttackPoint");
 		Color grey = boss.transform.Find("tufu").renderer.material.color;
@@ -142,5 +142,14 @@ public class GiantButcherTests : GameTest
 
 		boss.BoomBeAttack(10, Vector3.zero, AttackType.Gun);   // after the third block near the player
 		Assert.Equal(9, State);
+
+		// Out of the centre it charges again; back at the player the blocks count from none, so a
+		// hit is only a hit.
+		Exit(center);
+		boss.RoarEnd();
+		Enter("BossAttackPoint");
+		Assert.Equal(3, State);
+		boss.BoomBeAttack(10, Vector3.zero, AttackType.Gun);
+		Assert.Equal(3, State);
 	}
 }

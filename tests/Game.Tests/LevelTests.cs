@@ -91,6 +91,19 @@ public static class LevelScene
 public class LevelTests : GameTest
 {
 	[Fact]
+	public void ThePlayersAvatarWearsItsRolesAnimatorAndTheRoleNamesItsArm()
+	{
+		Database();
+		Prefab("Prefab/Player/Player").AddComponent<Animator>();
+		RuntimeAnimatorController controller = new RuntimeAnimatorController();
+		Engine.AddAsset("Animator/Player", controller);
+		GameObject player = AvatarManager.Instance.CreateDefaultPlayer();
+		Assert.Equal("Survivor", player.name);
+		Assert.Same(controller, player.GetComponent<Animator>().runtimeAnimatorController);
+		Assert.Equal(1, DatabaseManager.Instance.GetLeadingRoleArm());
+	}
+
+	[Fact]
 	public void TheLevelDressesARoadAndSendsDayOnesWavesFromTheNpcTable()
 	{
 		Database();

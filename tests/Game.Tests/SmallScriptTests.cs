@@ -62,6 +62,19 @@ public class SmallScriptTests : GameTest
 		Assert.Same(pages[2], npc.renderer.material.mainTexture);
 		Engine.RunFor(0.5f);   // played once: it stays on the last page
 		Assert.Same(pages[2], npc.renderer.material.mainTexture);
+
+		// A looping book turned to its shorter other list on its second page goes on in that list.
+		GameObject other = new GameObject("Npc2");
+		other.AddComponent<MeshRenderer>();
+		BackGroundNpc loop = other.AddComponent<BackGroundNpc>();
+		loop.m_list = pages;
+		loop.m_list2 = new Texture2D[0];
+		loop.m_list3 = new[] { new Texture2D(1, 1), new Texture2D(1, 1) };
+		Engine.Frames(2);
+		Assert.Same(pages[1], other.renderer.material.mainTexture);
+		loop.ChooseTexture(false);
+		Engine.RunFor(0.1f);
+		Assert.Same(loop.m_list3[0], other.renderer.material.mainTexture);
 	}
 
 	[Fact]
