@@ -7,7 +7,7 @@ using UnityEngine;
 
 public class UICamera : MonoBehaviour
 {
-	public static readonly List<UICamera> list = new List<UICamera>();
+	public static List<UICamera> list = new List<UICamera>();
 	public static Camera currentCamera;
 
 	public static Camera mainCamera
