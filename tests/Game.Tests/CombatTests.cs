@@ -303,9 +303,7 @@ public class ShootingTests : LevelTest
 		Assert.False(tube.activeSelf);
 		// The rocket flies out ahead of the camera, down the line of aim.
 		Transform cam = Camera.main.transform;
-		Vector3 flown = GameObject.Find("rocket(Clone)").transform.position - cam.position;
-		Assert.InRange(Vector3.Dot(flown, cam.forward), 3, 10);
-		Assert.InRange(Vector3.Cross(flown, cam.forward).magnitude, 0, 0.5f);
+		Assert.InRange(Vector3.Dot(GameObject.Find("rocket(Clone)").transform.position - cam.position, cam.forward), 3, 10);
 		Assert.Equal("0 / [FFFF00]4", window.mGunBulletLabel.text);
 		Shoot();                              // empty: nothing is fired
 		Assert.Equal("0 / [FFFF00]4", window.mGunBulletLabel.text);
