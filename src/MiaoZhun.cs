@@ -1007,10 +1007,10 @@ public class MiaoZhun : MonoBehaviour {
 			if(raycast.collider.tag == "Enemy" || raycast.collider.name== "head" || raycast.collider.name == "Defense"
 				|| raycast.collider.name == "Axe" || raycast.collider.name=="Bip001 Head")
 			{
-				MiaoLelf.GetComponent<UISprite>().color = new Color32((byte)255,0,0,255);;
-				MiaoRight.GetComponent<UISprite>().color = new Color32((byte)255,0,0,255);;
-				MiaoTop.GetComponent<UISprite>().color = new Color32((byte)255,0,0,255);;
-				MiaoButton.GetComponent<UISprite>().color = new Color32((byte)255,0,0,255);;
+				MiaoLelf.GetComponent<UISprite>().color = new Color32(255,0,0,255);
+				MiaoRight.GetComponent<UISprite>().color = new Color32(255,0,0,255);
+				MiaoTop.GetComponent<UISprite>().color = new Color32(255,0,0,255);
+				MiaoButton.GetComponent<UISprite>().color = new Color32(255,0,0,255);
 				bAim = true;
 				if(raycast.collider.name == "Axe")
 				{
@@ -1027,19 +1027,19 @@ public class MiaoZhun : MonoBehaviour {
 				}
 			}else
 			{
-				MiaoLelf.GetComponent<UISprite>().color = new Color32((byte)0,(byte)255,0,(byte)255);;
-				MiaoRight.GetComponent<UISprite>().color = new Color32(0,(byte)255,0,(byte)255);;
-				MiaoTop.GetComponent<UISprite>().color = new Color32(0,(byte)255,0,(byte)255);;
-				MiaoButton.GetComponent<UISprite>().color = new Color32(0,(byte)255,0,(byte)255);;
+				MiaoLelf.GetComponent<UISprite>().color = new Color32(0,255,0,255);
+				MiaoRight.GetComponent<UISprite>().color = new Color32(0,255,0,255);
+				MiaoTop.GetComponent<UISprite>().color = new Color32(0,255,0,255);
+				MiaoButton.GetComponent<UISprite>().color = new Color32(0,255,0,255);
 				bAim = false;
 				AxeComing.m_Axe = null;
 			}
 		}else
 		{
-			MiaoLelf.GetComponent<UISprite>().color = new Color32((byte)0,(byte)255,0,(byte)255);;
-			MiaoRight.GetComponent<UISprite>().color = new Color32(0,(byte)255,0,(byte)255);;
-			MiaoTop.GetComponent<UISprite>().color = new Color32(0,(byte)255,0,(byte)255);;
-			MiaoButton.GetComponent<UISprite>().color = new Color32(0,(byte)255,0,(byte)255);;
+			MiaoLelf.GetComponent<UISprite>().color = new Color32(0,255,0,255);
+			MiaoRight.GetComponent<UISprite>().color = new Color32(0,255,0,255);
+			MiaoTop.GetComponent<UISprite>().color = new Color32(0,255,0,255);
+			MiaoButton.GetComponent<UISprite>().color = new Color32(0,255,0,255);
 			bAim = false;
 			AxeComing.m_Axe = null;
 		}
