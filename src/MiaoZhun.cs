@@ -646,16 +646,16 @@ public class MiaoZhun : MonoBehaviour {
 		// m_ShootDistance (10) away. Each ray can hit and crit on its own.
 		if(mGun.MainType == 3) {
 			ShowAttackParticelEffect();
-			Ray ray2  = Camera.main.ViewportPointToRay(new Vector2(0.5f,0.5f));
-			ShotRay(ray2, m_ShootDistance);
-			ray2 = Camera.main.ViewportPointToRay(new Vector2(0.55f,0.5f));
-			ShotRay(ray2, m_ShootDistance);
-			ray2 = Camera.main.ViewportPointToRay(new Vector2(0.6F,0.5f));
-			ShotRay(ray2, m_ShootDistance);
-			ray2 = Camera.main.ViewportPointToRay(new Vector2(0.5f,0.55f));
-			ShotRay(ray2, m_ShootDistance);
-			ray2 = Camera.main.ViewportPointToRay(new Vector2(0.5f,0.6f));
-			ShotRay(ray2, m_ShootDistance);
+			Ray pelletRay  = Camera.main.ViewportPointToRay(new Vector2(0.5f,0.5f));
+			ShotRay(pelletRay, m_ShootDistance);
+			pelletRay = Camera.main.ViewportPointToRay(new Vector2(0.55f,0.5f));
+			ShotRay(pelletRay, m_ShootDistance);
+			pelletRay = Camera.main.ViewportPointToRay(new Vector2(0.6F,0.5f));
+			ShotRay(pelletRay, m_ShootDistance);
+			pelletRay = Camera.main.ViewportPointToRay(new Vector2(0.5f,0.55f));
+			ShotRay(pelletRay, m_ShootDistance);
+			pelletRay = Camera.main.ViewportPointToRay(new Vector2(0.5f,0.6f));
+			ShotRay(pelletRay, m_ShootDistance);
 		}else if(mGun.MainType == 4) {
 			RocketFire ();
 			ShowAttackParticelEffect();
@@ -688,11 +688,11 @@ public class MiaoZhun : MonoBehaviour {
 	{
         mGunRocket.SetActive(false);
         Ray ray  = Camera.main.ViewportPointToRay(new Vector2(0.5f,0.5f));
-        GameObject obj = AssetManager.Instantiate("Prefab/PrefabItem/rocket");
-        obj.transform.position = mGunRocket.transform.position;
-		obj.transform.rotation = mGunRocket.transform.rotation;
-        obj.transform.localScale = mGunRocket.transform.localScale * mGunRocket.transform.parent.localScale.x;
-        obj.GetComponent<RocketMove>().Init(ray.direction, (int)mGun.Damage);
+        GameObject rocket = AssetManager.Instantiate("Prefab/PrefabItem/rocket");
+        rocket.transform.position = mGunRocket.transform.position;
+		rocket.transform.rotation = mGunRocket.transform.rotation;
+        rocket.transform.localScale = mGunRocket.transform.localScale * mGunRocket.transform.parent.localScale.x;
+        rocket.GetComponent<RocketMove>().Init(ray.direction, (int)mGun.Damage);
 	}
 	//关闭射击
 	public void CloseFire()
@@ -705,32 +705,32 @@ public class MiaoZhun : MonoBehaviour {
 	/// </summary>
 	void DefenceDamage()
 	{
-		ZombieBase zombieRobot = hitinfo.transform.GetComponent<ZombieBase>();
-		if(!zombieRobot.IsDeath()) {
+		ZombieBase zombie = hitinfo.transform.GetComponent<ZombieBase>();
+		if(!zombie.IsDeath()) {
             if (bhaveCrit)
             {
-                zombieRobot.DefenseBeAttack((int)mGun.Damage / 2 + mGun.CritDamage, hitinfo, AttackType.Gun, true);
-                zombieRobot.ShowText_Crtical();
+                zombie.DefenseBeAttack((int)mGun.Damage / 2 + mGun.CritDamage, hitinfo, AttackType.Gun, true);
+                zombie.ShowText_Crtical();
             }
             else
             {
-                zombieRobot.DefenseBeAttack((int)mGun.Damage / 2, hitinfo, AttackType.Gun, false);
+                zombie.DefenseBeAttack((int)mGun.Damage / 2, hitinfo, AttackType.Gun, false);
             }
 		}
 	}
 	void BodyDamage()
 	{
-		ZombieBase zombieRobot = hitinfo.transform.GetComponent<ZombieBase>();
-		if(!zombieRobot.IsDeath())
+		ZombieBase zombie = hitinfo.transform.GetComponent<ZombieBase>();
+		if(!zombie.IsDeath())
         {
             if (bhaveCrit)
             {
-                zombieRobot.BodyBeAttack((int)mGun.Damage + mGun.CritDamage, hitinfo, AttackType.Gun, true);
-                zombieRobot.ShowText_Crtical();
+                zombie.BodyBeAttack((int)mGun.Damage + mGun.CritDamage, hitinfo, AttackType.Gun, true);
+                zombie.ShowText_Crtical();
             }
             else
             {
-                zombieRobot.BodyBeAttack((int)mGun.Damage, hitinfo, AttackType.Gun, false);
+                zombie.BodyBeAttack((int)mGun.Damage, hitinfo, AttackType.Gun, false);
             }
         }
 	}
@@ -740,36 +740,36 @@ public class MiaoZhun : MonoBehaviour {
 	/// </summary>
 	void HeadDamage(Ray _ray, float _distrance)
 	{
-		ZombieBase zombieRobot = hitinfo.transform.GetComponent<ZombieBase>();
-		if(zombieRobot == null)
+		ZombieBase zombie = hitinfo.transform.GetComponent<ZombieBase>();
+		if(zombie == null)
 		{
-			zombieRobot = hitinfo.collider.transform.GetComponent<HeadZombie>().m_ZombieBase;
+			zombie = hitinfo.collider.transform.GetComponent<HeadZombie>().m_ZombieBase;
 		}
 
-		if(zombieRobot.GetEnemyDate().NPCID == 9)
+		if(zombie.GetEnemyDate().NPCID == 9)
 		{
 			RaycastHit[] hits = Physics.RaycastAll(_ray,_distrance);
 
-			foreach(RaycastHit _hitinfo in hits)
+			foreach(RaycastHit eyeHit in hits)
 			{
-				if(_hitinfo.collider.name == "Eye")
+				if(eyeHit.collider.name == "Eye")
 				{
-					_hitinfo.collider.transform.GetComponent<HeadZombie>().m_ZombieBase.EyeBeAttack();
+					eyeHit.collider.transform.GetComponent<HeadZombie>().m_ZombieBase.EyeBeAttack();
 					break;
 				}
 			}
 		}
 
-		if(!zombieRobot.IsDeath())
+		if(!zombie.IsDeath())
         {
             if (bhaveCrit)
             {
-                zombieRobot.HeadBeAttack((int)mGun.Damage + mGun.CritDamage, hitinfo, AttackType.Gun, true);
+                zombie.HeadBeAttack((int)mGun.Damage + mGun.CritDamage, hitinfo, AttackType.Gun, true);
 
             }
             else
             {
-                zombieRobot.HeadBeAttack((int)mGun.Damage, hitinfo, AttackType.Gun, false);
+                zombie.HeadBeAttack((int)mGun.Damage, hitinfo, AttackType.Gun, false);
             }
         }
 	}
@@ -784,11 +784,11 @@ public class MiaoZhun : MonoBehaviour {
         {
             RaycastHit[] hits = Physics.RaycastAll(_ray, _distrance);
 
-            foreach (RaycastHit _hitinfo in hits)
+            foreach (RaycastHit eyeHit in hits)
             {
-                if (_hitinfo.collider.name == "Eye")
+                if (eyeHit.collider.name == "Eye")
                 {
-                    _hitinfo.collider.transform.GetComponent<HeadZombie>().m_ZombieBase.EyeBeAttack();
+                    eyeHit.collider.transform.GetComponent<HeadZombie>().m_ZombieBase.EyeBeAttack();
                     break;
                 }
             }
@@ -823,13 +823,13 @@ public class MiaoZhun : MonoBehaviour {
 			bhaveCrit = false;
 		}
 
-		GameObject rocket = AssetManager.Instantiate("Prefab/fx_gun/fx_shrapnel");
-		rocket.transform.position = m_GunEffectPosition.position;
-		rocket.transform.rotation = m_GunEffectPosition.rotation;
+		GameObject shrapnel = AssetManager.Instantiate("Prefab/fx_gun/fx_shrapnel");
+		shrapnel.transform.position = m_GunEffectPosition.position;
+		shrapnel.transform.rotation = m_GunEffectPosition.rotation;
 		if(bhaveCrit)
-			rocket.GetComponent<RocketMove>().Init(ray.direction, (int)mGun.Damage+mGun.CritDamage, "Prefab/Effect/Boom/CFXM_GroundExplosion");
+			shrapnel.GetComponent<RocketMove>().Init(ray.direction, (int)mGun.Damage+mGun.CritDamage, "Prefab/Effect/Boom/CFXM_GroundExplosion");
 		else
-			rocket.GetComponent<RocketMove>().Init(ray.direction, (int)mGun.Damage, "Prefab/Effect/Boom/CFXM_GroundExplosion");
+			shrapnel.GetComponent<RocketMove>().Init(ray.direction, (int)mGun.Damage, "Prefab/Effect/Boom/CFXM_GroundExplosion");
 	}
 	void ShotRay(Ray ray, float _distance)
 	{
@@ -875,10 +875,10 @@ public class MiaoZhun : MonoBehaviour {
             }
             else if(hitinfo.collider.tag == "Explosion")
             {
-                Explosives temp_explosive = hitinfo.transform.GetComponent<Explosives>();
-                if (temp_explosive)
+                Explosives explosive = hitinfo.transform.GetComponent<Explosives>();
+                if (explosive)
                 {
-                    temp_explosive.BeAttacked((int)mGun.Damage);
+                    explosive.BeAttacked((int)mGun.Damage);
                 }
             }
 			else if(hitinfo.collider.name == "Axe")
@@ -969,12 +969,12 @@ public class MiaoZhun : MonoBehaviour {
 			ray = Camera.main.ScreenPointToRay(new Vector3(Screen.width/2f,Screen.height/2f));
 		}
 		#endregion
-		RaycastHit raycastHit2;
+		RaycastHit aimHit;
 		// Layer 13 is left out, so the aim ray passes through it. With no hit the throw is
 		// cancelled and the object stays in hand.
-		if (Physics.Raycast(ray,out raycastHit2,1000, ~(1<<13)))
+		if (Physics.Raycast(ray,out aimHit,1000, ~(1<<13)))
 		{
-			mThrowEndPos = raycastHit2.point;
+			mThrowEndPos = aimHit.point;
 			// The thrown object is unparented and handed to ThrowMove. A new one is made right
 			// away and kept hidden until SetThrowShow is called.
 			mThrowObj.transform.parent = null;
@@ -1201,10 +1201,10 @@ public class MiaoZhun : MonoBehaviour {
 
 		if(bShowShellCase && mGunObj!=null){
 			
-			GameObject m_BulletEffectObj = AssetManager.Instantiate("Prefab/Effect/BulletEffects/BulletEffect",mGunObj.transform);
-			m_BulletEffectObj.transform.localPosition = m_BulletTranform.localPosition;
-			m_BulletEffectObj.transform.SetParent(null);
-			Destroy( m_BulletEffectObj, 1.2f );
+			GameObject shellCase = AssetManager.Instantiate("Prefab/Effect/BulletEffects/BulletEffect",mGunObj.transform);
+			shellCase.transform.localPosition = m_BulletTranform.localPosition;
+			shellCase.transform.SetParent(null);
+			Destroy( shellCase, 1.2f );
 		}
 	}
 	void CloseAttackParticelEffect(){
@@ -1224,10 +1224,10 @@ public class MiaoZhun : MonoBehaviour {
 		effectobj.transform.localPosition = m_GunEffectPosition.localPosition +new Vector3(0,0,0.2f);
 		effectobj.transform.SetParent(null);
 		if(mGun.MainType == 3){
-			GameObject flobj = AssetManager.Instantiate ("Prefab/fx_gun/CFXM_shotgun_Explosion",mGunObj.transform);
-			flobj.transform.SetParent (effectobj.transform);
-			flobj.transform.localEulerAngles = new Vector3(0, -90, 0);
-			flobj.transform.localPosition= Vector3.zero;
+			GameObject shotgunBlast = AssetManager.Instantiate ("Prefab/fx_gun/CFXM_shotgun_Explosion",mGunObj.transform);
+			shotgunBlast.transform.SetParent (effectobj.transform);
+			shotgunBlast.transform.localEulerAngles = new Vector3(0, -90, 0);
+			shotgunBlast.transform.localPosition= Vector3.zero;
 		}
 		effectobj.SetActive (true);
 		effectobj.GetComponent<ParticleSystem>().Play(true);
