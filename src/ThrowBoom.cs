@@ -21,7 +21,7 @@ public class ThrowBoom : MonoBehaviour {
     /// </summary>
     void Invlid()//无效..爆炸半径
     {
-        (GetComponent<SphereCollider>() as SphereCollider).enabled = false;
+        GetComponent<SphereCollider>().enabled = false;
     }
 
     public void SetDamage(int _damage)
