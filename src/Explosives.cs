@@ -30,8 +30,8 @@ public class Explosives : MonoBehaviour
         // Explodes only on the hit that uses the health up; Destroy takes effect later.
         if (mHealth <= 0 && mHealth + _damage > 0)
         {
-            GameObject obj = AssetManager.Instantiate("Prefab/Effect/TestEffect/Explosion 16");
-            obj.transform.position = transform.position;
+            GameObject explosion = AssetManager.Instantiate("Prefab/Effect/TestEffect/Explosion 16");
+            explosion.transform.position = transform.position;
             Destroy(gameObject);
         }
     }

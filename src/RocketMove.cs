@@ -75,11 +75,11 @@ public class RocketMove : MonoBehaviour {
         // once.
         if (bBoom) return;
         bBoom = true;
-        GameObject obj = AssetManager.Instantiate(m_EffectPath);
-        obj.GetComponent<ThrowBoom>().SetDamage(m_Damage);
-        obj.name = "Boom";
-        obj.transform.position = transform.position;
-        Destroy(obj, 5);
+        GameObject boom = AssetManager.Instantiate(m_EffectPath);
+        boom.GetComponent<ThrowBoom>().SetDamage(m_Damage);
+        boom.name = "Boom";
+        boom.transform.position = transform.position;
+        Destroy(boom, 5);
         Destroy(gameObject);
         // The helper is not a child of the rocket, so it has to be destroyed here as well.
         Destroy(m_Fuzhu);

@@ -107,12 +107,12 @@ public class ThrowMove :MonoBehaviour
             transform.GetComponentInChildren<KnifeRotation>().StartRotation();
         }
 
-        float _eugler = Engle(Camera.main.transform.eulerAngles.x);
-        if (_eugler > 0)
+        float _pitch = Engle(Camera.main.transform.eulerAngles.x);
+        if (_pitch > 0)
         {
             // Aiming downward (positive pitch) divides the upward speed by pitch/2 kept in 1..10:
             // at 8 degrees the speed drops from 2 to 0.5.
-            mUpSpeed /= Mathf.Clamp(_eugler / 2, 1, 10);
+            mUpSpeed /= Mathf.Clamp(_pitch / 2, 1, 10);
         }
 
         Init();
@@ -154,11 +154,11 @@ public class ThrowMove :MonoBehaviour
         bBoom = true;
         if (mId != 1&&mId!=2)
         {
-            GameObject obj = AssetManager.Instantiate(mThrowWeapon.EffectPath);
-            obj.transform.position = transform.position;
-            obj.GetComponent<ThrowBoom>().SetDamage(mThrowWeapon.Damage);
-            obj.name = "Boom";
-            Destroy(obj, 5);
+            GameObject boom = AssetManager.Instantiate(mThrowWeapon.EffectPath);
+            boom.transform.position = transform.position;
+            boom.GetComponent<ThrowBoom>().SetDamage(mThrowWeapon.Damage);
+            boom.name = "Boom";
+            Destroy(boom, 5);
             Destroy(gameObject);
         }
         else
@@ -174,11 +174,11 @@ public class ThrowMove :MonoBehaviour
         bBoom = true;
         if (mId != 1&&mId!=2)
         {
-            GameObject obj = AssetManager.Instantiate(mThrowWeapon.EffectPath);
-            obj.GetComponent<ThrowBoom>().SetDamage(mThrowWeapon.Damage);
-            obj.name = "Boom";
-            obj.transform.position = transform.position;
-            Destroy(obj, 5);
+            GameObject boom = AssetManager.Instantiate(mThrowWeapon.EffectPath);
+            boom.GetComponent<ThrowBoom>().SetDamage(mThrowWeapon.Damage);
+            boom.name = "Boom";
+            boom.transform.position = transform.position;
+            Destroy(boom, 5);
             Destroy(gameObject);
         }
 
