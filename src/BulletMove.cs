@@ -21,22 +21,22 @@ public class BulletMove : MonoBehaviour
     /// Picks a random camera for the bullet-cam, moves the bullet toward the enemy and triggers the
     /// kill on arrival.
     /// </summary>
-    public void InitPosition(Vector3 Enemy, Transform obj, System.Action _deathAnimation, ZombieBase _ZombieBase, Animator _animator)
+    public void InitPosition(Vector3 _enemyPosition, Transform _enemy, System.Action _deathAnimation, ZombieBase _ZombieBase, Animator _animator)
     {
         renderer.enabled = true;
         int index = Random.Range(0, m_camera.Length);
         m_Camerat = m_camera[index];
         m_Camerat.enabled = true;
         InitMoveCamera(index);
-        TweenPosition tp = m_Camerat.gameObject.GetComponent<TweenPosition>();
-        if (tp)
+        TweenPosition cameraTween = m_Camerat.gameObject.GetComponent<TweenPosition>();
+        if (cameraTween)
         {
-            tp.Play();
+            cameraTween.Play();
         }
 
-        m_EnemyPosition = Enemy;
+        m_EnemyPosition = _enemyPosition;
         transform.LookAt(m_EnemyPosition);
-        m_Enemy = obj;
+        m_Enemy = _enemy;
         // The bullet crawls at 0.001 per tick for 3 seconds, then jumps to 0.5.
         Invoke("AddSpeed", 3);
         InvokeRepeating("StartMove", 0.01f, 0.01f);
