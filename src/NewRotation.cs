@@ -90,9 +90,9 @@ public class NewRotation : MonoBehaviour {
     /// A point counts only if it lies on the left half of the screen; touches on the right half
     /// never steer the camera.
     /// </summary>
-    bool CheckEffective(Vector2 _tmp)
+    bool CheckEffective(Vector2 _pos)
     {
-        if (_tmp.x <= Screen.width/2f && _tmp.x >= 0 && _tmp.y <= Screen.height && _tmp.y >= 0)
+        if (_pos.x <= Screen.width/2f && _pos.x >= 0 && _pos.y <= Screen.height && _pos.y >= 0)
         {
             return true;
         }
@@ -102,9 +102,9 @@ public class NewRotation : MonoBehaviour {
         }
     }
 
-    bool CheckEffective(Vector3 _tmp)
+    bool CheckEffective(Vector3 _pos)
     {
-        if (_tmp.x <= Screen.width/2f && _tmp.x >= 0 && _tmp.y <= Screen.height && _tmp.y >= 0)
+        if (_pos.x <= Screen.width/2f && _pos.x >= 0 && _pos.y <= Screen.height && _pos.y >= 0)
         {
             return true;
         }
