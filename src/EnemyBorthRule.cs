@@ -35,8 +35,8 @@ public class EnemyBorthRule
 
 	/// <summary>
 	/// Returns a new list on every call, so callers may change it freely. Each entry's stat
-	/// additions come from CompleteData for the same day. The entry set depends on the tier (num2),
-	/// the wave count (num) and whether it is a boss day (num3). On a boss day, entries are also
+	/// additions come from CompleteData for the same day. The entry set depends on the tier,
+	/// the wave count and whether it is a boss day. On a boss day, entries are also
 	/// removed at random, so two calls for the same day can differ.
 	/// </summary>
 	public List<DB_DayRefresh> GetDayEnemyList(int _day)
@@ -46,42 +46,42 @@ public class EnemyBorthRule
 		// 1, for 4-6 it gives 2, for 7-9 it gives 3, for 10-11 it gives 4, and for remainder 0 it
 		// gives 4. For example, day 10 gives (10 + 2) / 3 = 4 and day 6 gives 8 / 3 = 2. Negative
 		// days give a remainder of zero or less, which the clamp below lifts to 3.
-		int num = _day % 12;
-		if (num == 0)
+		int waveCount = _day % 12;
+		if (waveCount == 0)
 		{
-			num = 4;
+			waveCount = 4;
 		}
 		else
 		{
-			num = (num + 2) / 3;
+			waveCount = (waveCount + 2) / 3;
 		}
-		// After this clamp num is always 3 or 4. So in every case below, the num >= 1, 2 and 3
-		// blocks always run, and only the num >= 4 block depends on the day. Day 6 ends at 3 and
+		// After this clamp waveCount is always 3 or 4. So in every case below, the waveCount >= 1, 2 and 3
+		// blocks always run, and only the waveCount >= 4 block depends on the day. Day 6 ends at 3 and
 		// day 12 at 4.
-		num = ((num <= 2) ? 3 : num);
+		waveCount = ((waveCount <= 2) ? 3 : waveCount);
 		// Tier rises by one every three days and caps at 8. Days 0-2 give 1, days 3-5 give 2, and
 		// day 21 and later give 8. A negative day of -3 or lower gives 0 or less, which matches no
 		// case, so only the boss entry, if any, is returned.
-		int num2 = _day / 3 + 1;
-		if (num2 > 8)
+		int tier = _day / 3 + 1;
+		if (tier > 8)
 		{
-			num2 = 8;
+			tier = 8;
 		}
 		// A remainder of zero marks a boss day, so days 0, 6, 12 and 18 get a boss.
-		int num3 = _day % 6;
+		int bossCycleDay = _day % 6;
 		// Day 100 leaves remainder 4 but is forced to be a boss day as well.
 		if (_day == 100)
 		{
-			num3 = 0;
+			bossCycleDay = 0;
 		}
 		// Each case adds waves from highest to lowest, so the list is ordered by descending
 		// WaveNum. The boss trim below depends on this order.
-		switch (num2)
+		switch (tier)
 		{
 		// Tier 1 uses only enemy 1. Each wave adds two identical entries rather than one entry
 		// with a doubled count, so it always yields 4 entries.
 		case 1:
-			if (num >= 2)
+			if (waveCount >= 2)
 			{
 				DB_DayRefresh _item = new DB_DayRefresh();
 				CompleteData(ref _item, _day);
@@ -98,7 +98,7 @@ public class EnemyBorthRule
 				_item2.EnemyId = 1;
 				list.Add(_item2);
 			}
-			if (num >= 1)
+			if (waveCount >= 1)
 			{
 				DB_DayRefresh _item3 = new DB_DayRefresh();
 				CompleteData(ref _item3, _day);
@@ -118,7 +118,7 @@ public class EnemyBorthRule
 			break;
 		// Tier 2 pairs enemies 1 and 2 in each wave, giving 4 entries in all.
 		case 2:
-			if (num >= 2)
+			if (waveCount >= 2)
 			{
 				DB_DayRefresh _item5 = new DB_DayRefresh();
 				CompleteData(ref _item5, _day);
@@ -135,7 +135,7 @@ public class EnemyBorthRule
 				_item6.EnemyId = 2;
 				list.Add(_item6);
 			}
-			if (num >= 1)
+			if (waveCount >= 1)
 			{
 				DB_DayRefresh _item7 = new DB_DayRefresh();
 				CompleteData(ref _item7, _day);
@@ -154,10 +154,10 @@ public class EnemyBorthRule
 			}
 			break;
 		// Tier 3 adds enemy 3 and is the first tier with a fourth wave. It yields 9 entries when
-		// num is 3 and 12 when num is 4. In wave 3, enemy 1 uses time 30 while enemies 2 and 3 use
+		// waveCount is 3 and 12 when waveCount is 4. In wave 3, enemy 1 uses time 30 while enemies 2 and 3 use
 		// 10.
 		case 3:
-			if (num >= 4)
+			if (waveCount >= 4)
 			{
 				DB_DayRefresh _item9 = new DB_DayRefresh();
 				CompleteData(ref _item9, _day);
@@ -181,7 +181,7 @@ public class EnemyBorthRule
 				_item11.EnemyId = 3;
 				list.Add(_item11);
 			}
-			if (num >= 3)
+			if (waveCount >= 3)
 			{
 				DB_DayRefresh _item12 = new DB_DayRefresh();
 				CompleteData(ref _item12, _day);
@@ -205,7 +205,7 @@ public class EnemyBorthRule
 				_item14.EnemyId = 3;
 				list.Add(_item14);
 			}
-			if (num >= 2)
+			if (waveCount >= 2)
 			{
 				DB_DayRefresh _item15 = new DB_DayRefresh();
 				CompleteData(ref _item15, _day);
@@ -229,7 +229,7 @@ public class EnemyBorthRule
 				_item17.EnemyId = 3;
 				list.Add(_item17);
 			}
-			if (num >= 1)
+			if (waveCount >= 1)
 			{
 				DB_DayRefresh _item18 = new DB_DayRefresh();
 				CompleteData(ref _item18, _day);
@@ -254,11 +254,11 @@ public class EnemyBorthRule
 				list.Add(_item20);
 			}
 			break;
-		// Tier 4 brings four enemy types per wave, giving 12 entries at num 3 and 16 at num 4.
+		// Tier 4 brings four enemy types per wave, giving 12 entries at waveCount 3 and 16 at waveCount 4.
 		// Every tier from here on has the same shape: times 30, 20, 10 and 1 for waves 4 down to
 		// 1.
 		case 4:
-			if (num >= 4)
+			if (waveCount >= 4)
 			{
 				DB_DayRefresh _item21 = new DB_DayRefresh();
 				CompleteData(ref _item21, _day);
@@ -289,7 +289,7 @@ public class EnemyBorthRule
 				_item24.EnemyId = 4;
 				list.Add(_item24);
 			}
-			if (num >= 3)
+			if (waveCount >= 3)
 			{
 				DB_DayRefresh _item25 = new DB_DayRefresh();
 				CompleteData(ref _item25, _day);
@@ -320,7 +320,7 @@ public class EnemyBorthRule
 				_item28.EnemyId = 4;
 				list.Add(_item28);
 			}
-			if (num >= 2)
+			if (waveCount >= 2)
 			{
 				DB_DayRefresh _item29 = new DB_DayRefresh();
 				CompleteData(ref _item29, _day);
@@ -351,7 +351,7 @@ public class EnemyBorthRule
 				_item32.EnemyId = 4;
 				list.Add(_item32);
 			}
-			if (num >= 1)
+			if (waveCount >= 1)
 			{
 				DB_DayRefresh _item33 = new DB_DayRefresh();
 				CompleteData(ref _item33, _day);
@@ -385,7 +385,7 @@ public class EnemyBorthRule
 			break;
 		// Same counts and times as tier 4, with enemy 1 replaced by enemy 5.
 		case 5:
-			if (num >= 4)
+			if (waveCount >= 4)
 			{
 				DB_DayRefresh _item37 = new DB_DayRefresh();
 				CompleteData(ref _item37, _day);
@@ -416,7 +416,7 @@ public class EnemyBorthRule
 				_item40.EnemyId = 4;
 				list.Add(_item40);
 			}
-			if (num >= 3)
+			if (waveCount >= 3)
 			{
 				DB_DayRefresh _item41 = new DB_DayRefresh();
 				CompleteData(ref _item41, _day);
@@ -447,7 +447,7 @@ public class EnemyBorthRule
 				_item44.EnemyId = 4;
 				list.Add(_item44);
 			}
-			if (num >= 2)
+			if (waveCount >= 2)
 			{
 				DB_DayRefresh _item45 = new DB_DayRefresh();
 				CompleteData(ref _item45, _day);
@@ -478,7 +478,7 @@ public class EnemyBorthRule
 				_item48.EnemyId = 4;
 				list.Add(_item48);
 			}
-			if (num >= 1)
+			if (waveCount >= 1)
 			{
 				DB_DayRefresh _item49 = new DB_DayRefresh();
 				CompleteData(ref _item49, _day);
@@ -512,7 +512,7 @@ public class EnemyBorthRule
 			break;
 		// Same as tier 5, with enemy 2 replaced by enemy 6.
 		case 6:
-			if (num >= 4)
+			if (waveCount >= 4)
 			{
 				DB_DayRefresh _item53 = new DB_DayRefresh();
 				CompleteData(ref _item53, _day);
@@ -543,7 +543,7 @@ public class EnemyBorthRule
 				_item56.EnemyId = 4;
 				list.Add(_item56);
 			}
-			if (num >= 3)
+			if (waveCount >= 3)
 			{
 				DB_DayRefresh _item57 = new DB_DayRefresh();
 				CompleteData(ref _item57, _day);
@@ -574,7 +574,7 @@ public class EnemyBorthRule
 				_item60.EnemyId = 4;
 				list.Add(_item60);
 			}
-			if (num >= 2)
+			if (waveCount >= 2)
 			{
 				DB_DayRefresh _item61 = new DB_DayRefresh();
 				CompleteData(ref _item61, _day);
@@ -605,7 +605,7 @@ public class EnemyBorthRule
 				_item64.EnemyId = 4;
 				list.Add(_item64);
 			}
-			if (num >= 1)
+			if (waveCount >= 1)
 			{
 				DB_DayRefresh _item65 = new DB_DayRefresh();
 				CompleteData(ref _item65, _day);
@@ -639,7 +639,7 @@ public class EnemyBorthRule
 			break;
 		// Same as tier 6, with enemy 3 replaced by enemy 7.
 		case 7:
-			if (num >= 4)
+			if (waveCount >= 4)
 			{
 				DB_DayRefresh _item69 = new DB_DayRefresh();
 				CompleteData(ref _item69, _day);
@@ -670,7 +670,7 @@ public class EnemyBorthRule
 				_item72.EnemyId = 4;
 				list.Add(_item72);
 			}
-			if (num >= 3)
+			if (waveCount >= 3)
 			{
 				DB_DayRefresh _item73 = new DB_DayRefresh();
 				CompleteData(ref _item73, _day);
@@ -701,7 +701,7 @@ public class EnemyBorthRule
 				_item76.EnemyId = 4;
 				list.Add(_item76);
 			}
-			if (num >= 2)
+			if (waveCount >= 2)
 			{
 				DB_DayRefresh _item77 = new DB_DayRefresh();
 				CompleteData(ref _item77, _day);
@@ -732,7 +732,7 @@ public class EnemyBorthRule
 				_item80.EnemyId = 4;
 				list.Add(_item80);
 			}
-			if (num >= 1)
+			if (waveCount >= 1)
 			{
 				DB_DayRefresh _item81 = new DB_DayRefresh();
 				CompleteData(ref _item81, _day);
@@ -767,7 +767,7 @@ public class EnemyBorthRule
 		// Same as tier 7, with enemy 4 replaced by enemy 8. This is the final tier for every day
 		// from 21 on, so the enemy mix stops changing after that.
 		case 8:
-			if (num >= 4)
+			if (waveCount >= 4)
 			{
 				DB_DayRefresh _item85 = new DB_DayRefresh();
 				CompleteData(ref _item85, _day);
@@ -798,7 +798,7 @@ public class EnemyBorthRule
 				_item88.EnemyId = 8;
 				list.Add(_item88);
 			}
-			if (num >= 3)
+			if (waveCount >= 3)
 			{
 				DB_DayRefresh _item89 = new DB_DayRefresh();
 				CompleteData(ref _item89, _day);
@@ -829,7 +829,7 @@ public class EnemyBorthRule
 				_item92.EnemyId = 8;
 				list.Add(_item92);
 			}
-			if (num >= 2)
+			if (waveCount >= 2)
 			{
 				DB_DayRefresh _item93 = new DB_DayRefresh();
 				CompleteData(ref _item93, _day);
@@ -860,7 +860,7 @@ public class EnemyBorthRule
 				_item96.EnemyId = 8;
 				list.Add(_item96);
 			}
-			if (num >= 1)
+			if (waveCount >= 1)
 			{
 				DB_DayRefresh _item97 = new DB_DayRefresh();
 				CompleteData(ref _item97, _day);
@@ -895,9 +895,9 @@ public class EnemyBorthRule
 		}
 		// On boss days the regular entries are cut to six and one boss entry is appended, so the
 		// result always has exactly 7 entries when the switch produced at least six. For example,
-		// day 6 (tier 3, num 3) starts with 9 entries and ends with 6 plus the boss. Day 12 (tier
-		// 5, num 4) starts with 16 and ends the same way.
-		if (num3 == 0)
+		// day 6 (tier 3, waveCount 3) starts with 9 entries and ends with 6 plus the boss. Day 12 (tier
+		// 5, waveCount 4) starts with 16 and ends the same way.
+		if (bossCycleDay == 0)
 		{
 			// Lists of six or fewer are left untouched. The tier 1 and tier 2 lists only reach
 			// this on day 0 or on days below zero, and they keep all their entries.
@@ -914,7 +914,7 @@ public class EnemyBorthRule
 			_item101.RefreshCount = 1;
 			// The boss is assigned to the highest wave of the day (3 or 4), so it arrives
 			// alongside the last wave rather than the first.
-			_item101.WaveNum = num;
+			_item101.WaveNum = waveCount;
 			_item101.EnemyId = 9;
 			list.Add(_item101);
 		}
@@ -926,19 +926,19 @@ public class EnemyBorthRule
 	/// WaveNum or EnemyId, so callers can set those after this call without either write undoing
 	/// the other.
 	/// </summary>
-	private void CompleteData(ref DB_DayRefresh _item1, int _day)
+	private void CompleteData(ref DB_DayRefresh entry, int _day)
 	{
 		// Growth starts at day 1. Day 1 gives 0 and 0. Day 11 gives 1.0 for health, exp and gold
 		// and 0.05 for attack, attack speed and move speed. Day 0 or below gives negative
 		// additions.
-		float num = (float)(_day - 1) * 0.1f;
-		float num2 = (float)(_day - 1) * 0.005f;
-		_item1.AttackAddition = num2;
-		_item1.AttackSpeedAddition = num2;
-		_item1.Day = _day;
-		_item1.ExpAddition = num;
-		_item1.GoldAddition = num;
-		_item1.HealthAddition = num;
-		_item1.MoveSpeedAddition = num2;
+		float majorAddition = (_day - 1) * 0.1f;
+		float minorAddition = (_day - 1) * 0.005f;
+		entry.AttackAddition = minorAddition;
+		entry.AttackSpeedAddition = minorAddition;
+		entry.Day = _day;
+		entry.ExpAddition = majorAddition;
+		entry.GoldAddition = majorAddition;
+		entry.HealthAddition = majorAddition;
+		entry.MoveSpeedAddition = minorAddition;
 	}
 }
