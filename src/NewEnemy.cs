@@ -15,7 +15,7 @@ public class NewEnemy : MonoBehaviour {
 	private static int m_lastSenceIndex = -1;//上一次场景下标
 	private static int m_lastMusicIndex = -1;//上一次背景音乐下标
 
-	private int m_daycount = 0;//多少波次
+	private int m_dayEnemyCount = 0;//多少波次
 	private List<Transform> m_PList = new List<Transform>();
 	private int oldIndex = 0;
 	private RoadManager m_roadManager;
@@ -66,7 +66,7 @@ public class NewEnemy : MonoBehaviour {
 	private int m_RoadRandom;//出生的两条线路
 	private int m_RoadRandomIndex=0;
 
-	private int m_intEnemyShow=0;
+	private int m_shownInBurst=0;
 	private List<GameObject> m_EnemyListShow = new List<GameObject>();
 	private float m_EnemyTime;
 
@@ -124,23 +124,23 @@ public class NewEnemy : MonoBehaviour {
 		// TimeDay cycles 0, 1, 2, 0. At 0 the night sky loads, at 1 or 2 a prefab from m_Lights
 		// loads. Example: stored 2 gives a light prefab this round and stores 0, so the next round
 		// is night.
-		int i=PlayerPrefs.GetInt("TimeDay",0);
-		if(i==0)
+		int timeDay=PlayerPrefs.GetInt("TimeDay",0);
+		if(timeDay==0)
 		{
 			AssetManager.Instantiate("Prefab/leve_sences/sky&light/Night 01A");
 		}
 		else
 		{
-			int j = Random.Range(0, m_Lights.Count);		//随机获取灯光信息
-			AssetManager.Instantiate(m_Lights[j]);
+			int lightIndex = Random.Range(0, m_Lights.Count);		//随机获取灯光信息
+			AssetManager.Instantiate(m_Lights[lightIndex]);
 		}
-		i++;
-		if(i>2)
+		timeDay++;
+		if(timeDay>2)
 		{
-		    i=0;
+		    timeDay=0;
 		}
 		
-		PlayerPrefs.SetInt("TimeDay",i);
+		PlayerPrefs.SetInt("TimeDay",timeDay);
 	}
 
 	// Use this for initialization
@@ -163,19 +163,19 @@ public class NewEnemy : MonoBehaviour {
 	//解析波次数据
 	private void InitEnemyData()
 	{
-		List<DB_DayRefresh> m_DayRefresh = EnemyBorthRule.Instance.GetDayEnemyList();
+		List<DB_DayRefresh> dayRefresh = EnemyBorthRule.Instance.GetDayEnemyList();
 		
 		m_wave.Clear();
-		m_daycount = 0;
+		m_dayEnemyCount = 0;
 		m_1Wave.Clear();
 		m_2Wave.Clear();
 		m_3Wave.Clear();
 		m_4Wave.Clear();
-		m_daycount=0;
+		m_dayEnemyCount=0;
 
 		// Each row adds RefreshCount copies of itself to its wave, one per enemy. A WaveNum
 		// outside 1 to 4 still raises m_maxWave but adds no enemies.
-		foreach (DB_DayRefresh role in m_DayRefresh)
+		foreach (DB_DayRefresh role in dayRefresh)
 		{
 			if(m_maxWave<role.WaveNum)
 			{
@@ -188,35 +188,35 @@ public class NewEnemy : MonoBehaviour {
 					for (int j = 0; j < role.RefreshCount; j++)    //根据刷新数量循环
 					{
 						m_1Wave.Add(role);
-						m_daycount+=1;
+						m_dayEnemyCount+=1;
 					}
 					break;
 				case 2:
 					for (int j = 0; j < role.RefreshCount; j++)    //根据刷新数量循环
 					{
 						m_2Wave.Add(role);
-						m_daycount+=1;
+						m_dayEnemyCount+=1;
 					}
 					break;
 				case 3:
 					for (int j = 0; j < role.RefreshCount; j++)    //根据刷新数量循环
 					{
 						m_3Wave.Add(role);
-						m_daycount+=1;
+						m_dayEnemyCount+=1;
 					}
 					break;
 				case 4:
 					for (int j = 0; j < role.RefreshCount; j++)    //根据刷新数量循环
 					{
 						m_4Wave.Add(role);
-						m_daycount+=1;
+						m_dayEnemyCount+=1;
 					}
 					break;
 			}		
 		}
 
 		// The total counts every enemy across all waves. The one-wave slider divides by it.
-		DayData.SetTotalDayEnemyNum(m_daycount);
+		DayData.SetTotalDayEnemyNum(m_dayEnemyCount);
 
 		m_WaveSlider.value = 0;
 		m_WaveLabel.text="WAVE 1";
@@ -333,8 +333,8 @@ public class NewEnemy : MonoBehaviour {
 
 	void PlayEffectMusic()
 	{
-		int x = UnityEngine.Random.Range(0, 6);
-		InvokeRepeating("RandomEffect", x, 3);
+		int delay = UnityEngine.Random.Range(0, 6);
+		InvokeRepeating("RandomEffect", delay, 3);
 	}
 
 	public void RandomEffect() 
@@ -416,9 +416,9 @@ public class NewEnemy : MonoBehaviour {
 		// Activates one hidden enemy per tick, at most 5 in a burst. It then waits until more than
 		// 5 s have passed since the last activation before starting another burst, and stops
 		// repeating once the queue is empty.
-		if(m_EnemyListShow.Count>0 && m_intEnemyShow<5)
+		if(m_EnemyListShow.Count>0 && m_shownInBurst<5)
 		{
-			m_intEnemyShow++;
+			m_shownInBurst++;
 			m_EnemyListShow[0].SetActive(true);
 			m_EnemyListShow.RemoveAt(0);
 			m_EnemyTime=Time.time;
@@ -427,7 +427,7 @@ public class NewEnemy : MonoBehaviour {
 		{
 			if(Time.time-m_EnemyTime>5f)
 			{
-				m_intEnemyShow=0;
+				m_shownInBurst=0;
 			}
 		}
 		else
