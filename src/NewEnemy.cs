@@ -27,7 +27,7 @@ public class NewEnemy : MonoBehaviour {
 
 	private int m_senceId;
 
-	private List<Transform> mTran=new List<Transform>();
+	private List<Transform> m_spawnPoints=new List<Transform>();
 	private List<DB_RoleRefresh> m_RoleRefresh=new List<DB_RoleRefresh>();
 
 	public List<GameObject> m_sences=new List<GameObject>();//全部的场景
@@ -100,10 +100,10 @@ public class NewEnemy : MonoBehaviour {
 		// points. RandomPosition reads a digit from their names.
 		Transform bronPoints=go.transform.FindChild("bron_points");
 
-		mTran.Clear();
+		m_spawnPoints.Clear();
 		for(int i=0;i<bronPoints.childCount;i++)
 		{
-			mTran.Add(bronPoints.GetChild(i));     
+			m_spawnPoints.Add(bronPoints.GetChild(i));     
 		}
 
 		m_roadManager=go.GetComponent<RoadManager>();
@@ -155,7 +155,7 @@ public class NewEnemy : MonoBehaviour {
 	//开启刷怪进程
 	public void StartRefresh()
 	{
-		// Copies mTran, so it must run after Awake has filled mTran. Unity runs Start after Awake.
+		// Copies m_spawnPoints, so it must run after Awake has filled m_spawnPoints. Unity runs Start after Awake.
 		InitPositionList();
 		InitEnemyData();
 	}
@@ -743,31 +743,31 @@ public class NewEnemy : MonoBehaviour {
 		{
 			return m_roadManager.m_BossBirth.transform;		// 指向boss出生地点
 		}
-		int k;
+		int pointIndex;
 		if(id == 6)		//僵尸巨人指定出生地点
 		{
-			k = Random.Range(0, mTran.Count);
+			pointIndex = Random.Range(0, m_spawnPoints.Count);
 			//判定该随机点是否在出生点限制中
 			if(m_roadManager.m_limitId != null)
 			{
-				string name=mTran[k].name;
+				string pointName=m_spawnPoints[pointIndex].name;
 				//截取名称
-				int bron = int.Parse(name.Substring(4,1));
+				int bron = int.Parse(pointName.Substring(4,1));
 				while(m_roadManager.m_limitId.Contains(bron))
 				{
 					//重新随机点
-					k=Random.Range (0, mTran.Count);
+					pointIndex=Random.Range (0, m_spawnPoints.Count);
 					//截取名称
-					name=mTran[k].name;
+					pointName=m_spawnPoints[pointIndex].name;
 					//截取名称
-					bron = int.Parse(name.Substring(4,1));
+					bron = int.Parse(pointName.Substring(4,1));
 				}
 			}
 		}
 		else
 		{
-			k=Random.Range(0,mTran.Count);
-			if(oldIndex == k)
+			pointIndex=Random.Range(0,m_spawnPoints.Count);
+			if(oldIndex == pointIndex)
 			{
 				oldIndex+=1;
 				if(oldIndex>=m_PList.Count)
@@ -777,15 +777,13 @@ public class NewEnemy : MonoBehaviour {
 			}
 		}
 	    
-	    Transform rolePosition=mTran[k];
-
-		return rolePosition;
+	    return m_spawnPoints[pointIndex];
 	}
 
 	private void InitPositionList()
 	{
 		m_PList.Clear();
-		foreach (Transform _trans in mTran)
+		foreach (Transform _trans in m_spawnPoints)
 		{
 			m_PList.Add(_trans);
 		}
@@ -796,9 +794,8 @@ public class NewEnemy : MonoBehaviour {
 	/// </summary>
 	private Transform RandomRolePosition()
 	{
-		int k=Random.Range(0,mTran.Count);
+		int pointIndex=Random.Range(0,m_spawnPoints.Count);
 	    
-	    Transform rolePosition=mTran[k];
-		return rolePosition;
+	    return m_spawnPoints[pointIndex];
 	}
 }
