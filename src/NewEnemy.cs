@@ -55,11 +55,11 @@ public class NewEnemy : MonoBehaviour {
 	private Vector3 m_TargetPos;
 	private Vector3 m_FirstTargetPos;
 	private GameObject m_FirstPos;
-	private int m_endPosIndex = 1;
+	private int m_laneSlot = 1;
 
 	private Quaternion m_endQuaternion;
-	private int m_endPosIndex2;
-	private Quaternion m_endQuaternion2;
+	private int m_fanStep;
+	private Quaternion m_fanRotation;
 
 	private GameObject m_HelpObj;
 
@@ -463,47 +463,47 @@ public class NewEnemy : MonoBehaviour {
 					m_WaveLabel.text = "WAVE 1";
 					foreach (DB_DayRefresh role in m_1Wave)
 					{
-						// m_endPosIndex walks 1, 2, -2, -1, 1 and skips 0, which is kept for the
+						// m_laneSlot walks 1, 2, -2, -1, 1 and skips 0, which is kept for the
 						// boss. It gives a lateral offset at the first road node. The wave 1 range
 						// is -2 to 2 at scale 1. Later waves widen the range but scale it by
 						// 0.666666, 0.5 and 0.4, so the offset always stays within 2 units.
-						if(m_endPosIndex == 0)
+						if(m_laneSlot == 0)
 						{
-							m_endPosIndex += 1;
+							m_laneSlot += 1;
 						}
 						if(role.EnemyId == 9)			// 如果是boss角色，强制直接处理
 						{
-							m_endPosIndex = 0;
+							m_laneSlot = 0;
 						}
 						else
 						{
-							if(m_endPosIndex > 2)
+							if(m_laneSlot > 2)
 							{
-								m_endPosIndex = -2;
+								m_laneSlot = -2;
 							}
 						}
-						// m_endPosIndex2 steps 0 to 3, giving angles of -90, -30, 30 and 90
+						// m_fanStep steps 0 to 3, giving angles of -90, -30, 30 and 90
 						// degrees. Targets fan over a half circle 2 units around the end point.
 						// Later waves use 6, 8 and 10 steps over the same -90 to 90 degree span,
 						// for example 180/7 ≈ 25.714285 degrees in wave 3. The boss faces straight
 						// ahead.
-						if(m_endPosIndex2 > 3)
+						if(m_fanStep > 3)
 						{
-							m_endPosIndex2 = 0;
+							m_fanStep = 0;
 						}
 						m_endQuaternion = m_endPos.transform.rotation;
 
-						m_endQuaternion2 = new Quaternion ();
+						m_fanRotation = new Quaternion ();
 						if(role.EnemyId == 9)			// 如果是boss角色，强制直接处理
 						{
-							m_endQuaternion2.eulerAngles = new Vector3 (0, 0, 0);
+							m_fanRotation.eulerAngles = new Vector3 (0, 0, 0);
 						}
 						else
 						{
-							m_endQuaternion2.eulerAngles = new Vector3 (0, (60 * m_endPosIndex2) - 90, 0);
+							m_fanRotation.eulerAngles = new Vector3 (0, (60 * m_fanStep) - 90, 0);
 						}
 
-						m_HelpObj.transform.rotation = m_endQuaternion * m_endQuaternion2;
+						m_HelpObj.transform.rotation = m_endQuaternion * m_fanRotation;
 						m_TargetPos = m_HelpObj.transform.forward * 2 + m_endPos.transform.position;
 						
 						//刷新出生地点         Transform 重新赋值
@@ -518,10 +518,10 @@ public class NewEnemy : MonoBehaviour {
 						{
 							m_FirstPos=m_roadManager.m_leftSecondRoad;
 						}
-						m_FirstTargetPos=m_FirstPos.transform.right * m_endPosIndex+m_FirstPos.transform.position;
+						m_FirstTargetPos=m_FirstPos.transform.right * m_laneSlot+m_FirstPos.transform.position;
 
-						m_endPosIndex+=1;
-						m_endPosIndex2 += 1;
+						m_laneSlot+=1;
+						m_fanStep += 1;
 						GameObject AI = AvatarManager.Instance.CreateNPC(role.EnemyId, rolePosition, m_FirstTargetPos, role, this, m_TargetPos);
 					    // Created hidden and queued, then ShowEnemy activates them gradually.
 					    AI.SetActive(false);
@@ -538,39 +538,39 @@ public class NewEnemy : MonoBehaviour {
 					m_WaveLabel.text = "WAVE 2";
 					foreach (DB_DayRefresh role in m_2Wave)
 					{
-						if(m_endPosIndex==0)
+						if(m_laneSlot==0)
 						{
-							m_endPosIndex+=1;
+							m_laneSlot+=1;
 						}
 						if(role.EnemyId == 9)			// 如果是boss角色，强制直接处理
 						{
-							m_endPosIndex = 0;
+							m_laneSlot = 0;
 						}
 						else
 						{
-							if(m_endPosIndex > 3)
+							if(m_laneSlot > 3)
 							{
-								m_endPosIndex = -3;
+								m_laneSlot = -3;
 							}
 						}
-						if(m_endPosIndex2 > 5)
+						if(m_fanStep > 5)
 						{
-							m_endPosIndex2 = 0;
+							m_fanStep = 0;
 						}
 						m_endQuaternion = m_endPos.transform.rotation;
 
-						m_endQuaternion2 = new Quaternion ();
+						m_fanRotation = new Quaternion ();
 						if(role.EnemyId == 9)			// 如果是boss角色，强制直接处理
 						{
-							m_endQuaternion2.eulerAngles = new Vector3 (0, 0, 0);
+							m_fanRotation.eulerAngles = new Vector3 (0, 0, 0);
 						}
 						else
 						{
-							m_endQuaternion2.eulerAngles = new Vector3 (0, (36 * m_endPosIndex2) - 90, 0);
+							m_fanRotation.eulerAngles = new Vector3 (0, (36 * m_fanStep) - 90, 0);
 						}		
 						
 						
-						m_HelpObj.transform.rotation = m_endQuaternion * m_endQuaternion2;
+						m_HelpObj.transform.rotation = m_endQuaternion * m_fanRotation;
 
 						m_TargetPos = m_HelpObj.transform.forward * 2 + m_endPos.transform.position;
 						
@@ -586,10 +586,10 @@ public class NewEnemy : MonoBehaviour {
 						{
 							m_FirstPos=m_roadManager.m_leftSecondRoad;
 						}
-						m_FirstTargetPos=m_FirstPos.transform.right * m_endPosIndex *0.666666f+m_FirstPos.transform.position;
+						m_FirstTargetPos=m_FirstPos.transform.right * m_laneSlot *0.666666f+m_FirstPos.transform.position;
 
-						m_endPosIndex+=1;
-						m_endPosIndex2 += 1;
+						m_laneSlot+=1;
+						m_fanStep += 1;
 
 						GameObject AI = AvatarManager.Instance.CreateNPC(role.EnemyId, rolePosition, m_FirstTargetPos, role, this, m_TargetPos);
 					    AI.SetActive(false);
@@ -603,39 +603,39 @@ public class NewEnemy : MonoBehaviour {
 					m_WaveLabel.text="WAVE 3";
 					foreach (DB_DayRefresh role in m_3Wave)
 					{
-						if(m_endPosIndex==0)
+						if(m_laneSlot==0)
 						{
-							m_endPosIndex+=1;
+							m_laneSlot+=1;
 						}
 						if(role.EnemyId == 9)			// 如果是boss角色，强制直接处理
 						{
-							m_endPosIndex=0;
+							m_laneSlot=0;
 						}
 						else
 						{
-							if(m_endPosIndex>4)
+							if(m_laneSlot>4)
 							{
-								m_endPosIndex=-4;
+								m_laneSlot=-4;
 							}
 						}
-						if(m_endPosIndex2>7)
+						if(m_fanStep>7)
 						{
-							m_endPosIndex2 =0;
+							m_fanStep =0;
 						}
 						m_endQuaternion = m_endPos.transform.rotation;
 
-						m_endQuaternion2 = new Quaternion ();
+						m_fanRotation = new Quaternion ();
 						if(role.EnemyId == 9)			// 如果是boss角色，强制直接处理
 						{
-							m_endQuaternion2.eulerAngles = new Vector3 (0, 0, 0);
+							m_fanRotation.eulerAngles = new Vector3 (0, 0, 0);
 						}
 						else
 						{
-							m_endQuaternion2.eulerAngles = new Vector3 (0, (25.714285f * m_endPosIndex2) - 90, 0);
+							m_fanRotation.eulerAngles = new Vector3 (0, (25.714285f * m_fanStep) - 90, 0);
 						}
 						
 						
-						m_HelpObj.transform.rotation = m_endQuaternion * m_endQuaternion2;
+						m_HelpObj.transform.rotation = m_endQuaternion * m_fanRotation;
 
 
 						m_TargetPos = m_HelpObj.transform.forward * 2 + m_endPos.transform.position;
@@ -652,10 +652,10 @@ public class NewEnemy : MonoBehaviour {
 						{
 							m_FirstPos=m_roadManager.m_leftSecondRoad;
 						}
-						m_FirstTargetPos=m_FirstPos.transform.right * m_endPosIndex *0.5f+m_FirstPos.transform.position;
+						m_FirstTargetPos=m_FirstPos.transform.right * m_laneSlot *0.5f+m_FirstPos.transform.position;
 
-						m_endPosIndex+=1;
-						m_endPosIndex2+=1;
+						m_laneSlot+=1;
+						m_fanStep+=1;
 
 						GameObject AI = AvatarManager.Instance.CreateNPC(role.EnemyId, rolePosition, m_FirstTargetPos, role, this, m_TargetPos);
 					    AI.SetActive(false);
@@ -670,39 +670,39 @@ public class NewEnemy : MonoBehaviour {
 					m_WaveLabel.text="WAVE 4";
 					foreach (DB_DayRefresh role in m_4Wave)
 					{
-						if(m_endPosIndex == 0)
+						if(m_laneSlot == 0)
 						{
-							m_endPosIndex+=1;
+							m_laneSlot+=1;
 						}
 						if(role.EnemyId == 9)			// 如果是boss角色，强制直接处理
 						{
-							m_endPosIndex=0;
+							m_laneSlot=0;
 						}
 						else
 						{
-							if(m_endPosIndex>5)
+							if(m_laneSlot>5)
 							{
-								m_endPosIndex=-5;
+								m_laneSlot=-5;
 							}
 						}
-						if(m_endPosIndex2>9)
+						if(m_fanStep>9)
 						{
-							m_endPosIndex2 =0;
+							m_fanStep =0;
 						}
 						m_endQuaternion = m_endPos.transform.rotation;
 						
-						m_endQuaternion2 = new Quaternion ();
+						m_fanRotation = new Quaternion ();
 						if(role.EnemyId == 9)			// 如果是boss角色，强制直接处理
 						{
-							m_endQuaternion2.eulerAngles = new Vector3 (0, 0, 0);
+							m_fanRotation.eulerAngles = new Vector3 (0, 0, 0);
 						}
 						else
 						{
-							m_endQuaternion2.eulerAngles = new Vector3 (0, (20 * m_endPosIndex2) - 90, 0);
+							m_fanRotation.eulerAngles = new Vector3 (0, (20 * m_fanStep) - 90, 0);
 						}
 						
 
-						m_HelpObj.transform.rotation = m_endQuaternion * m_endQuaternion2;
+						m_HelpObj.transform.rotation = m_endQuaternion * m_fanRotation;
 
 						m_TargetPos = m_HelpObj.transform.forward * 2 + m_endPos.transform.position;
 						
@@ -718,10 +718,10 @@ public class NewEnemy : MonoBehaviour {
 						{
 							m_FirstPos=m_roadManager.m_leftSecondRoad;
 						}
-						m_FirstTargetPos=m_FirstPos.transform.right * m_endPosIndex *0.4f+m_FirstPos.transform.position;
+						m_FirstTargetPos=m_FirstPos.transform.right * m_laneSlot *0.4f+m_FirstPos.transform.position;
 
-						m_endPosIndex+=1;
-						m_endPosIndex2 += 1;
+						m_laneSlot+=1;
+						m_fanStep += 1;
 
 						GameObject AI = AvatarManager.Instance.CreateNPC(role.EnemyId, rolePosition, m_FirstTargetPos,role, this, m_TargetPos);
 					    AI.SetActive(false);
