@@ -30,13 +30,13 @@ public class WFX_ParticleMeshBillboard : MonoBehaviour
         if (mesh == null || Camera.current == null)
             return;
 
-        Quaternion cr = Quaternion.LookRotation(Camera.current.transform.forward, Camera.current.transform.up);
+        Quaternion cameraRotation = Quaternion.LookRotation(Camera.current.transform.forward, Camera.current.transform.up);
         // Cancels the object's own rotation so the mesh faces the camera in world space.
-        Quaternion i = Quaternion.Inverse(transform.rotation);
+        Quaternion inverseRotation = Quaternion.Inverse(transform.rotation);
 
-        for(int _i=0; _i<rvertices.Length; _i++) {
-            rvertices[_i] = cr * vertices[_i];
-            rvertices[_i] = i * rvertices[_i];
+        for(int i=0; i<rvertices.Length; i++) {
+            rvertices[i] = cameraRotation * vertices[i];
+            rvertices[i] = inverseRotation * rvertices[i];
         }
 
         // The mesh holds the last camera's orientation until the next render.
