@@ -39,16 +39,16 @@ public class AvatarManager {
 	public GameObject CreatePlayerAvatar(int id)
 	{
 		// Every role spawns at this fixed world position.
-		Vector3 _vec=new Vector3(22.53f,3.153983f,-31.2f);
+		Vector3 spawnPosition=new Vector3(22.53f,3.153983f,-31.2f);
 		
-		DB_Role _DB_Role=DatabaseManager.Instance.GetRole(id);
+		DB_Role role=DatabaseManager.Instance.GetRole(id);
 		
-		GameObject go=AssetManager.Instantiate(_DB_Role.AssetPath,_vec); //default Role
+		GameObject go=AssetManager.Instantiate(role.AssetPath,spawnPosition); //default Role
 		
-		RuntimeAnimatorController controller = AssetManager.InstantiateObject(_DB_Role.AnimatorController) as RuntimeAnimatorController;
+		RuntimeAnimatorController controller = AssetManager.InstantiateObject(role.AnimatorController) as RuntimeAnimatorController;
 		go.GetComponent<Animator>().runtimeAnimatorController = controller;
 		
-		go.name= _DB_Role.Name;
+		go.name= role.Name;
 		
 		return go;
 	}
