@@ -34,18 +34,18 @@ public class TestChanDong : MonoBehaviour {
         }
         m_currentDownTime = Time.time;
         bLock = true;
-        Vector3 tempV = Random.insideUnitSphere * shake_intensity;
-        tempV.y = m_down.y;
-        transform.position = originPosition + tempV;
+        Vector3 shakeOffset = Random.insideUnitSphere * shake_intensity;
+        shakeOffset.y = m_down.y;
+        transform.position = originPosition + shakeOffset;
     }
     /// <summary>
     /// Ignores the lock but restarts its timer, so a boss hit during a lock extends it.
     /// </summary>
     public void DongBoss() {
         m_currentDownTime = Time.time;
-        Vector3 tempV = Random.insideUnitSphere * shake_intensity;
-        tempV.y = m_down.y;
-        transform.position = originPosition + tempV;
+        Vector3 shakeOffset = Random.insideUnitSphere * shake_intensity;
+        shakeOffset.y = m_down.y;
+        transform.position = originPosition + shakeOffset;
     }
 	// Update is called once per frame
 	void Update () {
