@@ -133,15 +133,15 @@ public class Ballistic : ZombieBase
         m_Animator.speed = mAttackAnimationSpeed;
         if (m_LeftArm != null)
         {
-            m_Animator.SetInteger("State", 3);
+            m_Animator.SetInteger("State", ZombieAnimation.Attack_L);
         }
         else if (m_RightArm != null)
         {
-            m_Animator.SetInteger("State", 4);
+            m_Animator.SetInteger("State", ZombieAnimation.Attack_R);
         }
         else
         {
-            m_Animator.SetInteger("State", 2);
+            m_Animator.SetInteger("State", ZombieAnimation.Attack);
         }
     }
 
@@ -157,11 +157,11 @@ public class Ballistic : ZombieBase
         }
         if (m_LeftArm != null)
         {
-            m_Animator.SetInteger("State", 3);
+            m_Animator.SetInteger("State", ZombieAnimation.Attack_L);
         }
         else if (m_RightArm != null)
         {
-            m_Animator.SetInteger("State", 4);
+            m_Animator.SetInteger("State", ZombieAnimation.Attack_R);
         }
     }
 
@@ -177,11 +177,11 @@ public class Ballistic : ZombieBase
         }
         if (m_RightArm != null)
         {
-            m_Animator.SetInteger("State", 4);
+            m_Animator.SetInteger("State", ZombieAnimation.Attack_R);
         }
         else
         {
-            m_Animator.SetInteger("State", 2);
+            m_Animator.SetInteger("State", ZombieAnimation.Attack);
         }
     }
     
@@ -191,7 +191,7 @@ public class Ballistic : ZombieBase
         {
             return;
         }
-        m_Animator.SetInteger("State", 2);
+        m_Animator.SetInteger("State", ZombieAnimation.Attack);
     }
 
     /// <summary>
@@ -227,11 +227,11 @@ public class Ballistic : ZombieBase
         m_Animator.speed = mMoveAnimationSpeed;
         if (bHeadShot)
         {
-            m_Animator.SetInteger("State", 11);
+            m_Animator.SetInteger("State", ZombieAnimation.DeathEx);
         }
         else
         {
-            m_Animator.SetInteger("State", 10);
+            m_Animator.SetInteger("State", ZombieAnimation.Death);
         }
     }
 
@@ -250,15 +250,15 @@ public class Ballistic : ZombieBase
         tRandom = Random.Range(0, 3);
         if (tRandom == 0)
         {
-            m_Animator.SetInteger("State", 6);
+            m_Animator.SetInteger("State", ZombieAnimation.Hurt);
         }
         else if (tRandom == 1)
         {
-            m_Animator.SetInteger("State", 13);
+            m_Animator.SetInteger("State", ZombieAnimation.Hurt2);
         }
         else if (tRandom == 2)
         {
-            m_Animator.SetInteger("State", 14);
+            m_Animator.SetInteger("State", ZombieAnimation.Hurt3);
         }
         canMove = false;
     }
@@ -374,7 +374,7 @@ public class Ballistic : ZombieBase
         if (bAttackStart)
         {
             m_Animator.speed = mAttackAnimationSpeed;
-            m_Animator.SetInteger("State", 2);
+            m_Animator.SetInteger("State", ZombieAnimation.Attack);
             canMove = false;
         }
         else
@@ -387,7 +387,7 @@ public class Ballistic : ZombieBase
             }
             else
             {
-                m_Animator.SetInteger("State", 0);
+                m_Animator.SetInteger("State", ZombieAnimation.Move);
             }
         }
         ChecContinuekHalo();

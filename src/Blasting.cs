@@ -141,15 +141,15 @@ public class Blasting : ZombieBase
         tRandom = Random.Range(0, 3);
         if (tRandom == 0)
         {
-            m_Animator.SetInteger("State", 6);
+            m_Animator.SetInteger("State", ZombieAnimation.Hurt);
         }
         else if (tRandom == 1)
         {
-            m_Animator.SetInteger("State", 13);
+            m_Animator.SetInteger("State", ZombieAnimation.Hurt2);
         }
         else if (tRandom == 2)
         {
-            m_Animator.SetInteger("State", 14);
+            m_Animator.SetInteger("State", ZombieAnimation.Hurt3);
         }
         canMove = false;
     }
@@ -179,14 +179,14 @@ public class Blasting : ZombieBase
         if (bAttackStart)
         {
             m_Animator.speed = mAttackAnimationSpeed;
-            m_Animator.SetInteger("State", 5);
+            m_Animator.SetInteger("State", ZombieAnimation.Crazy);
             canMove = false;
         }
         else
         {
             m_Animator.speed = mMoveAnimationSpeed;
             canMove = true;
-            m_Animator.SetInteger("State", 0);
+            m_Animator.SetInteger("State", ZombieAnimation.Move);
         }
         ChecContinuekHalo();
     }
@@ -202,7 +202,7 @@ public class Blasting : ZombieBase
         }
         UIMessageBox.Instance.ShowText("Roar", mBloodTranPos.position, true, Color.blue);
         m_Animator.speed = mAttackAnimationSpeed;
-        m_Animator.SetInteger("State", 5);
+        m_Animator.SetInteger("State", ZombieAnimation.Crazy);
         AudioManager.Instance.PlayeSoundByPath(this.gameObject, "Audio/zombies_sound/3 Ballistic/Ballistic_run");
     }
 

@@ -93,7 +93,7 @@ public class CrazyMob : ZombieBase
             // Remembered so that HaloEnd goes back to the run rather than the walk.
             bRun = true;
             AudioManager.Instance.PlayeSoundByPath(this.gameObject, "Audio/zombies_sound/4 CrazyMob/CrazyMob_crazy");
-            m_Animator.SetInteger("State", 1);
+            m_Animator.SetInteger("State", ZombieAnimation.Run);
         }
         else if (other.transform.name == "NearLook")
         {
@@ -120,15 +120,15 @@ public class CrazyMob : ZombieBase
         bAttackStart = true;
         if (m_LeftArm != null)
         {
-            m_Animator.SetInteger("State", 3);
+            m_Animator.SetInteger("State", ZombieAnimation.Attack_L);
         }
         else if (m_RightArm != null)
         {
-            m_Animator.SetInteger("State", 4);
+            m_Animator.SetInteger("State", ZombieAnimation.Attack_R);
         }
         else
         {
-            m_Animator.SetInteger("State", 2);
+            m_Animator.SetInteger("State", ZombieAnimation.Attack);
         }
     }
 
@@ -161,11 +161,11 @@ public class CrazyMob : ZombieBase
         }
         if (m_LeftArm != null)
         {
-            m_Animator.SetInteger("State", 3);
+            m_Animator.SetInteger("State", ZombieAnimation.Attack_L);
         }
         else if (m_RightArm != null)
         {
-            m_Animator.SetInteger("State", 4);
+            m_Animator.SetInteger("State", ZombieAnimation.Attack_R);
         }
     }
 
@@ -177,11 +177,11 @@ public class CrazyMob : ZombieBase
         }
         if (m_RightArm != null)
         {
-            m_Animator.SetInteger("State", 4);
+            m_Animator.SetInteger("State", ZombieAnimation.Attack_R);
         }
         else
         {
-            m_Animator.SetInteger("State", 2);
+            m_Animator.SetInteger("State", ZombieAnimation.Attack);
         }
     }
     
@@ -191,7 +191,7 @@ public class CrazyMob : ZombieBase
         {
             return;
         }
-        m_Animator.SetInteger("State", 2);
+        m_Animator.SetInteger("State", ZombieAnimation.Attack);
     }
 
     public void RealAttack()
@@ -209,12 +209,12 @@ public class CrazyMob : ZombieBase
         // Only the plain death plays the death sound; a headshot kill stays silent here.
         if (bHeadShot)
         {
-            m_Animator.SetInteger("State", 11);
+            m_Animator.SetInteger("State", ZombieAnimation.DeathEx);
         }
         else
         {
              AudioManager.Instance.PlayeSoundByPath(this.gameObject, "Audio/zombies_sound/4 CrazyMob/CrazyMob_dead");
-             m_Animator.SetInteger("State", 10);
+             m_Animator.SetInteger("State", ZombieAnimation.Death);
         }
     }
     
@@ -229,15 +229,15 @@ public class CrazyMob : ZombieBase
         tRandom = Random.Range(0, 3);
         if (tRandom == 0)
         {
-            m_Animator.SetInteger("State", 6);
+            m_Animator.SetInteger("State", ZombieAnimation.Hurt);
         }
         else if (tRandom == 1)
         {
-            m_Animator.SetInteger("State", 13);
+            m_Animator.SetInteger("State", ZombieAnimation.Hurt2);
         }
         else if (tRandom == 2)
         {
-            m_Animator.SetInteger("State", 14);
+            m_Animator.SetInteger("State", ZombieAnimation.Hurt3);
         }
         canMove = false;
     }
@@ -347,7 +347,7 @@ public class CrazyMob : ZombieBase
         if (bAttackStart)
         {
             m_Animator.speed = mAttackAnimationSpeed;
-            m_Animator.SetInteger("State", 2);
+            m_Animator.SetInteger("State", ZombieAnimation.Attack);
             canMove = false;
         }
         else
@@ -355,11 +355,11 @@ public class CrazyMob : ZombieBase
             canMove = true;
             if (bRun)
             {
-                m_Animator.SetInteger("State", 1);
+                m_Animator.SetInteger("State", ZombieAnimation.Run);
             }
             else
             {
-                m_Animator.SetInteger("State", 0);
+                m_Animator.SetInteger("State", ZombieAnimation.Move);
             }
         }
         ChecContinuekHalo();

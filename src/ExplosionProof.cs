@@ -113,7 +113,7 @@ public class ExplosionProof : ZombieBase
         m_Animator.speed = mAttackAnimationSpeed;
         bAttackStart = true;
         PlayAttackSound();
-        m_Animator.SetInteger("State", 3);
+        m_Animator.SetInteger("State", ZombieAnimation.Attack_L);
     }
 
     public void PlayRunEeffect()
@@ -135,12 +135,12 @@ public class ExplosionProof : ZombieBase
         if (m_RightArm != null)
         {
             PlayAttackSound();
-            m_Animator.SetInteger("State", 4);
+            m_Animator.SetInteger("State", ZombieAnimation.Attack_R);
         }
         else
         {
             PlayAttackSound();
-            m_Animator.SetInteger("State", 3);
+            m_Animator.SetInteger("State", ZombieAnimation.Attack_L);
         }
     }
 
@@ -156,12 +156,12 @@ public class ExplosionProof : ZombieBase
         if (m_LeftArm != null)
         {
             PlayAttackSound();
-            m_Animator.SetInteger("State", 3);
+            m_Animator.SetInteger("State", ZombieAnimation.Attack_L);
         }
         else
         {
             PlayAttackSound();
-            m_Animator.SetInteger("State", 4);
+            m_Animator.SetInteger("State", ZombieAnimation.Attack_R);
         }
     }
 
@@ -179,7 +179,7 @@ public class ExplosionProof : ZombieBase
         CancelInvoke("PlayRunSound");
         m_Animator.speed = mMoveAnimationSpeed;
         AudioManager.Instance.PlayeSoundByPath(this.gameObject, "Audio/zombies_sound/5 ExplosionProof/ExplosionProof_dead");
-        m_Animator.SetInteger("State", 10);
+        m_Animator.SetInteger("State", ZombieAnimation.Death);
     }
 
     protected override void Halo()
@@ -190,7 +190,7 @@ public class ExplosionProof : ZombieBase
         m_Animator.speed = mMoveAnimationSpeed;
         int _random = 0;
         _random = Random.Range(0, 3);
-        m_Animator.SetInteger("State", 6);
+        m_Animator.SetInteger("State", ZombieAnimation.Hurt);
         // With the 5 second interval, a hurt sound at time 10 blocks any other until after time
         // 15.
         if (Time.time - m_lastHurtSound > m_beHurtSoundIntervel)
@@ -221,7 +221,7 @@ public class ExplosionProof : ZombieBase
         if (bAttackStart)
         {
             m_Animator.speed = mAttackAnimationSpeed;
-            m_Animator.SetInteger("State", 3);
+            m_Animator.SetInteger("State", ZombieAnimation.Attack_L);
             canMove = false;
         }
         else
@@ -229,7 +229,7 @@ public class ExplosionProof : ZombieBase
             m_Animator.speed = mMoveAnimationSpeed;
             canMove = true;
             AudioManager.Instance.PlayeSoundByPath(this.gameObject, "Audio/step", true);
-            m_Animator.SetInteger("State", 0);
+            m_Animator.SetInteger("State", ZombieAnimation.Move);
         }
 
         ChecContinuekHalo();

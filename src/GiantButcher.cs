@@ -346,7 +346,7 @@ public class GiantButcher : ZombieBase
             AudioManager.Instance.PlayeSoundByPath(this.gameObject, "Audio/zombies_sound/9 GiantButcher/GiantButcher_attack");
             m_lastHurtSound = Time.time;
         }
-        m_Animator.SetInteger("State", 3);
+        m_Animator.SetInteger("State", ZombieAnimation.Attack_L);
     }
 
     public void Attack_End()
@@ -363,7 +363,7 @@ public class GiantButcher : ZombieBase
             b_AnimationLock = true;
             m_AxeCurrentAttackCount = 0;
             AudioManager.Instance.PlayeSoundByPath(this.gameObject, "Audio/zombies_sound/9 GiantButcher/GiantButcher_crazy");
-            m_Animator.SetInteger("State", 8);
+            m_Animator.SetInteger("State", ZombieAnimation.Roar);
         }
     }
 
@@ -379,7 +379,7 @@ public class GiantButcher : ZombieBase
             m_lastHurtSound = Time.time;
         }
 
-        m_Animator.SetInteger("State", 4);
+        m_Animator.SetInteger("State", ZombieAnimation.Attack_R);
     }
 
     public void Attack_End_R()
@@ -393,7 +393,7 @@ public class GiantButcher : ZombieBase
             AudioManager.Instance.PlayeSoundByPath(this.gameObject, "Audio/zombies_sound/9 GiantButcher/GiantButcher_attack");
             m_lastHurtSound = Time.time;
         }
-        m_Animator.SetInteger("State", 3);
+        m_Animator.SetInteger("State", ZombieAnimation.Attack_L);
     }
 
     public void RealAttack()
@@ -410,7 +410,7 @@ public class GiantButcher : ZombieBase
     {
         m_Animator.speed = mMoveAnimationSpeed;
         AudioManager.Instance.PlayeSoundByPath(this.gameObject, "Audio/zombies_sound/9 GiantButcher/GiantButcher_start");
-        m_Animator.SetInteger("State", 10);
+        m_Animator.SetInteger("State", ZombieAnimation.Death);
         mPlayWindow.mMiaoZhun.ShakeSlow();
     }
 
@@ -426,7 +426,7 @@ public class GiantButcher : ZombieBase
             m_currentBeAttackEnergy = 0;
             b_RunBacking = true;
             AudioManager.Instance.PlayeSoundByPath(this.gameObject, "Audio/zombies_sound/9 GiantButcher/GiantButcher_attack");
-            m_Animator.SetInteger("State", 9);
+            m_Animator.SetInteger("State", ZombieAnimation.Tumble);
             b_closePlayer = false;
             b_AnimationLock = true;
         }
@@ -443,7 +443,7 @@ public class GiantButcher : ZombieBase
             m_Animator.speed = mMoveAnimationSpeed;
             // The state before the stagger is saved only when it is not already stagger (6) or
             // block (7), so HaloEnd and DefendEnd never restore into either.
-            if (m_Animator.GetInteger("State") != 6 && m_Animator.GetInteger("State") != 7)
+            if (m_Animator.GetInteger("State") != ZombieAnimation.Hurt && m_Animator.GetInteger("State") != ZombieAnimation.Defend)
             {
                 m_oldAnimationState = m_Animator.GetInteger("State");
                 if (b_enter_center)
@@ -457,7 +457,7 @@ public class GiantButcher : ZombieBase
                     canMove = false;
                 }
             }
-            m_Animator.SetInteger("State", 6);
+            m_Animator.SetInteger("State", ZombieAnimation.Hurt);
             return true;
         }
         return false;
@@ -471,7 +471,7 @@ public class GiantButcher : ZombieBase
             m_BeHoleTime = 0;
             b_defence = true;
             m_Animator.speed = mMoveAnimationSpeed;
-            if (m_Animator.GetInteger("State") != 7 && m_Animator.GetInteger("State") != 6)
+            if (m_Animator.GetInteger("State") != ZombieAnimation.Defend && m_Animator.GetInteger("State") != ZombieAnimation.Hurt)
             {
                 m_oldAnimationState = m_Animator.GetInteger("State");
                 if (b_enter_center)
@@ -486,7 +486,7 @@ public class GiantButcher : ZombieBase
                 }
             }
 
-            m_Animator.SetInteger("State", 7);
+            m_Animator.SetInteger("State", ZombieAnimation.Defend);
 
             return true;
         }
@@ -508,7 +508,7 @@ public class GiantButcher : ZombieBase
 
             b_RunBacking = true;
             AudioManager.Instance.PlayeSoundByPath(this.gameObject, "Audio/zombies_sound/9 GiantButcher/GiantButcher_attack");
-            m_Animator.SetInteger("State", 9);
+            m_Animator.SetInteger("State", ZombieAnimation.Tumble);
             b_closePlayer = false;
             return true;
         }
@@ -603,7 +603,7 @@ public class GiantButcher : ZombieBase
         UIMessageBox.Instance.ShowText("Roar !!!", mBloodTranPos.position, true, Color.blue);
         b_AnimationLock = true;
         AudioManager.Instance.PlayeSoundByPath(this.gameObject, "Audio/zombies_sound/9 GiantButcher/GiantButcher_crazy2");
-        m_Animator.SetInteger("State", 5);
+        m_Animator.SetInteger("State", ZombieAnimation.Crazy);
     }
 
     public void CrazyEnd()
@@ -614,7 +614,7 @@ public class GiantButcher : ZombieBase
         b_AnimationLock = false;
         bAttackStart = true;
 
-        m_Animator.SetInteger("State", 2);
+        m_Animator.SetInteger("State", ZombieAnimation.Attack);
     }
 
     void Dong()
@@ -711,7 +711,7 @@ public class GiantButcher : ZombieBase
         b_RunBacking = false;
         b_AnimationLock = false;
         StartSpecilaMove();
-        m_Animator.SetInteger("State", 1);
+        m_Animator.SetInteger("State", ZombieAnimation.Run);
     }
 
     public void DeathEnd()

@@ -148,15 +148,15 @@ public class Hoe : ZombieBase {
         bAttackStart = true;
         if (m_LeftArm != null)
         {
-            m_Animator.SetInteger("State", 3);
+            m_Animator.SetInteger("State", ZombieAnimation.Attack_L);
         }
         else if(m_RightArm != null)
         {
-            m_Animator.SetInteger("State", 4);
+            m_Animator.SetInteger("State", ZombieAnimation.Attack_R);
         }
         else
         {
-            m_Animator.SetInteger("State", 2);
+            m_Animator.SetInteger("State", ZombieAnimation.Attack);
         }
     }
 
@@ -173,11 +173,11 @@ public class Hoe : ZombieBase {
 
         if (m_LeftArm != null)
         {
-            m_Animator.SetInteger("State", 3);
+            m_Animator.SetInteger("State", ZombieAnimation.Attack_L);
         }
         else if(m_RightArm != null)
         {
-            m_Animator.SetInteger("State", 4);
+            m_Animator.SetInteger("State", ZombieAnimation.Attack_R);
         }
     }
 
@@ -194,11 +194,11 @@ public class Hoe : ZombieBase {
 
         if (m_RightArm != null)
         {
-            m_Animator.SetInteger("State", 4);
+            m_Animator.SetInteger("State", ZombieAnimation.Attack_R);
         }
         else
         {
-            m_Animator.SetInteger("State", 2);
+            m_Animator.SetInteger("State", ZombieAnimation.Attack);
         }
     }
 
@@ -212,7 +212,7 @@ public class Hoe : ZombieBase {
             return;
         }
         
-        m_Animator.SetInteger("State", 2);
+        m_Animator.SetInteger("State", ZombieAnimation.Attack);
         
     }
 
@@ -256,12 +256,12 @@ public class Hoe : ZombieBase {
         m_Animator.speed = mMoveAnimationSpeed;
         if (bHeadShot)
         {
-            m_Animator.SetInteger("State", 11);
+            m_Animator.SetInteger("State", ZombieAnimation.DeathEx);
         }
         else
         {
             AudioManager.Instance.PlayeSoundByPath(this.gameObject, "Audio/zombies_sound/2 Hoe/Hoe_dead");
-            m_Animator.SetInteger("State", 10);
+            m_Animator.SetInteger("State", ZombieAnimation.Death);
         }
         
     }
@@ -280,15 +280,15 @@ public class Hoe : ZombieBase {
         num = Random.Range(0, 3);
         if (num == 0)
         {
-            m_Animator.SetInteger("State", 6);
+            m_Animator.SetInteger("State", ZombieAnimation.Hurt);
         }
         else if (num == 1)
         {
-            m_Animator.SetInteger("State", 13);
+            m_Animator.SetInteger("State", ZombieAnimation.Hurt2);
         }
         else if(num == 2)
         {
-            m_Animator.SetInteger("State", 14);
+            m_Animator.SetInteger("State", ZombieAnimation.Hurt3);
         }
 
         canMove = false;
@@ -414,7 +414,7 @@ public class Hoe : ZombieBase {
         {
             m_Animator.speed = mAttackAnimationSpeed;
 
-            m_Animator.SetInteger("State", 2);
+            m_Animator.SetInteger("State", ZombieAnimation.Attack);
             canMove = false;
         }
         else
@@ -422,7 +422,7 @@ public class Hoe : ZombieBase {
             m_Animator.speed = mMoveAnimationSpeed;
 
             canMove = true;
-            m_Animator.SetInteger("State", 0);
+            m_Animator.SetInteger("State", ZombieAnimation.Move);
         }
         ChecContinuekHalo();
     }

@@ -134,15 +134,15 @@ public class Saunterer : ZombieBase {
         bAttackStart = true;
         if (m_LeftArm != null)
 		{
-			m_Animator.SetInteger ("State", 3);
+			m_Animator.SetInteger ("State", ZombieAnimation.Attack_L);
 		} else if (m_RightArm != null)
         {
-            m_Animator.SetInteger("State", 4);
+            m_Animator.SetInteger("State", ZombieAnimation.Attack_R);
         }
 
 		else
 		{
-			m_Animator.SetInteger ("State", 2);
+			m_Animator.SetInteger ("State", ZombieAnimation.Attack);
 		}
 	}
 
@@ -177,11 +177,11 @@ public class Saunterer : ZombieBase {
 
         if (m_LeftArm != null)
         {
-            m_Animator.SetInteger("State", 3);
+            m_Animator.SetInteger("State", ZombieAnimation.Attack_L);
         }
         else if (m_RightArm != null)
         {
-            m_Animator.SetInteger("State", 4);
+            m_Animator.SetInteger("State", ZombieAnimation.Attack_R);
         }
     }
 
@@ -198,11 +198,11 @@ public class Saunterer : ZombieBase {
 
         if (m_RightArm != null)
         {
-            m_Animator.SetInteger("State", 4);
+            m_Animator.SetInteger("State", ZombieAnimation.Attack_R);
         }
         else
         {
-            m_Animator.SetInteger("State", 2);
+            m_Animator.SetInteger("State", ZombieAnimation.Attack);
         }
     }
 
@@ -213,7 +213,7 @@ public class Saunterer : ZombieBase {
             return;
         }
 
-        m_Animator.SetInteger("State", 2);
+        m_Animator.SetInteger("State", ZombieAnimation.Attack);
 
     }
 
@@ -255,12 +255,12 @@ public class Saunterer : ZombieBase {
         m_Animator.speed = mMoveAnimationSpeed;
         if (bHeadShot)
         {
-            m_Animator.SetInteger("State", 11);
+            m_Animator.SetInteger("State", ZombieAnimation.DeathEx);
         }
         else
         {
             AudioManager.Instance.PlayeSoundByPath(this.gameObject, "Audio/zombies_sound/1 Saunterer/Saunterer_hurt");
-            m_Animator.SetInteger("State", 10);
+            m_Animator.SetInteger("State", ZombieAnimation.Death);
         }
 
     }
@@ -279,15 +279,15 @@ public class Saunterer : ZombieBase {
         num = Random.Range(0, 3);
         if (num == 0)
         {
-            m_Animator.SetInteger("State", 6);
+            m_Animator.SetInteger("State", ZombieAnimation.Hurt);
         }
         else if (num == 1)
         {
-            m_Animator.SetInteger("State", 13);
+            m_Animator.SetInteger("State", ZombieAnimation.Hurt2);
         }
         else if (num == 2)
         {
-            m_Animator.SetInteger("State", 14);
+            m_Animator.SetInteger("State", ZombieAnimation.Hurt3);
         }
 
         canMove = false;
@@ -419,7 +419,7 @@ public class Saunterer : ZombieBase {
         {
             m_Animator.speed = mAttackAnimationSpeed;
 
-            m_Animator.SetInteger("State", 2);
+            m_Animator.SetInteger("State", ZombieAnimation.Attack);
             canMove = false;
         }
         else
@@ -427,7 +427,7 @@ public class Saunterer : ZombieBase {
             m_Animator.speed = mMoveAnimationSpeed;
 
             canMove = true;
-            m_Animator.SetInteger("State", 0);
+            m_Animator.SetInteger("State", ZombieAnimation.Move);
         }
         ChecContinuekHalo();
     }

@@ -135,7 +135,7 @@ public class ThrowingZombie : ZombieBase
     {
         m_Animator.speed = mAttackAnimationSpeed;
         bAttackStart = true;
-        m_Animator.SetInteger("State", 3);//普通攻击
+        m_Animator.SetInteger("State", ZombieAnimation.Attack_L);//普通攻击
     }
     /// <summary>
     /// 左手动作完毕回调
@@ -168,11 +168,11 @@ public class ThrowingZombie : ZombieBase
         // State 4 is the right-hand throw; with no right arm left the left hand keeps throwing.
         if (m_RightArm != null)//如果还有右手 就按着右手 施放一次
         {
-            m_Animator.SetInteger("State", 4);
+            m_Animator.SetInteger("State", ZombieAnimation.Attack_R);
         }
         else//只有左手  依然施放
         {
-            m_Animator.SetInteger("State", 3);
+            m_Animator.SetInteger("State", ZombieAnimation.Attack_L);
         }
         // Shows the held blade again for the next throw; LeftHandAttack hides it when it is
         // released.
@@ -205,11 +205,11 @@ public class ThrowingZombie : ZombieBase
         // Mirror of Attack_End_L: switches to the other hand when it exists.
         if (m_LeftArm != null)//如果还有左手 就按着左手 施放一次
         {
-            m_Animator.SetInteger("State", 3);
+            m_Animator.SetInteger("State", ZombieAnimation.Attack_L);
         }
         else//只有右手  依然施放
         {
-            m_Animator.SetInteger("State", 4);
+            m_Animator.SetInteger("State", ZombieAnimation.Attack_R);
         }
         Weapon_R.gameObject.SetActive(true);
 
@@ -258,12 +258,12 @@ public class ThrowingZombie : ZombieBase
         m_Animator.speed = mMoveAnimationSpeed;
         if (bHeadShot)
         {
-            m_Animator.SetInteger("State", 11);
+            m_Animator.SetInteger("State", ZombieAnimation.DeathEx);
         }
         else
         {
             AudioManager.Instance.PlayeSoundByPath(this.gameObject, "Audio/zombies_sound/3 Ballistic/Ballistic_dead");
-            m_Animator.SetInteger("State", 10);//后面倒
+            m_Animator.SetInteger("State", ZombieAnimation.Death);//后面倒
         }
     }
 
@@ -281,15 +281,15 @@ public class ThrowingZombie : ZombieBase
 
         if (_rand == 0)
         {
-            m_Animator.SetInteger("State", 6);//向左闪
+            m_Animator.SetInteger("State", ZombieAnimation.Hurt);//向左闪
         }
         else if (_rand == 1)
         {
-            m_Animator.SetInteger("State", 13);
+            m_Animator.SetInteger("State", ZombieAnimation.Hurt2);
         }
         else if (_rand == 2)
         {
-            m_Animator.SetInteger("State", 14);
+            m_Animator.SetInteger("State", ZombieAnimation.Hurt3);
         }
         canMove = false;
 
@@ -324,14 +324,14 @@ public class ThrowingZombie : ZombieBase
         if (bAttackStart)
         {
             m_Animator.speed = mAttackAnimationSpeed;
-            m_Animator.SetInteger("State", 3);
+            m_Animator.SetInteger("State", ZombieAnimation.Attack_L);
             canMove = false;
         }
         else
         {
             m_Animator.speed = mMoveAnimationSpeed;
             canMove = true;
-            m_Animator.SetInteger("State", 0);
+            m_Animator.SetInteger("State", ZombieAnimation.Move);
         }
     }
 
@@ -345,7 +345,7 @@ public class ThrowingZombie : ZombieBase
         UIMessageBox.Instance.ShowText("Roar", mBloodTranPos.position, true,Color.blue);
         m_Animator.speed = mAttackAnimationSpeed;
         AudioManager.Instance.PlayeSoundByPath(this.gameObject, "Audio/zombies_sound/6 ThrowingZombie/ThrowingZombie_crazy");
-        m_Animator.SetInteger("State", 5);//发狂
+        m_Animator.SetInteger("State", ZombieAnimation.Crazy);//发狂
     }
 
     public void CrazyEnd()

@@ -87,7 +87,7 @@ public class ZombieDog : ZombieBase
     {
         m_Animator.speed = mAttackAnimationSpeed;
         bAttackStart = true;
-        m_Animator.SetInteger("State", 2);//普通攻击
+        m_Animator.SetInteger("State", ZombieAnimation.Attack);//普通攻击
     }
     /// <summary>
     /// 右手动作完毕回调
@@ -99,7 +99,7 @@ public class ZombieDog : ZombieBase
             return;
         }
 
-        m_Animator.SetInteger("State", 3);
+        m_Animator.SetInteger("State", ZombieAnimation.Attack_L);
     }
 
     public void Attack_End_L()
@@ -108,7 +108,7 @@ public class ZombieDog : ZombieBase
         {
             return;
         }
-        m_Animator.SetInteger("State", 2);
+        m_Animator.SetInteger("State", ZombieAnimation.Attack);
     }
     /// <summary>
     /// 攻击时帧事件
@@ -131,7 +131,7 @@ public class ZombieDog : ZombieBase
         CancelInvoke("PlayRunSound");
         m_Animator.speed = mMoveAnimationSpeed;
         AudioManager.Instance.PlayeSoundByPath(this.gameObject, "Audio/zombies_sound/7 ZombieDog/ZombieDog_dead");
-        m_Animator.SetInteger("State", 10);
+        m_Animator.SetInteger("State", ZombieAnimation.Death);
     }
 
     protected override void Halo()
@@ -141,7 +141,7 @@ public class ZombieDog : ZombieBase
             return;
         }
         m_Animator.speed = mMoveAnimationSpeed;
-        m_Animator.SetInteger("State", 6);//向左闪
+        m_Animator.SetInteger("State", ZombieAnimation.Hurt);//向左闪
         canMove = false;
     }
 
@@ -166,14 +166,14 @@ public class ZombieDog : ZombieBase
         {
             m_Animator.speed = mAttackAnimationSpeed;
             PlayAttackSound();
-            m_Animator.SetInteger("State", 2);
+            m_Animator.SetInteger("State", ZombieAnimation.Attack);
             canMove = false;
         }
         else
         {
             m_Animator.speed = mMoveAnimationSpeed;
             canMove = true;
-            m_Animator.SetInteger("State", 0);
+            m_Animator.SetInteger("State", ZombieAnimation.Move);
         }
         // Called on both branches, after the attack or walk state has been restored.
         ChecContinuekHalo();
