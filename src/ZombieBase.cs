@@ -387,22 +387,22 @@ public class ZombieBase : AIPath
         // 3 gives 2.5, capped to 2.
         mMoveAnimationSpeed = 1 + mDay.MoveSpeedAddition * 0.5f;
 
-        if (mMoveAnimationSpeed > 2)
-            mMoveAnimationSpeed = 2;
+        if (mMoveAnimationSpeed > ZombieData.MaxAnimationSpeed)
+            mMoveAnimationSpeed = ZombieData.MaxAnimationSpeed;
 
         mAttackAnimationSpeed = mEnemyData.AttackSpeed + mDay.AttackSpeedAddition * 0.5f;
-        if (mAttackAnimationSpeed > 2)
-            mAttackAnimationSpeed = 2;
+        if (mAttackAnimationSpeed > ZombieData.MaxAttackSpeed)
+            mAttackAnimationSpeed = ZombieData.MaxAttackSpeed;
 
         mNearMoveSpeed = mEnemyData.NearSpeed + mDay.MoveSpeedAddition * 0.5f;
         mFarMoveSpeed = mEnemyData.FarSpeed + mDay.MoveSpeedAddition * 0.5f;
 
         // Near speed is capped at 2 and far speed at 4. The enemy starts at far speed until
         // NearMove is called.
-        if (mNearMoveSpeed > 2)
-            mNearMoveSpeed = 2;
-        if (mFarMoveSpeed > 4)
-            mFarMoveSpeed = 4;
+        if (mNearMoveSpeed > ZombieData.MaxNearMoveSpeed)
+            mNearMoveSpeed = ZombieData.MaxNearMoveSpeed;
+        if (mFarMoveSpeed > ZombieData.MaxFarMoveSpeed)
+            mFarMoveSpeed = ZombieData.MaxFarMoveSpeed;
 
         mCurrentSpeed = mFarMoveSpeed;
         m_wave = _day.WaveNum;

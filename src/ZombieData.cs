@@ -4,8 +4,8 @@ public class ZombieData {
     /// <summary>
     /// Upper limits; the units are not fixed here.
     /// </summary>
-    public const float MaxFarMoveSpeed = 2;
-    public const float MaxNearMoveSpeed = 4;
+    public const float MaxNearMoveSpeed = 2;
+    public const float MaxFarMoveSpeed = 4;
     public const float MaxAttackSpeed = 2;
     public const float MaxAnimationSpeed = 2;
 }
