@@ -204,7 +204,7 @@ public class Ballistic : ZombieBase
             return;
         }
         mPlayerScript.BeAttack( mEnemyData.Damage + mEnemyData.Damage/2 );
-        if( (bool)mPlayWindow )
+        if( mPlayWindow )
         {
             mPlayWindow.ToochShow();
         }

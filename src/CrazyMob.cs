@@ -142,7 +142,7 @@ public class CrazyMob : ZombieBase
         {
             return;
         }
-        if( (bool)mPlayWindow )
+        if( mPlayWindow )
         {
             mPlayWindow.ToochShow();
         }
