@@ -276,17 +276,17 @@ public class Hoe : ZombieBase {
         // The stun picks one of three clips at random. Random.Range(0, 3) with int arguments
         // returns 0, 1 or 2, never 3.
         m_Animator.speed = mMoveAnimationSpeed;
-        int num = 0;
-        num = Random.Range(0, 3);
-        if (num == 0)
+        int stunClip = 0;
+        stunClip = Random.Range(0, 3);
+        if (stunClip == 0)
         {
             m_Animator.SetInteger("State", ZombieAnimation.Hurt);
         }
-        else if (num == 1)
+        else if (stunClip == 1)
         {
             m_Animator.SetInteger("State", ZombieAnimation.Hurt2);
         }
-        else if(num == 2)
+        else if(stunClip == 2)
         {
             m_Animator.SetInteger("State", ZombieAnimation.Hurt3);
         }

@@ -273,19 +273,19 @@ public class Saunterer : ZombieBase {
         }
 
         m_Animator.speed = mMoveAnimationSpeed;
-        int num = 0;
+        int stunClip = 0;
         // Random.Range(0, 3) with int arguments returns 0, 1 or 2, so one of the three stun clips
         // is always chosen.
-        num = Random.Range(0, 3);
-        if (num == 0)
+        stunClip = Random.Range(0, 3);
+        if (stunClip == 0)
         {
             m_Animator.SetInteger("State", ZombieAnimation.Hurt);
         }
-        else if (num == 1)
+        else if (stunClip == 1)
         {
             m_Animator.SetInteger("State", ZombieAnimation.Hurt2);
         }
-        else if (num == 2)
+        else if (stunClip == 2)
         {
             m_Animator.SetInteger("State", ZombieAnimation.Hurt3);
         }
