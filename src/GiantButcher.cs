@@ -640,16 +640,16 @@ public class GiantButcher : ZombieBase
         b_defence = false;
     }
 
-    void AxeAttack(Transform _tan)
+    void AxeAttack(Transform _weapon)
     {
         m_AxeCurrentAttackCount++;
-        _tan.gameObject.SetActive(false);
+        _weapon.gameObject.SetActive(false);
         GameObject _gouZi = AssetManager.Instantiate("Prefab/PrefabItem/gouzi");
-        _gouZi.transform.position = _tan.position;
-        _gouZi.transform.rotation = _tan.rotation;
+        _gouZi.transform.position = _weapon.position;
+        _gouZi.transform.rotation = _weapon.rotation;
         // The thrown axe is scaled by twice the parent scale, so a parent scale of 0.5 keeps the
         // axe at its own size.
-        _gouZi.transform.localScale = _tan.localScale * (_tan.parent.localScale.x * 2);
+        _gouZi.transform.localScale = _weapon.localScale * (_weapon.parent.localScale.x * 2);
         _gouZi.GetComponent<AxeThrow>().Init(transform.position, PlayerMan.transform.position,mEnemyData.Damage);
         _gouZi.GetComponentInChildren<MeshRenderer>().material.color = m_initColor;
         b_defence = false;

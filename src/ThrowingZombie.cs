@@ -240,14 +240,14 @@ public class ThrowingZombie : ZombieBase
         AxeAttack(Weapon_R);
     }
 
-    void AxeAttack(Transform _tan)
+    void AxeAttack(Transform _weapon)
     {
         var prefab_Axe = AssetManager.Instantiate("Prefab/PrefabItem/cook_chopper");
-        prefab_Axe.transform.position = _tan.position;
-        prefab_Axe.transform.rotation = _tan.rotation;
+        prefab_Axe.transform.position = _weapon.position;
+        prefab_Axe.transform.rotation = _weapon.rotation;
         // Multiplies by the parent's x scale so the spawned axe matches the held one's size once
         // it has no parent.
-        prefab_Axe.transform.localScale = _tan.localScale*_tan.parent.localScale.x;
+        prefab_Axe.transform.localScale = _weapon.localScale*_weapon.parent.localScale.x;
         prefab_Axe.GetComponent<AxeThrow>().Init(transform.position, PlayerMan.transform.position,mEnemyData.Damage);
     }
     /// <summary>
