@@ -14,8 +14,7 @@ public class AssetManager : MonoBehaviour {
 
 	public static Object ResourceLoad(string ResourcePath)
 	{
-		Object m_Object=Resources.Load (ResourcePath);
-		return m_Object;
+		return Resources.Load (ResourcePath);
 	}
 
 	/// <summary>
@@ -27,27 +26,26 @@ public class AssetManager : MonoBehaviour {
 		{
 			return m_DicAssetList[ResourcePath];
 		}
-		Object m_Object=ResourceLoad (ResourcePath);
+		Object asset=ResourceLoad (ResourcePath);
 
 		// A null result from Resources.Load is cached too. From then on this path returns null
 		// without trying to load again, until ReleaseAsset or ReleaseAllAsset removes the key.
-		m_DicAssetList.Add (ResourcePath, m_Object);
-		return m_Object;
+		m_DicAssetList.Add (ResourcePath, asset);
+		return asset;
 	}
 
 	public static GameObject Instantiate(string ResourcePath)
 	{
 		if(m_DicAssetList.ContainsKey(ResourcePath))
 		{
-			GameObject gameObject2 =Instantiate(m_DicAssetList[ResourcePath]) as GameObject;
-			return gameObject2;
+			return Instantiate(m_DicAssetList[ResourcePath]) as GameObject;
 		}
-		GameObject gameObject =null;
+		GameObject prefab =null;
 		GameObject go =null;
 
 		try
 		{
-			gameObject=ResourceLoad (ResourcePath) as GameObject;
+			prefab=ResourceLoad (ResourcePath) as GameObject;
 		}
 		catch(Exception)
 		{
@@ -56,18 +54,18 @@ public class AssetManager : MonoBehaviour {
 
 		try
 		{
-			go=Object.Instantiate(gameObject) as GameObject;
+			go=Object.Instantiate(prefab) as GameObject;
 		}
 		catch(Exception)
 		{
-			Debug.LogError (ResourcePath+gameObject);
+			Debug.LogError (ResourcePath+prefab);
 		}
 
 
 		// Only a loaded prefab is cached; a failed load is tried again on the next call.
-		if (gameObject != null)
+		if (prefab != null)
 		{
-			m_DicAssetList.Add (ResourcePath, gameObject);
+			m_DicAssetList.Add (ResourcePath, prefab);
 		}
 		return go;
 	}
@@ -91,12 +89,12 @@ public class AssetManager : MonoBehaviour {
 			goreturn.transform.localScale=new Vector3(information.localScale.x*goreturnScale.x, information.localScale.y*goreturnScale.y,information.localScale.z*goreturnScale.z);
 			return goreturn;
 		}
-		GameObject gameObject=ResourceLoad (ResourcePath) as GameObject;
-		GameObject goreturn2=Object.Instantiate(gameObject) as GameObject;
+		GameObject prefab=ResourceLoad (ResourcePath) as GameObject;
+		GameObject goreturn2=Object.Instantiate(prefab) as GameObject;
 		// The copy's scale is captured before reparenting. It then multiplies the target's local
 		// scale instead of being replaced by it.
 		Vector3 goreturn2Scale=goreturn2.transform.localScale;
-		m_DicAssetList.Add (ResourcePath, gameObject);
+		m_DicAssetList.Add (ResourcePath, prefab);
 		goreturn2.transform.SetParent(information.parent);
 		goreturn2.transform.localRotation=information.localRotation;
 		goreturn2.transform.localPosition=information.localPosition;
@@ -133,10 +131,10 @@ public class AssetManager : MonoBehaviour {
 			goreturn.transform.localScale=new Vector3(information.transform.localScale.x * goreturnScale.x, information.transform.localScale.y * goreturnScale.y, information.transform.localScale.z * goreturnScale.z);
 			return goreturn;
 		}
-		GameObject gameObject=ResourceLoad (ResourcePath) as GameObject;
-		GameObject goreturn2=Object.Instantiate(gameObject) as GameObject;
+		GameObject prefab=ResourceLoad (ResourcePath) as GameObject;
+		GameObject goreturn2=Object.Instantiate(prefab) as GameObject;
 		Vector3 goreturn2Scale=goreturn2.transform.localScale;
-		m_DicAssetList.Add (ResourcePath, gameObject);
+		m_DicAssetList.Add (ResourcePath, prefab);
 		goreturn2.transform.SetParent(information.transform.parent);
 		goreturn2.transform.localRotation=information.transform.localRotation;
 		goreturn2.transform.localPosition=information.transform.localPosition;
@@ -157,9 +155,9 @@ public class AssetManager : MonoBehaviour {
 			goreturn.transform.localScale=new Vector3(information.transform.localScale.x, information.transform.localScale.y, information.transform.localScale.z);
 			return goreturn;
 		}
-		GameObject gameObject=ResourceLoad (ResourcePath) as GameObject;
-		GameObject goreturn2=Object.Instantiate(gameObject) as GameObject;
-		m_DicAssetList.Add (ResourcePath, gameObject);
+		GameObject prefab=ResourceLoad (ResourcePath) as GameObject;
+		GameObject goreturn2=Object.Instantiate(prefab) as GameObject;
+		m_DicAssetList.Add (ResourcePath, prefab);
 		goreturn2.transform.SetParent(information.transform.parent);
 		goreturn2.transform.localRotation=information.transform.localRotation;
 		goreturn2.transform.localPosition=information.transform.localPosition;
@@ -178,9 +176,9 @@ public class AssetManager : MonoBehaviour {
 			goreturn.transform.localScale=new Vector3(information.localScale.x, information.localScale.y, information.localScale.z);
 			return goreturn;
 		}
-		GameObject gameObject=ResourceLoad (ResourcePath) as GameObject;
-		GameObject goreturn2=Object.Instantiate(gameObject) as GameObject;
-		m_DicAssetList.Add (ResourcePath, gameObject);
+		GameObject prefab=ResourceLoad (ResourcePath) as GameObject;
+		GameObject goreturn2=Object.Instantiate(prefab) as GameObject;
+		m_DicAssetList.Add (ResourcePath, prefab);
 		goreturn2.transform.SetParent(information.parent);
 		goreturn2.transform.localRotation=information.localRotation;
 		goreturn2.transform.localPosition=information.localPosition;
@@ -223,88 +221,86 @@ public class AssetManager : MonoBehaviour {
     {
         if (m_DicAssetList.ContainsKey(ResourcePath))
         {
-            GameObject gameObject2 = Instantiate(m_DicAssetList[ResourcePath]) as GameObject;
+            GameObject clone = Instantiate(m_DicAssetList[ResourcePath]) as GameObject;
             // Assigning parent directly keeps the world position. The copy therefore stays where
             // the prefab placed it in world space.
-            gameObject2.transform.parent = trans;
-            return gameObject2;
+            clone.transform.parent = trans;
+            return clone;
         }
-        GameObject gameObject = ResourceLoad(ResourcePath) as GameObject;
-        GameObject go = Object.Instantiate(gameObject) as GameObject;
+        GameObject prefab = ResourceLoad(ResourcePath) as GameObject;
+        GameObject go = Object.Instantiate(prefab) as GameObject;
         go.transform.parent = trans;
-        m_DicAssetList.Add(ResourcePath, gameObject);
+        m_DicAssetList.Add(ResourcePath, prefab);
         return go;
     }
 
 
 	public static GameObject Instantiate(GameObject obj, Transform parent)
 	{
-		GameObject gameObject2 = Object.Instantiate(obj) as GameObject;
+		GameObject clone = Object.Instantiate(obj) as GameObject;
 		// Passing false keeps the prefab's local values under the new parent, so the copy is
 		// placed relative to it.
-		gameObject2.transform.SetParent(parent, false);
-		return gameObject2;
+		clone.transform.SetParent(parent, false);
+		return clone;
 	}
 
 	public static GameObject Instantiate(GameObject obj, Transform parent,bool worldPositionStays)
 	{
-		GameObject gameObject2 = Object.Instantiate(obj) as GameObject;
+		GameObject clone = Object.Instantiate(obj) as GameObject;
 
 
-		gameObject2.transform.SetParent(parent, worldPositionStays);
-		return gameObject2;
+		clone.transform.SetParent(parent, worldPositionStays);
+		return clone;
 	}
 
 	public static GameObject Instantiate(GameObject obj, Transform parent,bool worldPositionStays,Transform pos)
 	{
-		GameObject gameObject2 = Object.Instantiate(obj) as GameObject;
+		GameObject clone = Object.Instantiate(obj) as GameObject;
 
-		gameObject2.transform.SetParent(parent, worldPositionStays);
+		clone.transform.SetParent(parent, worldPositionStays);
 		// With worldPositionStays set, pos is copied in world space. Without it, pos's local
 		// values are copied and applied in the new parent's space.
 		if (worldPositionStays) {
-			gameObject2.transform.position = pos.position;
-			gameObject2.transform.rotation = pos.rotation;
+			clone.transform.position = pos.position;
+			clone.transform.rotation = pos.rotation;
 
 		} else {
 
-			gameObject2.transform.localPosition = pos.localPosition;
-			gameObject2.transform.localRotation = pos.localRotation;
+			clone.transform.localPosition = pos.localPosition;
+			clone.transform.localRotation = pos.localRotation;
 		}
-		return gameObject2;
+		return clone;
 	}
 
 	public static GameObject Instantiate(GameObject obj)
 	{
-		GameObject gameObject2 = Object.Instantiate(obj) as GameObject;
-
-		return gameObject2;
+		return Object.Instantiate(obj) as GameObject;
 	}
 
 	public static GameObject Instantiate(string ResourcePath, Transform parent)
 	{
 		if(m_DicAssetList.ContainsKey(ResourcePath))
 		{
-			GameObject gameObject2 =Instantiate(m_DicAssetList[ResourcePath]) as GameObject;
-		    gameObject2.transform.SetParent(parent,false);
+			GameObject clone =Instantiate(m_DicAssetList[ResourcePath]) as GameObject;
+		    clone.transform.SetParent(parent,false);
 
 
-			return gameObject2;
+			return clone;
 		}
 		
-		GameObject gameObject =ResourceLoad (ResourcePath) as GameObject;
+		GameObject prefab =ResourceLoad (ResourcePath) as GameObject;
 		GameObject go = null;
 		// Instantiating a null prefab throws. The catch logs the problem, returns null, and leaves
 		// the path uncached.
 		try{
-			 go=Object.Instantiate(gameObject) as GameObject;
+			 go=Object.Instantiate(prefab) as GameObject;
 		}catch{
 			Debug.LogError(ResourcePath+" Is Null");
-			Debug.LogError(gameObject+" Is Null");
+			Debug.LogError(prefab+" Is Null");
 			return null;
 		}
 		go.transform.SetParent(parent,false);
-		m_DicAssetList.Add (ResourcePath, gameObject);
+		m_DicAssetList.Add (ResourcePath, prefab);
 		return go;
 	}
 
@@ -312,31 +308,31 @@ public class AssetManager : MonoBehaviour {
 	{
 		if(m_DicAssetList.ContainsKey(ResourcePath))
 		{
-			GameObject gameObject2 =Instantiate(m_DicAssetList[ResourcePath]) as GameObject;
+			GameObject clone =Instantiate(m_DicAssetList[ResourcePath]) as GameObject;
 			// Reads world position and rotation while the copy has no parent, so at this point
 			// they equal the prefab's own values. They are then reapplied as local values under
 			// the new parent, which keeps the prefab's authored offset relative to the parent.
-			Vector3 pos=gameObject2.transform.position;
-			Vector3 scale=gameObject2.transform.localScale;
-			Quaternion rot=gameObject2.transform.rotation;
+			Vector3 pos=clone.transform.position;
+			Vector3 scale=clone.transform.localScale;
+			Quaternion rot=clone.transform.rotation;
 
-			gameObject2.transform.SetParent(parent.transform,false);
+			clone.transform.SetParent(parent.transform,false);
 
 			
-			gameObject2.transform.localPosition=pos;
-			gameObject2.transform.localScale=scale;
-			gameObject2.transform.localRotation=rot;
+			clone.transform.localPosition=pos;
+			clone.transform.localScale=scale;
+			clone.transform.localRotation=rot;
 
-			return gameObject2;
+			return clone;
 		}
 
-		GameObject gameObject =null;
+		GameObject prefab =null;
 		GameObject go =null;
 
 		try
 		{
-			gameObject =ResourceLoad (ResourcePath) as GameObject;
-			go=Object.Instantiate(gameObject) as GameObject;
+			prefab =ResourceLoad (ResourcePath) as GameObject;
+			go=Object.Instantiate(prefab) as GameObject;
 
 			// Values are read before parenting for the same reason as the cached branch. Any
 			// exception in this block, including a null parent or a missing resource, is caught
@@ -351,7 +347,7 @@ public class AssetManager : MonoBehaviour {
 			go.transform.localRotation=rot;
 			// The prefab is cached only after the copy was placed without an exception. A failed
 			// load therefore never adds an entry, and the next call retries the load.
-			m_DicAssetList.Add (ResourcePath, gameObject);
+			m_DicAssetList.Add (ResourcePath, prefab);
 		}catch{
 			if(parent==null){
 				Debug.LogError("ResoucePath: "+ResourcePath+ " Parent Is Null");
@@ -366,30 +362,30 @@ public class AssetManager : MonoBehaviour {
 	{
 		if(m_DicAssetList.ContainsKey(ResourcePath))
 		{
-			GameObject gameObject2 =Instantiate(m_DicAssetList[ResourcePath]) as GameObject;
+			GameObject clone =Instantiate(m_DicAssetList[ResourcePath]) as GameObject;
 
-			Vector3 pos=gameObject2.transform.position;
-			Vector3 scale=gameObject2.transform.localScale;
-			Quaternion rot=gameObject2.transform.rotation;
+			Vector3 pos=clone.transform.position;
+			Vector3 scale=clone.transform.localScale;
+			Quaternion rot=clone.transform.rotation;
 			
-			gameObject2.transform.SetParent(parent.transform,false);
+			clone.transform.SetParent(parent.transform,false);
 			// Setting the parent a second time to the same transform changes no values. The local
 			// values written below are what decide the final placement.
-			gameObject2.transform.parent = parent.transform;
+			clone.transform.parent = parent.transform;
 			
-			gameObject2.transform.localPosition=pos;
-			gameObject2.transform.localScale=scale;
-			gameObject2.transform.localRotation=rot;
+			clone.transform.localPosition=pos;
+			clone.transform.localScale=scale;
+			clone.transform.localRotation=rot;
 
-			return gameObject2;
+			return clone;
 		}
 		
-		GameObject gameObject =null;
+		GameObject prefab =null;
 		GameObject go =null;
 		try
 		{
-			gameObject =ResourceLoad (ResourcePath) as GameObject;
-			go=Object.Instantiate(gameObject) as GameObject;
+			prefab =ResourceLoad (ResourcePath) as GameObject;
+			go=Object.Instantiate(prefab) as GameObject;
 
 			Vector3 pos=go.transform.position;
 			Vector3 scale=go.transform.localScale;
@@ -399,7 +395,7 @@ public class AssetManager : MonoBehaviour {
 			go.transform.localPosition=pos;
 			go.transform.localScale=scale;
 			go.transform.localRotation=rot;
-			m_DicAssetList.Add (ResourcePath, gameObject);
+			m_DicAssetList.Add (ResourcePath, prefab);
 		}catch{
 			if(parent==null){
 				Debug.LogError("ResoucePath: "+ResourcePath+ " Parent Is Null");
@@ -414,14 +410,14 @@ public class AssetManager : MonoBehaviour {
 	{
 		if(m_DicAssetList.ContainsKey(ResourcePath))
 		{
-			GameObject gameObject2 =Instantiate(m_DicAssetList[ResourcePath]) as GameObject;
-			gameObject2.transform.position=pos;
-			return gameObject2;
+			GameObject clone =Instantiate(m_DicAssetList[ResourcePath]) as GameObject;
+			clone.transform.position=pos;
+			return clone;
 		}
-		GameObject gameObject =ResourceLoad (ResourcePath) as GameObject;
-		GameObject go=Object.Instantiate(gameObject) as GameObject;
+		GameObject prefab =ResourceLoad (ResourcePath) as GameObject;
+		GameObject go=Object.Instantiate(prefab) as GameObject;
 		go.transform.position=pos;
-		m_DicAssetList.Add (ResourcePath, gameObject);
+		m_DicAssetList.Add (ResourcePath, prefab);
 		return go;
 	}
 	
@@ -438,27 +434,27 @@ public class AssetManager : MonoBehaviour {
 			return go;
 		}
 		
-		GameObject gameObject =null;
+		GameObject prefab =null;
 		// Resources.Load normally returns null rather than throwing, so a missing asset gets past
 		// this check and is caught by the next try.
 		try{
-			gameObject =ResourceLoad (ResourcePath) as GameObject;
+			prefab =ResourceLoad (ResourcePath) as GameObject;
 		}catch{
 			Debug.LogError(ResourcePath+" Is Null");
 			return null;
 		}
 		GameObject go2 =null;
 		try{
-			go2=Object.Instantiate(gameObject) as GameObject;
+			go2=Object.Instantiate(prefab) as GameObject;
 		}
 		catch{
 			Debug.LogError(ResourcePath+" Is Null");
-			Debug.LogError(gameObject+" Is Null");
+			Debug.LogError(prefab+" Is Null");
 			return null;
 		}
 		go2.transform.SetParent(parent.transform,false);
 		go2.transform.position=pos;
-		m_DicAssetList.Add (ResourcePath, gameObject);
+		m_DicAssetList.Add (ResourcePath, prefab);
 		return go2;
 	}
 	
@@ -472,25 +468,25 @@ public class AssetManager : MonoBehaviour {
 	{
 		if(m_DicAssetList.ContainsKey(ResourcePath))
 		{
-			GameObject gameObject2 =Instantiate(m_DicAssetList[ResourcePath]) as GameObject;
+			GameObject clone =Instantiate(m_DicAssetList[ResourcePath]) as GameObject;
 			// Strips the last 7 characters, which is the length of the "(Clone)" suffix Unity
 			// appends to instantiated objects. It assumes the suffix is present: a name under 7
 			// characters makes Substring throw.
-			gameObject2.name=gameObject2.name.Substring(0,gameObject2.name.Length-7);
-			gameObject2.transform.SetParent(parent.transform,false);
-			gameObject2.transform.localPosition=new Vector3(0f,0f,0f);
-			gameObject2.transform.rotation=Quaternion.identity;
-			gameObject2.transform.localScale=new Vector3(1f,1f,1f);
-			return gameObject2;
+			clone.name=clone.name.Substring(0,clone.name.Length-7);
+			clone.transform.SetParent(parent.transform,false);
+			clone.transform.localPosition=new Vector3(0f,0f,0f);
+			clone.transform.rotation=Quaternion.identity;
+			clone.transform.localScale=new Vector3(1f,1f,1f);
+			return clone;
 		}
 		
-		GameObject gameObject =ResourceLoad (ResourcePath) as GameObject;
+		GameObject prefab =ResourceLoad (ResourcePath) as GameObject;
 		GameObject go =null;
 		try{
-			go=Object.Instantiate(gameObject) as GameObject;
+			go=Object.Instantiate(prefab) as GameObject;
 		}catch{
 			Debug.LogError(ResourcePath+" Is Null");
-			Debug.LogError(gameObject+" Is Null");
+			Debug.LogError(prefab+" Is Null");
 			return null;
 		}
 		// Trims the 7-character "(Clone)" suffix, as the cached branch does. The fresh copy from
@@ -500,7 +496,7 @@ public class AssetManager : MonoBehaviour {
 		go.transform.localPosition=new Vector3(0f,0f,0f);
 		go.transform.rotation=Quaternion.identity;
 		go.transform.localScale=new Vector3(1f,1f,1f);
-		m_DicAssetList.Add (ResourcePath, gameObject);
+		m_DicAssetList.Add (ResourcePath, prefab);
 		return go;
 	}
 	/// <summary>
