@@ -31,8 +31,7 @@ public class UIPlayerData {
 		if (!bComplete) {
 			bComplete = true;
 			/// 读取存储数据
-		   string str = string.Empty;
-		  str = PlayerPrefs.GetString( "jia" , string.Empty);
+		   string str = PlayerPrefs.GetString( "jia" , string.Empty);
 		   // No save yet: start at level 1 with no currency or experience.
 		   if(str == string.Empty)
 		   {
@@ -128,9 +127,8 @@ public class UIPlayerData {
 		mPlayerData.Diamonds = 999999999;
 		mPlayerData.Exp = 0;
 		/// 无限金币，无限钻石，100级
-		string str = string.Empty;
 		/// 存储数据
-		str = LitJson.JsonMapper.ToJson(mPlayerData);
+		string str = LitJson.JsonMapper.ToJson(mPlayerData);
 		PlayerPrefs.SetString( "jia", str );
 	}
 	/// <summary>
@@ -146,8 +144,7 @@ public class UIPlayerData {
 	/// </summary>
 	public static void SavaData() {
 		Init();
-		string str = string.Empty;
-		str = LitJson.JsonMapper.ToJson(mPlayerData);
+		string str = LitJson.JsonMapper.ToJson(mPlayerData);
 		PlayerPrefs.SetString( "jia", str );
 	}
 	/// <summary>
@@ -187,15 +184,15 @@ public class UIPlayerData {
 	/// <summary>
 	/// 加经验
 	/// </summary>
-	/// <param name="_money">Money.</param>
-	public static void AddExp(int _money) {
+	/// <param name="_exp">Exp.</param>
+	public static void AddExp(int _exp) {
 		Init();
 		// Level 100 is the cap; experience is no longer gained there.
 		if (mPlayerData.Level >= 100) {
 			return;
 		}
-		mPlayerData.Exp += _money;
-		UIMessageBox.Instance.AddExp(_money);
+		mPlayerData.Exp += _exp;
+		UIMessageBox.Instance.AddExp(_exp);
 		// At most one level-up per call; surplus carries over. Example: need 100, have 90, gain 30
 		// → level up with 20 left.
 		if (mPlayerData.Exp >= GetLevelExp( mPlayerData.Level )) {
@@ -213,10 +210,10 @@ public class UIPlayerData {
 	/// <summary>
 	/// 改变等级
 	/// </summary>
-	/// <param name="_money">Money.</param>
-	public static void AddLevel(int _money) {
+	/// <param name="_levels">Levels.</param>
+	public static void AddLevel(int _levels) {
 		Init();
-		mPlayerData.Level += _money;
+		mPlayerData.Level += _levels;
 		mPlayerLevelData = GetLevel( mPlayerData.Level );
 		UIPlayer.Instance.UpdataUI();//更新
 		SavaData();
