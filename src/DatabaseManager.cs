@@ -71,8 +71,7 @@ public class DatabaseManager {
 	public List<DB_Audio> GetAudio ()
 	{
 		string sql = "SELECT * FROM Audio";
-		List<DB_Audio> list = sqlManager.Query<DB_Audio> (sql);
-		return list;
+		return sqlManager.Query<DB_Audio> (sql);
 	}
 
 	/// <summary>
@@ -119,8 +118,7 @@ public class DatabaseManager {
 	public List<DB_NPC> GetAllNPC ()
 	{
 		string sql = "SELECT * FROM NPC";
-		List<DB_NPC> npcList = sqlManager.Query<DB_NPC> (sql);
-		return npcList;
+		return sqlManager.Query<DB_NPC> (sql);
 	}
 
 	/// <summary>
@@ -130,8 +128,7 @@ public class DatabaseManager {
 	public List<DB_AvatarLevel> GetAvatarLevel ()
 	{
 		string sql = "SELECT * FROM AvatarLevel";
-		List<DB_AvatarLevel> playerLevelList = sqlManager.Query<DB_AvatarLevel> (sql);
-		return playerLevelList;
+		return sqlManager.Query<DB_AvatarLevel> (sql);
 	}
 
 	/// <summary>
@@ -168,8 +165,7 @@ public class DatabaseManager {
 	public List<DB_Effect> GetAllEffect ()
 	{
 		string sql = "SELECT * FROM Effect ";
-		List<DB_Effect> effectList = sqlManager.Query<DB_Effect> (sql);
-		return effectList;
+		return sqlManager.Query<DB_Effect> (sql);
 	}
 
 	/// <summary>
@@ -179,8 +175,7 @@ public class DatabaseManager {
 	public List<DB_DayGoods> GetAllDayGoods ()
 	{
 		string sql = "SELECT * FROM DayGoods";
-		List<DB_DayGoods> dayGoodsList = sqlManager.Query<DB_DayGoods> (sql);
-		return dayGoodsList;
+		return sqlManager.Query<DB_DayGoods> (sql);
 	}
 
 	/// <summary>
@@ -191,8 +186,7 @@ public class DatabaseManager {
 	{
 		// Reads the Weapon table into gun weapon records.
 		string sql = "SELECT * FROM Weapon";
-		List<DB_GunWeapon> gunWeaponList = sqlManager.Query<DB_GunWeapon> (sql);
-		return gunWeaponList;
+		return sqlManager.Query<DB_GunWeapon> (sql);
 	}
 
 	/// <summary>
@@ -202,8 +196,7 @@ public class DatabaseManager {
 	public List<DB_PlayerLevel> GetAllPlayerLevel ()
 	{
 		string sql = "SELECT * FROM PlayerLevel";
-		List<DB_PlayerLevel> playerLevelList = sqlManager.Query<DB_PlayerLevel> (sql);
-		return playerLevelList;
+		return sqlManager.Query<DB_PlayerLevel> (sql);
 	}
 
 	/// <summary>
@@ -213,8 +206,7 @@ public class DatabaseManager {
 	public List<DB_MeleeWeapon> GetAllMeleeWeapons ()
 	{
 		string sql = "SELECT * FROM MeleeWeapon";
-		List<DB_MeleeWeapon> gunWeaponList = sqlManager.Query<DB_MeleeWeapon> (sql);
-		return gunWeaponList;
+		return sqlManager.Query<DB_MeleeWeapon> (sql);
 	}
 
 	/// <summary>
@@ -224,8 +216,7 @@ public class DatabaseManager {
 	public List<DB_Prop> GetAllPropWeapons ()
 	{
 		string sql = "SELECT * FROM PROP";
-		List<DB_Prop> gunWeaponList = sqlManager.Query<DB_Prop> (sql);
-		return gunWeaponList;
+		return sqlManager.Query<DB_Prop> (sql);
 	}
 
 	/// <summary>
@@ -235,8 +226,7 @@ public class DatabaseManager {
 	public List<DB_ThrowWeapon> GetAllThrowWeapons ()
 	{
 		string sql = "SELECT * FROM ThrowWeapon";
-		List<DB_ThrowWeapon> gunWeaponList = sqlManager.Query<DB_ThrowWeapon> (sql);
-		return gunWeaponList;
+		return sqlManager.Query<DB_ThrowWeapon> (sql);
 	}
 
 	/// <summary>
@@ -246,8 +236,7 @@ public class DatabaseManager {
 	public List<DB_BItemType> GetBItemType ()
 	{
 		string sql = "SELECT * FROM BItemType";
-		List<DB_BItemType> list = sqlManager.Query<DB_BItemType> (sql);
-		return list;
+		return sqlManager.Query<DB_BItemType> (sql);
 	}
 
 	/// <summary>
@@ -257,8 +246,7 @@ public class DatabaseManager {
 	public List<DB_SItemType> GetSItemType ()
 	{
 		string sql = "SELECT * FROM SItemType";
-		List<DB_SItemType> list = sqlManager.Query<DB_SItemType> (sql);
-		return list;
+		return sqlManager.Query<DB_SItemType> (sql);
 	}
 
 
@@ -269,8 +257,7 @@ public class DatabaseManager {
 	public List<DB_DayRefresh> GetDayRefresh ()
 	{
 		string sql = "SELECT * FROM DayRefresh";
-		List<DB_DayRefresh> list = sqlManager.Query<DB_DayRefresh> (sql);
-		return list;
+		return sqlManager.Query<DB_DayRefresh> (sql);
 	}
 
 	/// <summary>
