@@ -28,11 +28,11 @@ public class ADManger : MonoBehaviour {
             // Scales the banner's pixel height to a 720-pixel-high reference screen with integer
             // division. For example, a 100 px banner on a 1280 px screen gives 100 * 720 / 1280 =
             // 56. On iPhone the result is doubled unless the screen height is exactly 768.
-            int width = inter.banner1.height * 720 / Screen.height;
+            int height = inter.banner1.height * 720 / Screen.height;
             if (Application.platform == RuntimePlatform.IPhonePlayer && Screen.height != 768) {
-                width = width * 2;
+                height = height * 2;
             }
-            return width;
+            return height;
         }
     }
 	
@@ -43,11 +43,7 @@ public class ADManger : MonoBehaviour {
 	{
 		get
 		{
-			string result = string.Empty;
-	
-			result = androidBanner;
-
-			return result;
+			return androidBanner;
 		}
 	}
 
