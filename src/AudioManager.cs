@@ -102,9 +102,7 @@ public class AudioManager
 		// An unknown name throws KeyNotFoundException.
 		DB_Audio _audio= m_DicAudio[name];
 		
-		AudioClip _clip = AssetManager.InstantiateObject(_audio.Path) as AudioClip;	
-		
-		return _clip;
+		return AssetManager.InstantiateObject(_audio.Path) as AudioClip;
 	}
 	
 	public AudioClip LoadAudioByPath(string path)
