@@ -42,9 +42,7 @@ public class DayData
                 
             }
 
-            string json = string.Empty;
-
-            json = PlayerPrefs.GetString("Day", string.Empty);
+            string json = PlayerPrefs.GetString("Day", string.Empty);
             // No save yet: builds 100 days numbered 1 to 100 with no stars, and only day 1
             // unlocked (Lock 0 means open).
             if(json == string.Empty)
