@@ -30,7 +30,7 @@ public class ShowFPS : MonoBehaviour
         if (timeNow > lastInterval + updateInterval)
         {
             // For example, 30 frames over 0.5 s gives 60.
-            fps = (float)frames / (timeNow - lastInterval);
+            fps = frames / (timeNow - lastInterval);
             frames = 0;
             lastInterval = timeNow;
         }
