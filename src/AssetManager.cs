@@ -425,13 +425,13 @@ public class AssetManager : MonoBehaviour {
 	{
 		if(m_DicAssetList.ContainsKey(ResourcePath))
 		{
-			GameObject go =Instantiate(m_DicAssetList[ResourcePath]) as GameObject;
-			go.transform.SetParent(parent.transform,false);
+			GameObject clone =Instantiate(m_DicAssetList[ResourcePath]) as GameObject;
+			clone.transform.SetParent(parent.transform,false);
 			// The world position is written after parenting, so the copy lands at pos in world
 			// space whatever the parent's transform is. The false passed to SetParent only affects
 			// rotation and scale here.
-			go.transform.position=pos;
-			return go;
+			clone.transform.position=pos;
+			return clone;
 		}
 		
 		GameObject prefab =null;
@@ -443,19 +443,19 @@ public class AssetManager : MonoBehaviour {
 			Debug.LogError(ResourcePath+" Is Null");
 			return null;
 		}
-		GameObject go2 =null;
+		GameObject go =null;
 		try{
-			go2=Object.Instantiate(prefab) as GameObject;
+			go=Object.Instantiate(prefab) as GameObject;
 		}
 		catch{
 			Debug.LogError(ResourcePath+" Is Null");
 			Debug.LogError(prefab+" Is Null");
 			return null;
 		}
-		go2.transform.SetParent(parent.transform,false);
-		go2.transform.position=pos;
+		go.transform.SetParent(parent.transform,false);
+		go.transform.position=pos;
 		m_DicAssetList.Add (ResourcePath, prefab);
-		return go2;
+		return go;
 	}
 	
 	/// <summary>
