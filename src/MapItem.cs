@@ -55,20 +55,20 @@ public class MapItem : MonoBehaviour
     void AddBox()
     {
         // Reuses an existing collider so repeated calls never add a second one.
-        BoxCollider balloonBox = gameObject.GetComponent<BoxCollider>();
+        BoxCollider clickBox = gameObject.GetComponent<BoxCollider>();
 
-        if (balloonBox == null)
+        if (clickBox == null)
         {
 
-            balloonBox = gameObject.AddComponent<BoxCollider>();
+            clickBox = gameObject.AddComponent<BoxCollider>();
 
         }
         // The collider is a trigger sized 45 by 46, shifted up 6.1 so the click area sits above
         // the pivot.
-        balloonBox.isTrigger = true;
+        clickBox.isTrigger = true;
 
-        balloonBox.size = new Vector3(45, 46, 1);
-        balloonBox.center = new Vector3(0, 6.1f, 0);
+        clickBox.size = new Vector3(45, 46, 1);
+        clickBox.center = new Vector3(0, 6.1f, 0);
     }
 
     // Update is called once per frame
