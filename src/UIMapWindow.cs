@@ -283,7 +283,7 @@ public class UIMapWindow : MonoBehaviour
     //返回首页
     public void Return()
     {
-        SenceManager.CurrentSence = 0;
+        SenceManager.CurrentSence = SenceManager.NoSence;
         AudioManager.Instance.PlayeSoundByPath(GameObject.Find("Sound"), "Audio/UI_sound/button03");
         UIStartMenu.Instance.Show();
         UIMap.Instance.Close();

@@ -30,11 +30,11 @@ public class UIStartMenu
             _ui = AssetManager.Instantiate("Prefab/UI/UIStartMenu", GameObject.Find("UI Root/Camera/UI")).GetComponent<UIStartMenuWindow>();
             // Scene 6 opens on the map view, scene 1 on the bag view, and any other scene on the
             // default view.
-            if(SenceManager.CurrentSence==6)
+            if(SenceManager.CurrentSence==SenceManager.Map)
             {
                 _ui.ToMap();
             }
-            else if(SenceManager.CurrentSence==1)
+            else if(SenceManager.CurrentSence==SenceManager.Bag)
             {
                 _ui.ToBag();
             }
