@@ -218,7 +218,7 @@ public class UIGunWeaponWindow : MonoBehaviour
                     {
                         UIBagData.m_NewUnLockList.Add(bag);
                     }
-                    UIBagData.UpdateShowFlag(bag.GoodsId, 1);
+                    UIBagData.UpdateShowFlag(bag.GoodsId, DB_Bag_Type.GunWeapon);
                 }
                 // The NEW marker follows the shared list, so it stays on after the first show
                 // until something removes the entry.

@@ -351,7 +351,7 @@ public class UIMeleeWeaponLogic : MonoBehaviour {
                         UIBagData.m_NewUnLockList.Add(newbag);
                     }
                     
-                    UIBagData.UpdateShowFlag(newbag.GoodsId, 5);
+                    UIBagData.UpdateShowFlag(newbag.GoodsId, DB_Bag_Type.MeleeWeapon);
                 }
                 if (UIBagData.m_NewUnLockList.Contains(newbag))
                 {

@@ -310,7 +310,7 @@ public class UISuppliesLogic : MonoBehaviour
                             {
                                 UIBagData.m_NewUnLockList.Add(bag);
                             }
-                            UIBagData.UpdateShowFlag(bag.GoodsId,3);
+                            UIBagData.UpdateShowFlag(bag.GoodsId,DB_Bag_Type.Prop);
                         }
 
 

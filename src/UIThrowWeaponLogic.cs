@@ -246,7 +246,7 @@ public class UIThrowWeaponLogic : MonoBehaviour {
 					{
 						UIBagData.m_NewUnLockList.Add(_bag);			
 					}
-					UIBagData.UpdateShowFlag(_bag.GoodsId, 4);
+					UIBagData.UpdateShowFlag(_bag.GoodsId, DB_Bag_Type.ThrowWeapon);
 				}
 				if(UIBagData.m_NewUnLockList.Contains(_bag))
 				{
