@@ -17,7 +17,7 @@ public class MenuManager : MonoBehaviour {
 	
 	public void Show() { 
 		// Resets to 0 so the following OpenGunShop is not skipped by its same-tab guard.
-		m_CurrentType = 0;
+		m_CurrentType = InfaceType.Null;
 		UIPlayer.Instance.Show();
 		OpenGunShop();
 		AudioManager.Instance.PlayeMusicByPath(GameObject.Find("BackgroundMusic"), "Audio/BackgroundMusic/shop", true);
@@ -34,11 +34,11 @@ public class MenuManager : MonoBehaviour {
 	}
 	public void OpenGunShop() {
 		// Re-clicking the open tab does nothing, avoiding a replayed sound and a rebuilt panel.
-		if(m_CurrentType == 1)
+		if(m_CurrentType == InfaceType.Gun)
 		{
 			return;
 		} 
-		m_CurrentType = 1;
+		m_CurrentType = InfaceType.Gun;
 		AudioManager.Instance.PlayeSoundByPath(this.gameObject,"Audio/UI_sound/button02");
 		// Every panel is closed before the chosen one opens, so only one tab is visible.
 		CloseAll();
@@ -47,11 +47,11 @@ public class MenuManager : MonoBehaviour {
 	}
 	public void OpenMeleeShop()
 	{
-		if(m_CurrentType == 3)
+		if(m_CurrentType == InfaceType.Melee)
 		{
 			return;
 		} 
-		m_CurrentType = 3;
+		m_CurrentType = InfaceType.Melee;
 		AudioManager.Instance.PlayeSoundByPath(this.gameObject,"Audio/UI_sound/button02");
 		CloseAll();
 		m_MeleeSelectBackGround.SetActive(true);
@@ -60,11 +60,11 @@ public class MenuManager : MonoBehaviour {
 
 	public void ThrowShop()
 	{
-		if(m_CurrentType == 2)
+		if(m_CurrentType == InfaceType.Throw)
 		{
 			return;
 		} 
-		m_CurrentType = 2;
+		m_CurrentType = InfaceType.Throw;
 		AudioManager.Instance.PlayeSoundByPath(this.gameObject,"Audio/UI_sound/button02");
 		CloseAll();
 		m_ThrowSelectBackGround.SetActive(true);
@@ -72,11 +72,11 @@ public class MenuManager : MonoBehaviour {
 	}
 	public void SuppliseShop()
 	{
-		if(m_CurrentType == 4)
+		if(m_CurrentType == InfaceType.Supply)
 		{
 			return;
 		} 
-		m_CurrentType = 4;
+		m_CurrentType = InfaceType.Supply;
 		AudioManager.Instance.PlayeSoundByPath(this.gameObject,"Audio/UI_sound/button02");
 		CloseAll();
 		m_SuppliseSelectBackGround.SetActive(true);
