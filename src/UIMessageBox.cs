@@ -30,47 +30,47 @@ public class UIMessageBox
 	{
 		// Each call creates a new pop-up under "UI Root/Camera/UI"; if that path is missing, Find
 		// returns null and the instance is created without that parent.
-		GameObject msgBox = GameObject.Find ("UI Root/Camera/UI");
-		ui = AssetManager.Instantiate ("Prefab/UI/UIMessageBox", msgBox).GetComponent<UIMessageBoxWindow> ();
+		GameObject uiRoot = GameObject.Find ("UI Root/Camera/UI");
+		ui = AssetManager.Instantiate ("Prefab/UI/UIMessageBox", uiRoot).GetComponent<UIMessageBoxWindow> ();
 		ui.Show (str);
 	}
 	public void  Show (string str,Color _color)
 	{
-		GameObject msgBox = GameObject.Find ("UI Root/Camera/UI");
-		ui = AssetManager.Instantiate ("Prefab/UI/UIMessageBox", msgBox).GetComponent<UIMessageBoxWindow> ();
+		GameObject uiRoot = GameObject.Find ("UI Root/Camera/UI");
+		ui = AssetManager.Instantiate ("Prefab/UI/UIMessageBox", uiRoot).GetComponent<UIMessageBoxWindow> ();
 		ui.Show (str,_color);
 	}
 	//显示升级消息
 	public void  ShowLevelUp ()
 	{
-		GameObject game= AssetManager.Instantiate ("Prefab/UI/UIMessageBox", GameObject.Find ("UI Root/Camera/UI"));
-		ui = game.GetComponent<UIMessageBoxWindow> ();
+		GameObject box= AssetManager.Instantiate ("Prefab/UI/UIMessageBox", GameObject.Find ("UI Root/Camera/UI"));
+		ui = box.GetComponent<UIMessageBoxWindow> ();
 		ui.Show ("Level Up");
 		
-		AudioManager.Instance.PlayeSoundByPath(game,"Audio/EventSound/leve_up");
+		AudioManager.Instance.PlayeSoundByPath(box,"Audio/EventSound/leve_up");
 	}
 
 	//显示金币不足
 	public void  ShowGoldNotEnough ()
 	{
-		GameObject msgBox = GameObject.Find ("UI Root/Camera/UI");
-		ui = AssetManager.Instantiate ("Prefab/UI/UIMessageBox", msgBox).GetComponent<UIMessageBoxWindow> ();
+		GameObject uiRoot = GameObject.Find ("UI Root/Camera/UI");
+		ui = AssetManager.Instantiate ("Prefab/UI/UIMessageBox", uiRoot).GetComponent<UIMessageBoxWindow> ();
 		ui.Show ("Gold is not enough");
 	}
 	
 	//显示砖石不足
 	public void  ShowDiamondsNotEnough ()
 	{
-		GameObject msgBox = GameObject.Find ("UI Root/Camera/UI");
-		ui = AssetManager.Instantiate ("Prefab/UI/UIMessageBox", msgBox).GetComponent<UIMessageBoxWindow> ();
+		GameObject uiRoot = GameObject.Find ("UI Root/Camera/UI");
+		ui = AssetManager.Instantiate ("Prefab/UI/UIMessageBox", uiRoot).GetComponent<UIMessageBoxWindow> ();
 		ui.Show ("Diamonds is not enough");
 	}
 
 	//显示获得金币
 	public void ShowGold(int _num,Vector3 _viewPos)
 	{
-		GameObject msgBox = GameObject.Find ("UI Root/Camera/UI");
-		GameObject tmpObj = AssetManager.Instantiate ("Prefab/UI/UIMessageBox", msgBox);
+		GameObject uiRoot = GameObject.Find ("UI Root/Camera/UI");
+		GameObject tmpObj = AssetManager.Instantiate ("Prefab/UI/UIMessageBox", uiRoot);
 		// The viewport point is raised by 0.2 of the viewport height before conversion, e.g. (0.5,
 		// 0.3) becomes (0.5, 0.5). The resulting screen pixels are turned into NGUI's centred
 		// units for the local position.
@@ -82,16 +82,16 @@ public class UIMessageBox
 	//显示右上角加币	
 	public void AddMoney(int _num)
 	{
-		GameObject msgBox = GameObject.Find ("UI Root/Camera/UI");
-		GameObject tmpObj = AssetManager.Instantiate ("Prefab/UI/UIMessageBox", msgBox);
+		GameObject uiRoot = GameObject.Find ("UI Root/Camera/UI");
+		GameObject tmpObj = AssetManager.Instantiate ("Prefab/UI/UIMessageBox", uiRoot);
 		ui = tmpObj.GetComponent<UIMessageBoxWindow> ();
 		ui.AddMoney(_num);
 	}
 	//显示右上角减币	
 	public void DelMoney(int _num)
 	{
-		GameObject msgBox = GameObject.Find ("UI Root/Camera/UI");
-		GameObject tmpObj = AssetManager.Instantiate ("Prefab/UI/UIMessageBox", msgBox);
+		GameObject uiRoot = GameObject.Find ("UI Root/Camera/UI");
+		GameObject tmpObj = AssetManager.Instantiate ("Prefab/UI/UIMessageBox", uiRoot);
 		ui = tmpObj.GetComponent<UIMessageBoxWindow> ();
 		ui.DelMoney(_num);
 	}
@@ -99,32 +99,32 @@ public class UIMessageBox
 	//显示右上角加钻
 	public void AddDiamond(int _num)
 	{
-		GameObject msgBox = GameObject.Find ("UI Root/Camera/UI");
-		GameObject tmpObj = AssetManager.Instantiate ("Prefab/UI/UIMessageBox", msgBox);
+		GameObject uiRoot = GameObject.Find ("UI Root/Camera/UI");
+		GameObject tmpObj = AssetManager.Instantiate ("Prefab/UI/UIMessageBox", uiRoot);
 		ui = tmpObj.GetComponent<UIMessageBoxWindow> ();
 		ui.AddDiamond(_num);
 	}
 	//显示右上角减钻
 	public void DelDiamond(int _num)
 	{
-		GameObject msgBox = GameObject.Find ("UI Root/Camera/UI");
-		GameObject tmpObj = AssetManager.Instantiate ("Prefab/UI/UIMessageBox", msgBox);
+		GameObject uiRoot = GameObject.Find ("UI Root/Camera/UI");
+		GameObject tmpObj = AssetManager.Instantiate ("Prefab/UI/UIMessageBox", uiRoot);
 		ui = tmpObj.GetComponent<UIMessageBoxWindow> ();
 		ui.DelDiamond(_num);
 	}
 	//显示右上角加经验
 	public void AddExp(int _num)
 	{
-		GameObject msgBox = GameObject.Find ("UI Root/Camera/UI");
-		GameObject tmpObj = AssetManager.Instantiate ("Prefab/UI/UIMessageBox", msgBox);
+		GameObject uiRoot = GameObject.Find ("UI Root/Camera/UI");
+		GameObject tmpObj = AssetManager.Instantiate ("Prefab/UI/UIMessageBox", uiRoot);
 		ui = tmpObj.GetComponent<UIMessageBoxWindow> ();
 		ui.AddExp(_num);
 	}
 	//显示文字提示信息
 	public void ShowText(string str,Vector3 _pos,bool b_World)
 	{
-		GameObject msgBox = GameObject.Find ("UI Root/Camera/UI");
-		GameObject tmpObj=AssetManager.Instantiate ("Prefab/UI/UIMessageBox", msgBox);
+		GameObject uiRoot = GameObject.Find ("UI Root/Camera/UI");
+		GameObject tmpObj=AssetManager.Instantiate ("Prefab/UI/UIMessageBox", uiRoot);
 		ui=tmpObj.GetComponent<UIMessageBoxWindow> ();
 		//世界转为NGUI坐标
 		ui.ShowText (str,_pos,b_World);
@@ -132,8 +132,8 @@ public class UIMessageBox
 	//显示文字提示信息
 	public void ShowText(string str,Vector3 _pos,bool b_World,Color _color)
 	{
-		GameObject msgBox = GameObject.Find ("UI Root/Camera/UI");
-		GameObject tmpObj=AssetManager.Instantiate ("Prefab/UI/UIMessageBox", msgBox);
+		GameObject uiRoot = GameObject.Find ("UI Root/Camera/UI");
+		GameObject tmpObj=AssetManager.Instantiate ("Prefab/UI/UIMessageBox", uiRoot);
 		
 		ui=tmpObj.GetComponent<UIMessageBoxWindow> ();
 		//世界转为NGUI坐标
@@ -188,8 +188,8 @@ public class UIMessageBox
 		
 		// Set before instantiating so that a second call in the same frame is rejected.
 		bCriticalShow = true;
-		GameObject msgBox = GameObject.Find ("UI Root/Camera/UI");
-		GameObject tmpObj=AssetManager.Instantiate ("Prefab/UI/UIShowBox_Crtical", msgBox);
+		GameObject uiRoot = GameObject.Find ("UI Root/Camera/UI");
+		GameObject tmpObj=AssetManager.Instantiate ("Prefab/UI/UIShowBox_Crtical", uiRoot);
 
 		tmpObj.transform.localPosition = UIScreenToNGUI.WorldPosToNguiPos (worldPos);
 
@@ -204,8 +204,8 @@ public class UIMessageBox
 		if(bExcellentShow)
 			return;
 		bExcellentShow = true;
-		GameObject msgBox = GameObject.Find ("UI Root/Camera/UI");
-		GameObject tmpObj=AssetManager.Instantiate ("Prefab/UI/UIShowBox_Excellent", msgBox);
+		GameObject uiRoot = GameObject.Find ("UI Root/Camera/UI");
+		GameObject tmpObj=AssetManager.Instantiate ("Prefab/UI/UIShowBox_Excellent", uiRoot);
 		
 		tmpObj.transform.localPosition = UIScreenToNGUI.WorldPosToNguiPos (worldPos);
 		// The label text is overwritten with _info; the overload without _info keeps the prefab's
@@ -219,8 +219,8 @@ public class UIMessageBox
 		if(bExcellentShow)
 			return;
 		bExcellentShow = true;
-		GameObject msgBox = GameObject.Find ("UI Root/Camera/UI");
-		GameObject tmpObj=AssetManager.Instantiate ("Prefab/UI/UIShowBox_Excellent", msgBox);
+		GameObject uiRoot = GameObject.Find ("UI Root/Camera/UI");
+		GameObject tmpObj=AssetManager.Instantiate ("Prefab/UI/UIShowBox_Excellent", uiRoot);
 
 		tmpObj.transform.localPosition = UIScreenToNGUI.WorldPosToNguiPos (worldPos);
 
@@ -232,8 +232,8 @@ public class UIMessageBox
 		if(bExcellentShow)
 			return;
 		bExcellentShow = true;
-		GameObject msgBox = GameObject.Find ("UI Root/Camera/UI");
-		GameObject tmpObj=AssetManager.Instantiate ("Prefab/UI/UIShowBox_Excellent", msgBox);
+		GameObject uiRoot = GameObject.Find ("UI Root/Camera/UI");
+		GameObject tmpObj=AssetManager.Instantiate ("Prefab/UI/UIShowBox_Excellent", uiRoot);
 		
 		tmpObj.transform.localPosition = UIScreenToNGUI.WorldPosToNguiPos (worldPos);
 
@@ -248,8 +248,8 @@ public class UIMessageBox
 		if(bExcellentShow)
 			return;
 		bExcellentShow = true;
-		GameObject msgBox = GameObject.Find ("UI Root/Camera/UI");
-		GameObject tmpObj=AssetManager.Instantiate ("Prefab/UI/UIShowBox_Excellent", msgBox);
+		GameObject uiRoot = GameObject.Find ("UI Root/Camera/UI");
+		GameObject tmpObj=AssetManager.Instantiate ("Prefab/UI/UIShowBox_Excellent", uiRoot);
 		
 		tmpObj.transform.localPosition = UIScreenToNGUI.WorldPosToNguiPos (worldPos);
 
@@ -263,8 +263,8 @@ public class UIMessageBox
 		if(bExcellentShow)
 			return;
 		bExcellentShow = true;
-		GameObject msgBox = GameObject.Find ("UI Root/Camera/UI");
-		GameObject tmpObj=AssetManager.Instantiate ("Prefab/UI/UIShowBox_Excellent", msgBox);
+		GameObject uiRoot = GameObject.Find ("UI Root/Camera/UI");
+		GameObject tmpObj=AssetManager.Instantiate ("Prefab/UI/UIShowBox_Excellent", uiRoot);
 		
 		tmpObj.transform.localPosition = UIScreenToNGUI.WorldPosToNguiPos (worldPos);
 
@@ -278,8 +278,8 @@ public class UIMessageBox
 		if(bHeadShotShow)
 			return;
 		bHeadShotShow = true;
-		GameObject msgBox = GameObject.Find ("UI Root/Camera/UI");
-		GameObject tmpObj=AssetManager.Instantiate ("Prefab/UI/UIShowBox_Head Shot", msgBox);
+		GameObject uiRoot = GameObject.Find ("UI Root/Camera/UI");
+		GameObject tmpObj=AssetManager.Instantiate ("Prefab/UI/UIShowBox_Head Shot", uiRoot);
 		
 		tmpObj.transform.localPosition = UIScreenToNGUI.WorldPosToNguiPos (worldPos);
 
@@ -293,8 +293,8 @@ public class UIMessageBox
 		if(bKilledShow)
 			return;
 		bKilledShow = true;
-		GameObject msgBox = GameObject.Find ("UI Root/Camera/UI");
-		GameObject tmpObj=AssetManager.Instantiate ("Prefab/UI/UIShowBox_Killed", msgBox);
+		GameObject uiRoot = GameObject.Find ("UI Root/Camera/UI");
+		GameObject tmpObj=AssetManager.Instantiate ("Prefab/UI/UIShowBox_Killed", uiRoot);
 
 		tmpObj.transform.localPosition = UIScreenToNGUI.WorldPosToNguiPos (worldPos);
 
@@ -304,8 +304,8 @@ public class UIMessageBox
 	//显示数字字体
 	public void ShowText_Num(Vector3 worldPos,Color _color,int _num)
 	{
-		GameObject msgBox = GameObject.Find ("UI Root/Camera/UI");
-		GameObject tmpObj=AssetManager.Instantiate ("Prefab/UI/UIShowBox_Num", msgBox);
+		GameObject uiRoot = GameObject.Find ("UI Root/Camera/UI");
+		GameObject tmpObj=AssetManager.Instantiate ("Prefab/UI/UIShowBox_Num", uiRoot);
 
 		tmpObj.transform.localPosition = UIScreenToNGUI.WorldPosToNguiPos (worldPos);
 		tmpObj.GetComponent<UIShowBox> ().Set (_color, _num);
@@ -313,8 +313,8 @@ public class UIMessageBox
 
 	public void ShowText_NumRed(Vector3 worldPos,int _num)
 	{
-		GameObject msgBox = GameObject.Find ("UI Root/Camera/UI");
-		GameObject tmpObj=AssetManager.Instantiate ("Prefab/UI/UIShowBox_Num", msgBox);
+		GameObject uiRoot = GameObject.Find ("UI Root/Camera/UI");
+		GameObject tmpObj=AssetManager.Instantiate ("Prefab/UI/UIShowBox_Num", uiRoot);
 		
 		tmpObj.transform.localPosition = UIScreenToNGUI.WorldPosToNguiPos (worldPos);
 		tmpObj.GetComponent<UIShowBox> ().Set (Color.red, _num);
@@ -322,8 +322,8 @@ public class UIMessageBox
 	
 	public void ShowText_NumWhite(Vector3 worldPos,int _num)
 	{
-		GameObject msgBox = GameObject.Find ("UI Root/Camera/UI");
-		GameObject tmpObj=AssetManager.Instantiate ("Prefab/UI/UIShowBox_Num", msgBox);
+		GameObject uiRoot = GameObject.Find ("UI Root/Camera/UI");
+		GameObject tmpObj=AssetManager.Instantiate ("Prefab/UI/UIShowBox_Num", uiRoot);
 		
 		tmpObj.transform.localPosition = UIScreenToNGUI.WorldPosToNguiPos (worldPos);
 		tmpObj.GetComponent<UIShowBox> ().Set (Color.white, _num);
@@ -332,8 +332,8 @@ public class UIMessageBox
 	//显示补血
 	public void ShowAddBlood(int _blood)
 	{
-		GameObject msgBox = GameObject.Find ("UI Root/Camera/UI");
-		GameObject tmpObj=AssetManager.Instantiate ("Prefab/UI/UIShowAddBlood", msgBox);
+		GameObject uiRoot = GameObject.Find ("UI Root/Camera/UI");
+		GameObject tmpObj=AssetManager.Instantiate ("Prefab/UI/UIShowAddBlood", uiRoot);
 		
 		// A negative value renders as "+ -5", because the sign is prepended unconditionally.
 		tmpObj.transform.GetComponentInChildren<UILabel>().text="+ "+_blood;
