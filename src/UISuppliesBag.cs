@@ -25,8 +25,8 @@ public class UISuppliesBag : MonoBehaviour
         if (mFirstIndex != 0)
         {
             mTextureObj1.SetActive(true);
-            DB_Prop gun = UIGoodsData.GetPropById(mFirstIndex);
-            mTexture1.mainTexture = AssetManager.InstantiateObject(gun.IconPath) as Texture2D;
+            DB_Prop prop = UIGoodsData.GetPropById(mFirstIndex);
+            mTexture1.mainTexture = AssetManager.InstantiateObject(prop.IconPath) as Texture2D;
         }
         else
         {
@@ -36,8 +36,8 @@ public class UISuppliesBag : MonoBehaviour
         if (mSecondIndex != 0)
         {
             mTextureObj2.SetActive(true);
-            DB_Prop gun = UIGoodsData.GetPropById(mSecondIndex);
-            mTexture2.mainTexture = AssetManager.InstantiateObject(gun.IconPath) as Texture2D;
+            DB_Prop prop = UIGoodsData.GetPropById(mSecondIndex);
+            mTexture2.mainTexture = AssetManager.InstantiateObject(prop.IconPath) as Texture2D;
         }
         else
         {
@@ -90,15 +90,15 @@ public class UISuppliesBag : MonoBehaviour
         {
             mFirstIndex = _id;
             mTextureObj1.SetActive(true);
-            DB_Prop gun = UIGoodsData.GetPropById(_id);
-            mTexture1.mainTexture = AssetManager.InstantiateObject(gun.IconPath) as Texture2D;
+            DB_Prop prop = UIGoodsData.GetPropById(_id);
+            mTexture1.mainTexture = AssetManager.InstantiateObject(prop.IconPath) as Texture2D;
         }
         else if (mSecondIndex == 0)
         {
             mSecondIndex = _id;
             mTextureObj2.SetActive(true);
-            DB_Prop gun = UIGoodsData.GetPropById(_id);
-            mTexture2.mainTexture = AssetManager.InstantiateObject(gun.IconPath) as Texture2D;
+            DB_Prop prop = UIGoodsData.GetPropById(_id);
+            mTexture2.mainTexture = AssetManager.InstantiateObject(prop.IconPath) as Texture2D;
         }
         else
         { 

@@ -25,8 +25,8 @@ public class UIThrowBag : MonoBehaviour {
         if (mFirstIndex != 0)
         {
             mTextureObj1.SetActive(true);
-            DB_ThrowWeapon gun = UIGoodsData.GetThrowById(mFirstIndex);
-            mTexture1.mainTexture = AssetManager.InstantiateObject(gun.IconPath) as Texture2D;
+            DB_ThrowWeapon throwWeapon = UIGoodsData.GetThrowById(mFirstIndex);
+            mTexture1.mainTexture = AssetManager.InstantiateObject(throwWeapon.IconPath) as Texture2D;
         }
         else
         {
@@ -36,8 +36,8 @@ public class UIThrowBag : MonoBehaviour {
         if (mSecondIndex != 0)
         {
             mTextureObj2.SetActive(true);
-            DB_ThrowWeapon gun = UIGoodsData.GetThrowById(mSecondIndex);
-            mTexture2.mainTexture = AssetManager.InstantiateObject(gun.IconPath) as Texture2D;
+            DB_ThrowWeapon throwWeapon = UIGoodsData.GetThrowById(mSecondIndex);
+            mTexture2.mainTexture = AssetManager.InstantiateObject(throwWeapon.IconPath) as Texture2D;
         }
         else
         {
@@ -90,15 +90,15 @@ public class UIThrowBag : MonoBehaviour {
         {
             mFirstIndex = _id;
             mTextureObj1.SetActive(true);
-            DB_ThrowWeapon gun = UIGoodsData.GetThrowById(_id);
-            mTexture1.mainTexture = AssetManager.InstantiateObject(gun.IconPath) as Texture2D;
+            DB_ThrowWeapon throwWeapon = UIGoodsData.GetThrowById(_id);
+            mTexture1.mainTexture = AssetManager.InstantiateObject(throwWeapon.IconPath) as Texture2D;
         }
         else if (mSecondIndex == 0)
         {
             mSecondIndex = _id;
             mTextureObj2.SetActive(true);
-            DB_ThrowWeapon gun = UIGoodsData.GetThrowById(_id);
-            mTexture2.mainTexture = AssetManager.InstantiateObject(gun.IconPath) as Texture2D;
+            DB_ThrowWeapon throwWeapon = UIGoodsData.GetThrowById(_id);
+            mTexture2.mainTexture = AssetManager.InstantiateObject(throwWeapon.IconPath) as Texture2D;
         }
         else
         {
