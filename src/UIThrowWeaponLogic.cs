@@ -88,9 +88,9 @@ public class UIThrowWeaponLogic : MonoBehaviour {
 	/// Selects weapon Id 1 before building the list so the detail pane has content on open.
 	/// </summary>
 	void Start() {
-		DB_ThrowWeapon _gun = UIGoodsData.GetThrowById(1);
-		SetWeapon(_gun);
-		InitGun();
+		DB_ThrowWeapon _weapon = UIGoodsData.GetThrowById(1);
+		SetWeapon(_weapon);
+		InitThrow();
 		mMaxObj.SetActive(false);
 	}
 	/// <summary>
@@ -122,14 +122,14 @@ public class UIThrowWeaponLogic : MonoBehaviour {
 	/// <summary>
 	/// 设置武器详细信息
 	/// </summary>
-	/// <param name="_gun">词条武器数据</param>
-	public void SetThrowLabel(DB_ThrowWeapon _gun) {
+	/// <param name="_weapon">词条武器数据</param>
+	public void SetThrowLabel(DB_ThrowWeapon _weapon) {
 		// Sliders are normalised against fixed maxima: damage 250 fills half the bar (250/500),
 		// range 50 fills half (50/100).
-		mDamageUILabel.text = _gun.Damage.ToString("###0");
-		mRangeUILabel.text = _gun.DamageArea.ToString();
-		mRangeSlider.value = _gun.DamageArea/100f;
-		mDamageSlider.value = _gun.Damage/500f;
+		mDamageUILabel.text = _weapon.Damage.ToString("###0");
+		mRangeUILabel.text = _weapon.DamageArea.ToString();
+		mRangeSlider.value = _weapon.DamageArea/100f;
+		mDamageSlider.value = _weapon.Damage/500f;
 	}
 	/// <summary>
 	/// 错误数据
@@ -151,8 +151,8 @@ public class UIThrowWeaponLogic : MonoBehaviour {
 	/// </summary>
 	/// <param name="id">词条Id</param>
 	public void SetWeapon(int id) {
-		DB_ThrowWeapon _gun = UIGoodsData.GetThrowById(id);
-		SetWeapon(_gun);
+		DB_ThrowWeapon _weapon = UIGoodsData.GetThrowById(id);
+		SetWeapon(_weapon);
 	}
 	/// <summary>
 	/// 更新武器数量
@@ -179,32 +179,32 @@ public class UIThrowWeaponLogic : MonoBehaviour {
 	/// <summary>
 	/// 设置武器信息
 	/// </summary>
-	/// <param name="_gun">词条武器数据</param>
-	public void SetWeapon(DB_ThrowWeapon _gun) {
-		mWeaponName.text = _gun.Name;
-		mCurrentThrowWeapon = _gun;
+	/// <param name="_weapon">词条武器数据</param>
+	public void SetWeapon(DB_ThrowWeapon _weapon) {
+		mWeaponName.text = _weapon.Name;
+		mCurrentThrowWeapon = _weapon;
 		// BuyMethod 1 prices in gold; any other value shows the diamond icon, though Buy only
 		// charges for 1 or 2.
-		if (_gun.BuyMethod == 1) {
+		if (_weapon.BuyMethod == 1) {
 			mUnitPriceIcon.spriteName = "coin";
 		}
 		else {
 			mUnitPriceIcon.spriteName = "deamond";
 		}
-		mUnitPriceLabel.text = _gun.Price.ToString();
-		mTipsLabel.text = _gun.Tips;
+		mUnitPriceLabel.text = _weapon.Price.ToString();
+		mTipsLabel.text = _weapon.Tips;
 		
-		mWeaponTexture.mainTexture = AssetManager.InstantiateObject(_gun.IconPath) as Texture2D;
+		mWeaponTexture.mainTexture = AssetManager.InstantiateObject(_weapon.IconPath) as Texture2D;
 		// Only an unlocked weapon gets a bag entry, created on first view so count updates have a
 		// record to work on.
-		if ( UIPlayerData.GetLevel() >= _gun.OpenLevel ) {
+		if ( UIPlayerData.GetLevel() >= _weapon.OpenLevel ) {
 			mWeaponObjLock.SetActive(false);
 			mWeaponObj.SetActive(true);
-			SetThrowLabel(_gun);
-			mCurrentThrowBag = UIBagData.GetThrowWeaponById(_gun.Id);
+			SetThrowLabel(_weapon);
+			mCurrentThrowBag = UIBagData.GetThrowWeaponById(_weapon.Id);
 			if(mCurrentThrowBag == null)
 			{
-				mCurrentThrowBag = UIBagData.AddInitThrowWeaponById(_gun.Id);		
+				mCurrentThrowBag = UIBagData.AddInitThrowWeaponById(_weapon.Id);		
 			}
 			else
 			{
@@ -216,7 +216,7 @@ public class UIThrowWeaponLogic : MonoBehaviour {
 			// hidden.
 			mWeaponObjLock.SetActive(true);
 			mWeaponObj.SetActive(true);
-			SetThrowLabel(_gun);
+			SetThrowLabel(_weapon);
 			mMaxObj.SetActive(false);
 			BuyOneObj.SetActive(false);
 		}
@@ -225,18 +225,17 @@ public class UIThrowWeaponLogic : MonoBehaviour {
 	/// <summary>
 	/// 初始化拖动条
 	/// </summary>
-	private void InitGun() {
-		List<DB_ThrowWeapon> _lgun = UIGoodsData.GetAllThrow();
-		foreach (DB_ThrowWeapon _gun in _lgun) {
+	private void InitThrow() {
+		foreach (DB_ThrowWeapon _weapon in UIGoodsData.GetAllThrow()) {
 			// Each list item is named after its weapon Id so ChangeGun can parse the Id back from
 			// the clicked object.
 			GameObject _obj = AssetManager.InstantiateHaveParent("Prefab/PrefabItem/ThrowShopItem", m_ThrowParentPrefab.transform);
 			
-			_obj.transform.FindChild("Texture").GetComponent<UITexture>().mainTexture = AssetManager.InstantiateObject(_gun.IconPath) as Texture2D;
-			_obj.transform.FindChild("Price").GetComponent<UILabel>().text = _gun.Price.ToString();
-			_obj.transform.FindChild("Name").GetComponent<UILabel>().text = _gun.Name;
-			if (UIPlayerData.GetLevel() >= _gun.OpenLevel ) {
-				DB_Bag _bag = UIBagData.GetThrowWeaponById(_gun.Id);
+			_obj.transform.FindChild("Texture").GetComponent<UITexture>().mainTexture = AssetManager.InstantiateObject(_weapon.IconPath) as Texture2D;
+			_obj.transform.FindChild("Price").GetComponent<UILabel>().text = _weapon.Price.ToString();
+			_obj.transform.FindChild("Name").GetComponent<UILabel>().text = _weapon.Name;
+			if (UIPlayerData.GetLevel() >= _weapon.OpenLevel ) {
+				DB_Bag _bag = UIBagData.GetThrowWeaponById(_weapon.Id);
 				// The first time an unlocked weapon is listed it is flagged as newly unlocked; the
 				// flag is saved so later openings do not re-mark it.
 				if(_bag.FirstShowFlag == 0)
@@ -264,17 +263,17 @@ public class UIThrowWeaponLogic : MonoBehaviour {
 				_obj.transform.FindChild("NewUnLock").gameObject.SetActive( false );
 				_obj.transform.FindChild("Lock").gameObject.SetActive( true );
 				_obj.transform.FindChild("Level").gameObject.SetActive( true );
-				_obj.transform.FindChild("Level").gameObject.GetComponent<UILabel>().text = _gun.OpenLevel.ToString();
+				_obj.transform.FindChild("Level").gameObject.GetComponent<UILabel>().text = _weapon.OpenLevel.ToString();
 			}
 			
-			if (_gun.BuyMethod == 1) {
+			if (_weapon.BuyMethod == 1) {
 				_obj.transform.FindChild("Icon").GetComponent<UISprite>().spriteName = "coin";
 			}
 			else {
 				_obj.transform.FindChild("Icon").GetComponent<UISprite>().spriteName = "deamond";
 			}
 			
-			if(EquipedManager.CheckEquipedThrow( _gun.Id ))
+			if(EquipedManager.CheckEquipedThrow( _weapon.Id ))
 			{
 			_obj.transform.FindChild("Equiped").gameObject.SetActive( true );
 			}
@@ -285,7 +284,7 @@ public class UIThrowWeaponLogic : MonoBehaviour {
 
 			
 			_obj.SetActive(true);
-			_obj.name = _gun.Id.ToString();
+			_obj.name = _weapon.Id.ToString();
 			// Routes the item's click message to this panel, which ends in ChangeGun.
 			_obj.GetComponent<UIButtonMessage>().target = this.gameObject;
 		}
