@@ -66,16 +66,16 @@ public class UIMeleeWeaponLogic : MonoBehaviour {
 
     void Start()
     {
-        DB_MeleeWeapon gun = UIGoodsData.GetMeleeById(1);
-        SetWeapon(gun);
-        InitGun();
+        DB_MeleeWeapon melee = UIGoodsData.GetMeleeById(1);
+        SetWeapon(melee);
+        InitMelee();
     }
     /// <summary>
     /// Fills the stat panel for a weapon and, when it has an upgrade level above 0, the extra gain
     /// each stat gets from the upgraded entry.
     /// </summary>
-    public void SetMeleeLabel(DB_MeleeWeapon _gun,DB_MeleeWeapon _enchance) {
-        if (_gun.Id == 1)
+    public void SetMeleeLabel(DB_MeleeWeapon _melee,DB_MeleeWeapon _enchance) {
+        if (_melee.Id == 1)
         {
             mDamageSliderEnchance.gameObject.SetActive(false);
             mRICTSliderEnchance.gameObject.SetActive(false);
@@ -99,17 +99,17 @@ public class UIMeleeWeaponLogic : MonoBehaviour {
             mSpeedSliderEnchance.gameObject.SetActive(true);
 
             // Each shown gain is the upgraded value minus the base value.
-            mDamageUILabelEnchance.text = "+" + (_enchance.Damage - _gun.Damage).ToString("###0");
-            mRICTUILabelEnchance.text = "+" + ((_enchance.CriticalStrikeRate - _gun.CriticalStrikeRate) * 100).ToString("###0");
-            mRICTDamageUILabelEnchance.text = "+" + (_enchance.CritDamage - _gun.CritDamage).ToString("###0");
+            mDamageUILabelEnchance.text = "+" + (_enchance.Damage - _melee.Damage).ToString("###0");
+            mRICTUILabelEnchance.text = "+" + ((_enchance.CriticalStrikeRate - _melee.CriticalStrikeRate) * 100).ToString("###0");
+            mRICTDamageUILabelEnchance.text = "+" + (_enchance.CritDamage - _melee.CritDamage).ToString("###0");
             // Guards the 60 / AttackTime attacks-per-minute formula against dividing by zero.
-            if (_gun.AttackTime <= 0f)
+            if (_melee.AttackTime <= 0f)
             {
                 mSpeedUILabelEnchance.text = "0";
             }
             else
             {
-                mSpeedUILabelEnchance.text = "+" + ((60.0f / _enchance.AttackTime) - (60.0f / _gun.AttackTime)).ToString("###0");
+                mSpeedUILabelEnchance.text = "+" + ((60.0f / _enchance.AttackTime) - (60.0f / _melee.AttackTime)).ToString("###0");
             }
             // Sliders are scaled against fixed caps: damage and crit damage out of 500, speed out
             // of 600 attacks per minute. Crit rate is already a 0..1 fraction.
@@ -123,19 +123,19 @@ public class UIMeleeWeaponLogic : MonoBehaviour {
             // calling this, so the two are the same object.
             m_lvLabel.text = "+" + m_Enchance_Melee.WeaponLevel.ToString();
         }
-        SetMeleeLabel(_gun);
+        SetMeleeLabel(_melee);
     }
-    public void SetMeleeLabel(DB_MeleeWeapon _gun) {
-        mDamageUILabel.text = _gun.Damage.ToString("###0");
+    public void SetMeleeLabel(DB_MeleeWeapon _melee) {
+        mDamageUILabel.text = _melee.Damage.ToString("###0");
         // Example: AttackTime 0.5 gives 120 attacks per minute and a slider value of 0.2.
-        mSpeedUILabel.text = (60.0f / _gun.AttackTime).ToString("###0");
-        mCriticalStrikeUILabel.text = (_gun.CriticalStrikeRate * 100).ToString("###0");
-        mDamageSlider.value = _gun.Damage / 500.0f;
-        mSpeedSlider.value = (60.0f / _gun.AttackTime) / 600.0f;
-        mCriticalStrikeSlider.value = _gun.CriticalStrikeRate;
+        mSpeedUILabel.text = (60.0f / _melee.AttackTime).ToString("###0");
+        mCriticalStrikeUILabel.text = (_melee.CriticalStrikeRate * 100).ToString("###0");
+        mDamageSlider.value = _melee.Damage / 500.0f;
+        mSpeedSlider.value = (60.0f / _melee.AttackTime) / 600.0f;
+        mCriticalStrikeSlider.value = _melee.CriticalStrikeRate;
 
-        mRICTDamageUILabel.text = _gun.CritDamage.ToString();
-        mRICTDamageSlider.value = _gun.CritDamage / 500.0f;
+        mRICTDamageUILabel.text = _melee.CritDamage.ToString();
+        mRICTDamageSlider.value = _melee.CritDamage / 500.0f;
     }
     public void SetError()
     {
@@ -177,30 +177,30 @@ public class UIMeleeWeaponLogic : MonoBehaviour {
     /// Rebuilds the whole panel from the weapon's data and the player's bag: lock state from player
     /// level, buy button when BuyFlag is 0, upgrade button otherwise.
     /// </summary>
-    public void SetWeapon(DB_MeleeWeapon _gun)
+    public void SetWeapon(DB_MeleeWeapon _melee)
     {
-        mCurrentId = _gun.Id;
-        mWeaponName.text = _gun.Name;
+        mCurrentId = _melee.Id;
+        mWeaponName.text = _melee.Name;
         // Must be set before SetMeleeLabel, which reads the field.
-        m_Enchance_Melee = UIGoodsData.GetMeleeByIdEnchance(_gun.Id);
-        if (_gun.Id == 1)
+        m_Enchance_Melee = UIGoodsData.GetMeleeByIdEnchance(_melee.Id);
+        if (_melee.Id == 1)
         {
             m_durable.text = "∞";
         }
         else
         {
-            m_durable.text = _gun.Durability.ToString("###0");
+            m_durable.text = _melee.Durability.ToString("###0");
         }
-        SetMeleeLabel(_gun, m_Enchance_Melee);
-        if (UIPlayerData.GetLevel() >= _gun.OpenLevel)
+        SetMeleeLabel(_melee, m_Enchance_Melee);
+        if (UIPlayerData.GetLevel() >= _melee.OpenLevel)
         {
             mWeaponObjLock.SetActive(false);
             mWeaponObj.SetActive(true);
-            DB_Bag bag = UIBagData.GetMeleeWeaponById(_gun.Id);
+            DB_Bag bag = UIBagData.GetMeleeWeaponById(_melee.Id);
             if (bag.BuyFlag == 0)
             {
                 mBuyObj.SetActive(true);
-                if (_gun.BuyMethod == 1)
+                if (_melee.BuyMethod == 1)
                 {
                     mBuyMoneyIcon.spriteName = "coin";
                 }
@@ -208,14 +208,14 @@ public class UIMeleeWeaponLogic : MonoBehaviour {
                 {
                     mBuyMoneyIcon.spriteName = "deamond";
                 }
-                mBuyMoneyLabel.text = _gun.Price.ToString();
+                mBuyMoneyLabel.text = _melee.Price.ToString();
 
                 m_lvLabel.gameObject.SetActive(false);
                 m_Upgrade.SetActive(false);
             }
             else
             {
-                if (_gun.Id == 1)
+                if (_melee.Id == 1)
                 {
                     m_Upgrade.SetActive(false);
                 }
@@ -232,7 +232,7 @@ public class UIMeleeWeaponLogic : MonoBehaviour {
                     }
                     m_UpgradePriceLabel.text = m_Enchance_Melee.UpdatePrice.ToString();
                 }
-                if (_gun.BuyMethod == 1)
+                if (_melee.BuyMethod == 1)
                 {
                     mBuyMoneyIcon.spriteName = "coin";
                 }
@@ -240,7 +240,7 @@ public class UIMeleeWeaponLogic : MonoBehaviour {
                 {
                     mBuyMoneyIcon.spriteName = "deamond";
                 }
-                mBuyMoneyLabel.text = _gun.Price.ToString();
+                mBuyMoneyLabel.text = _melee.Price.ToString();
                 mBuyObj.SetActive(false);
             }
         }
@@ -250,18 +250,18 @@ public class UIMeleeWeaponLogic : MonoBehaviour {
             // weapon leaves the buy and upgrade widgets as the last weapon shown set them.
             mWeaponObjLock.SetActive(true );
             mWeaponObj.SetActive(true);
-            DB_Bag bag = UIBagData.GetMeleeWeaponById(_gun.Id);
+            DB_Bag bag = UIBagData.GetMeleeWeaponById(_melee.Id);
             if (bag.BuyFlag == 0)
             {
                 mBuyObj.SetActive(false);
-                mBuyMoneyLabel.text = _gun.Price.ToString();
+                mBuyMoneyLabel.text = _melee.Price.ToString();
 
                 m_lvLabel.gameObject.SetActive(false);
                 m_Upgrade.SetActive(false);
             }
         }
 
-        mWeaponTexture.mainTexture = AssetManager.InstantiateObject(_gun.IconPath) as Texture2D;
+        mWeaponTexture.mainTexture = AssetManager.InstantiateObject(_melee.IconPath) as Texture2D;
     }
 
     /// <summary>
@@ -316,30 +316,30 @@ public class UIMeleeWeaponLogic : MonoBehaviour {
     /// Builds one grid item per weapon from the upgraded list. Id 1 goes into the equipped list
     /// first, ahead of the two saved slots.
     /// </summary>
-    private void InitGun()
+    private void InitMelee()
     {
         mWeaponEquipedList.Clear();
         mWeaponEquipedList.Add(1);
-        int first_weapon = PlayerPrefs.GetInt("FirstMelee");
-        if (first_weapon!=0)
+        int equippedId = PlayerPrefs.GetInt("FirstMelee");
+        if (equippedId!=0)
         {
-            mWeaponEquipedList.Add(first_weapon);
+            mWeaponEquipedList.Add(equippedId);
         }
-        first_weapon = 0;
-        first_weapon = PlayerPrefs.GetInt("SecondMelee");
-        if (first_weapon != 0)
+        equippedId = 0;
+        equippedId = PlayerPrefs.GetInt("SecondMelee");
+        if (equippedId != 0)
         {
-            mWeaponEquipedList.Add(first_weapon);
+            mWeaponEquipedList.Add(equippedId);
         }
 
-        foreach(DB_MeleeWeapon gun in UIGoodsData.GetAllMeleeEnchance()){
+        foreach(DB_MeleeWeapon melee in UIGoodsData.GetAllMeleeEnchance()){
             GameObject item = AssetManager.InstantiateHaveParent("Prefab/PrefabItem/MeleeShopItem", mMeleeParent.transform);
-            item.transform.FindChild("Texture").GetComponent<UITexture>().mainTexture = AssetManager.InstantiateObject(gun.IconPath) as Texture2D;
-            item.transform.FindChild("Price").GetComponent<UILabel>().text = gun.Price.ToString();
-            item.transform.FindChild("Name").GetComponent<UILabel>().text = gun.Name;
-            if (UIPlayerData.GetLevel()>=gun.OpenLevel)
+            item.transform.FindChild("Texture").GetComponent<UITexture>().mainTexture = AssetManager.InstantiateObject(melee.IconPath) as Texture2D;
+            item.transform.FindChild("Price").GetComponent<UILabel>().text = melee.Price.ToString();
+            item.transform.FindChild("Name").GetComponent<UILabel>().text = melee.Name;
+            if (UIPlayerData.GetLevel()>=melee.OpenLevel)
             {
-                DB_Bag newbag = UIBagData.GetMeleeWeaponById(gun.Id);
+                DB_Bag newbag = UIBagData.GetMeleeWeaponById(melee.Id);
                 // The first time a weapon is seen unlocked, it is flagged as shown and queued in
                 // m_NewUnLockList, which lights its "NewUnLock" marker. The Contains check keeps
                 // it from being added twice.
@@ -369,9 +369,9 @@ public class UIMeleeWeaponLogic : MonoBehaviour {
                 item.transform.FindChild("NewUnLock").gameObject.SetActive(false);
                 item.transform.FindChild("Lock").gameObject.SetActive (true);
                 item.transform.FindChild("Level").gameObject.SetActive(true);
-                item.transform.FindChild("Level").gameObject.GetComponent<UILabel>().text = gun.OpenLevel.ToString();
+                item.transform.FindChild("Level").gameObject.GetComponent<UILabel>().text = melee.OpenLevel.ToString();
             }
-            if (gun.BuyMethod==1)
+            if (melee.BuyMethod==1)
             {
                 item.transform.FindChild("Icon").GetComponent<UISprite>().spriteName = "coin";
             }
@@ -379,7 +379,7 @@ public class UIMeleeWeaponLogic : MonoBehaviour {
             {
                 item.transform.FindChild("Icon").GetComponent<UISprite>().spriteName = "deamond";
             }
-            if (mWeaponEquipedList.Contains(gun.Id))
+            if (mWeaponEquipedList.Contains(melee.Id))
             {
                 item.transform.FindChild("Equiped").gameObject.SetActive(true);
             }
@@ -387,23 +387,23 @@ public class UIMeleeWeaponLogic : MonoBehaviour {
             {
                 item.transform.FindChild("Equiped").gameObject.SetActive(false);
             }
-            if (gun.Id==1)
+            if (melee.Id==1)
             {
                 item.transform.FindChild("WeaponLevel").gameObject.SetActive(false);
             }
-            else if (gun.WeaponLevel == 0)
+            else if (melee.WeaponLevel == 0)
             {
                 item.transform.FindChild("WeaponLevel").gameObject.SetActive(false);
             }
             else
             {
                 item.transform.FindChild("WeaponLevel").gameObject.SetActive(true);
-                item.transform.FindChild("WeaponLevel").GetComponent<UILabel>().text = "+" + gun.WeaponLevel.ToString();
+                item.transform.FindChild("WeaponLevel").GetComponent<UILabel>().text = "+" + melee.WeaponLevel.ToString();
             }
             item.SetActive(true);
             // ChangeGun reads the weapon id back from this name, so it must stay the plain id
             // string.
-            item.name = gun.Id.ToString();
+            item.name = melee.Id.ToString();
             // Item clicks are sent to this object, which handles them in ChangeGun.
             item.GetComponent<UIButtonMessage>().target = gameObject;
         }
@@ -413,11 +413,11 @@ public class UIMeleeWeaponLogic : MonoBehaviour {
     public void ChangeGun(GameObject _obj)
     {
         AudioManager.Instance.PlayeSoundByPath(gameObject, "Audio/UI_sound/button02");
-        // Throws if the clicked object's name is not an integer; only items named in InitGun are
+        // Throws if the clicked object's name is not an integer; only items named in InitMelee are
         // expected here.
         int id = int.Parse( _obj.name);
-        DB_MeleeWeapon gun = UIGoodsData.GetMeleeById(id);
-        SetWeapon(gun);
+        DB_MeleeWeapon melee = UIGoodsData.GetMeleeById(id);
+        SetWeapon(melee);
     }
 
     public void Closed()
