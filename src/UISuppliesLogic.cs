@@ -49,8 +49,8 @@ public class UISuppliesLogic : MonoBehaviour
 
     void Start()
     {
-        DB_Prop gun = UIGoodsData.GetPropById(1);
-        SetSupplies(gun);
+        DB_Prop prop = UIGoodsData.GetPropById(1);
+        SetSupplies(prop);
         InitSupplies();
 
         mcurrentThrowNum = 0;
@@ -164,9 +164,9 @@ public class UISuppliesLogic : MonoBehaviour
         mNeedNumLabel.text = mcurrentThrowNum.ToString();
     }
 
-    public void SetSuppliesLabel(DB_Prop _gun)
+    public void SetSuppliesLabel(DB_Prop _prop)
     {
-        mInstructionUILabel.text = _gun.Explain;
+        mInstructionUILabel.text = _prop.Explain;
     }
 
     public void SetError()
@@ -181,9 +181,9 @@ public class UISuppliesLogic : MonoBehaviour
 
     public void SetSupplies(int id)
     {
-        DB_Prop gun = UIGoodsData.GetPropById(id);
-        Debug.Log(gun);
-        SetSupplies(gun);
+        DB_Prop prop = UIGoodsData.GetPropById(id);
+        Debug.Log(prop);
+        SetSupplies(prop);
     }
 
     public void StartAdd()
@@ -283,23 +283,23 @@ public class UISuppliesLogic : MonoBehaviour
     private void InitSupplies()
     {
         mWeaponEquipedList.Clear();
-        int weapon1 = PlayerPrefs.GetInt("FirstSupplies", 0);
-        if (weapon1 != 0)
+        int firstId = PlayerPrefs.GetInt("FirstSupplies", 0);
+        if (firstId != 0)
         {
-            mWeaponEquipedList.Add(weapon1);
+            mWeaponEquipedList.Add(firstId);
         }
 
-        foreach (DB_Prop weapon in UIGoodsData.GetAllProp())
+        foreach (DB_Prop prop in UIGoodsData.GetAllProp())
         {
-                if (weapon.BuyEnable == 1)
+                if (prop.BuyEnable == 1)
                 {
                     GameObject obj = AssetManager.InstantiateHaveParent("Prefab/PrefabItem/SuppliesShopItem", mSuppliseParent.transform);
-                    obj.transform.FindChild("Texture").GetComponent<UITexture>().mainTexture = AssetManager.InstantiateObject(weapon.IconPath) as Texture2D;
-                    obj.transform.FindChild("Price").GetComponent<UILabel>().text = weapon.Price.ToString();
-                    obj.transform.FindChild("Name").GetComponent<UILabel>().text = weapon.Name;
-                    if (UIPlayerData.GetLevel() >= weapon.OpenLevel)
+                    obj.transform.FindChild("Texture").GetComponent<UITexture>().mainTexture = AssetManager.InstantiateObject(prop.IconPath) as Texture2D;
+                    obj.transform.FindChild("Price").GetComponent<UILabel>().text = prop.Price.ToString();
+                    obj.transform.FindChild("Name").GetComponent<UILabel>().text = prop.Name;
+                    if (UIPlayerData.GetLevel() >= prop.OpenLevel)
                     {
-                        DB_Bag bag=UIBagData.GetPropById(weapon.Id);
+                        DB_Bag bag=UIBagData.GetPropById(prop.Id);
                         // The first time an item is seen unlocked it is flagged once and added to
                         // the new-unlock list, which drives the badge.
                         if (bag.FirstShowFlag == 0)
@@ -330,9 +330,9 @@ public class UISuppliesLogic : MonoBehaviour
                         obj.transform.FindChild("NewUnLock").gameObject.SetActive(false);
                         obj.transform.FindChild("Lock").gameObject.SetActive(true);
                         obj.transform.FindChild("Level").gameObject.SetActive(true);
-                        obj.transform.FindChild("Level").gameObject.GetComponent<UILabel>().text = weapon.OpenLevel.ToString();
+                        obj.transform.FindChild("Level").gameObject.GetComponent<UILabel>().text = prop.OpenLevel.ToString();
                     }
-                    if (weapon.BuyMethod == 1)
+                    if (prop.BuyMethod == 1)
                     {
                         obj.transform.FindChild("Icon").GetComponent<UISprite>().spriteName = "coin";
                     }
@@ -340,7 +340,7 @@ public class UISuppliesLogic : MonoBehaviour
                     {
                         obj.transform.FindChild("Icon").GetComponent<UISprite>().spriteName = "deamond";
                     }
-                    if (mWeaponEquipedList.Contains(weapon.Id))
+                    if (mWeaponEquipedList.Contains(prop.Id))
                     {
                         obj.transform.FindChild("Equiped").gameObject.SetActive(true);
                     }
@@ -352,7 +352,7 @@ public class UISuppliesLogic : MonoBehaviour
                     obj.SetActive(true);
                     // The entry name holds the item id, which ChangeGun parses back when the entry
                     // is clicked.
-                    obj.name = weapon.Id.ToString();
+                    obj.name = prop.Id.ToString();
                     obj.GetComponent<UIButtonMessage>().target = this.gameObject;
                 }
         }
@@ -363,8 +363,8 @@ public class UISuppliesLogic : MonoBehaviour
     {
         AudioManager.Instance.PlayeSoundByPath(gameObject, "Audio/UI_sound/button02");
         int id = int.Parse(_obj.name);
-        DB_Prop gun = UIGoodsData.GetPropById(id);
-        SetSupplies(gun);
+        DB_Prop prop = UIGoodsData.GetPropById(id);
+        SetSupplies(prop);
     }
 
     public void Closed()
