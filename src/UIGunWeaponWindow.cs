@@ -182,16 +182,16 @@ public class UIGunWeaponWindow : MonoBehaviour
         mWeaponEquipedList.Clear();
         // Gun 1 always counts as equipped; the two saved slots use 0 to mean empty.
         mWeaponEquipedList.Add(1);
-        int firstId = PlayerPrefs.GetInt("FirstGun", 0);
-        if (firstId != 0)
+        int equippedId = PlayerPrefs.GetInt("FirstGun", 0);
+        if (equippedId != 0)
         {
-            mWeaponEquipedList.Add(firstId);
+            mWeaponEquipedList.Add(equippedId);
         }
-        firstId = 0;
-        firstId = PlayerPrefs.GetInt("SecondGun", 0);
-        if (firstId != 0)
+        equippedId = 0;
+        equippedId = PlayerPrefs.GetInt("SecondGun", 0);
+        if (equippedId != 0)
         {
-            mWeaponEquipedList.Add(firstId);
+            mWeaponEquipedList.Add(equippedId);
         }
         
 
