@@ -82,14 +82,14 @@ public class UINodeWindow : MonoBehaviour
 			
 			int day=(_index-1)*25+(i+1);
 			
-			DB_DayInfo mDayInfo=DayData.GetDayInfo(day);
+			DB_DayInfo dayInfo=DayData.GetDayInfo(day);
 
-			DB_DayGoods _daygoods=UIPlayerData.GetDayGoodsByDay(day);
+			DB_DayGoods dayGoods=UIPlayerData.GetDayGoodsByDay(day);
 			
 			bool b_boss=false;
 			// Assumes a goods and day record exists for every day in the range; a null return
 			// would throw here.
-			if(_daygoods.BossFlag==1)
+			if(dayGoods.BossFlag==1)
 			{
 				b_boss=true;
 			}
@@ -98,7 +98,7 @@ public class UINodeWindow : MonoBehaviour
 				b_boss= false;
 			}
 			bool b_lock=false;
-			if(mDayInfo.Lock==1)
+			if(dayInfo.Lock==1)
 			{
 				b_lock= true;
 			}
@@ -107,7 +107,7 @@ public class UINodeWindow : MonoBehaviour
 				b_lock=false;
 			}
 
-			tmpItem.Init(day,b_lock,b_boss,mDayInfo.StarNum);
+			tmpItem.Init(day,b_lock,b_boss,dayInfo.StarNum);
 		}
 		// Deferred so the grid repositions after the destroyed items are actually gone and the new
 		// ones are in place.
