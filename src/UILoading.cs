@@ -25,10 +25,10 @@ public class UILoading
     {
         if (ui == null)
         {
-            // The window is placed under this exact hierarchy path; a renamed node makes obj null.
-            GameObject obj = GameObject.Find("UI Root/Camera/UI");
+            // The window is placed under this exact hierarchy path; a renamed node makes uiRoot null.
+            GameObject uiRoot = GameObject.Find("UI Root/Camera/UI");
            
-            ui=AssetManager.Instantiate("Prefab/UI/UILoadingWindow", obj).GetComponent<UILoadingWindow>();
+            ui=AssetManager.Instantiate("Prefab/UI/UILoadingWindow", uiRoot).GetComponent<UILoadingWindow>();
 
         }
     }

@@ -30,10 +30,10 @@ public class UILoadingWindow : MonoBehaviour
     public void LoadMenu()
     {
         // Hides the play joystick so it does not remain visible while the menu loads.
-        GameObject obj = GameObject.Find("Joystick");
-        if (obj)
+        GameObject joystick = GameObject.Find("Joystick");
+        if (joystick)
         {
-            obj.SetActive(false);
+            joystick.SetActive(false);
         }
         StartCoroutine(LoadMenuSence());
     }

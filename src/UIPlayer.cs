@@ -29,8 +29,8 @@ public class UIPlayer {
 	public void Show() {
 		// Creates the bar only once; repeated Show calls reuse it.
 		if (ui == null) {
-			GameObject _obj = GameObject.Find("UI Root/Camera/UI");
-			ui = AssetManager.Instantiate("Prefab/UI/UIPlayerWindow", _obj).GetComponent<UIPlayerWindow>();
+			GameObject uiRoot = GameObject.Find("UI Root/Camera/UI");
+			ui = AssetManager.Instantiate("Prefab/UI/UIPlayerWindow", uiRoot).GetComponent<UIPlayerWindow>();
 		}
 	}
 	/// <summary>
