@@ -114,7 +114,7 @@ public class UIBagData
             {
                 switch (bag.Type)
                 {
-                    case (int)DB_Bag_Type.GunWeapon:
+                    case DB_Bag_Type.GunWeapon:
                         // Duplicate gun and supply entries are only logged and skipped from the
                         // lookups. They stay in mBag and are written back on the next save.
                         if (mGunWeapons.ContainsKey(bag.GoodsId))
@@ -127,16 +127,16 @@ public class UIBagData
                             mGunList.Add(bag);
                         }
                         break;
-                    case (int)DB_Bag_Type.GunMagazine:
+                    case DB_Bag_Type.GunMagazine:
                         // Magazines, melee and throwables use Dictionary.Add with no check, so a
                         // duplicate GoodsId of these kinds in the saved JSON throws here.
                         mGunMagazines.Add(bag.GoodsId, bag);
                         break;
-                    case (int)DB_Bag_Type.MeleeWeapon:
+                    case DB_Bag_Type.MeleeWeapon:
                         mMeleeWeapon.Add(bag.GoodsId, bag);
                         mMeleeList.Add(bag);
                         break;
-                    case (int)DB_Bag_Type.Prop:
+                    case DB_Bag_Type.Prop:
                         if (mSupplies.ContainsKey(bag.GoodsId))
                         {
                             Debug.Log(bag.GoodsId);
@@ -147,7 +147,7 @@ public class UIBagData
                             mSuppliesList.Add(bag);
                         }
                         break;
-                    case (int)DB_Bag_Type.ThrowWeapon:
+                    case DB_Bag_Type.ThrowWeapon:
                         mThrowWeapons.Add(bag.GoodsId, bag);
                         mThrowList.Add(bag);
                         break;
@@ -245,7 +245,7 @@ public class UIBagData
         {
 
             DB_Bag _bag = new DB_Bag();
-            _bag.Type = (int)DB_Bag_Type.GunWeapon;
+            _bag.Type = DB_Bag_Type.GunWeapon;
             _bag.GoodsId = _id;
             _bag.GoodsNum = 0;
             _bag.ChildNum = 0;
@@ -296,7 +296,7 @@ public class UIBagData
         else
         {
             DB_Bag _bag = new DB_Bag();
-            _bag.Type = (int)DB_Bag_Type.MeleeWeapon;
+            _bag.Type = DB_Bag_Type.MeleeWeapon;
             _bag.GoodsId = _id;
             _bag.GoodsNum = 0;
             _bag.ChildNum = 0;
@@ -322,7 +322,7 @@ public class UIBagData
         DB_Bag bag;
         switch (_type)
         {
-            case (int)DB_Bag_Type.GunWeapon:
+            case DB_Bag_Type.GunWeapon:
                 bag = mGunWeapons[_id];
                 for (int i = 0; i < mGunList.Count; i++)
                 {
@@ -333,7 +333,7 @@ public class UIBagData
                     }
                 }
                 break;
-            case (int)DB_Bag_Type.MeleeWeapon:
+            case DB_Bag_Type.MeleeWeapon:
                 bag = mMeleeWeapon[_id];
                 for (int i = 0; i < mMeleeList.Count; i++)
                 {
@@ -344,7 +344,7 @@ public class UIBagData
                     }
                 }
                 break;
-            case (int)DB_Bag_Type.Prop:
+            case DB_Bag_Type.Prop:
                 bag = mSupplies[_id];
                 for (int i = 0; i < mSuppliesList.Count; i++)
                 {
@@ -355,7 +355,7 @@ public class UIBagData
                     }
                 }
                 break;
-            case (int)DB_Bag_Type.ThrowWeapon:
+            case DB_Bag_Type.ThrowWeapon:
                 bag = mThrowWeapons[_id];
                 for (int i = 0; i < mThrowList.Count; i++)
                 {
@@ -402,7 +402,7 @@ public class UIBagData
         else
         {
             DB_Bag _bag = new DB_Bag();
-            _bag.Type = (int)DB_Bag_Type.Prop;
+            _bag.Type = DB_Bag_Type.Prop;
             _bag.GoodsId = _id;
             _bag.GoodsNum = 0;
             _bag.ChildNum = 0;
@@ -433,7 +433,7 @@ public class UIBagData
         else
         {
             DB_Bag _bag = new DB_Bag();
-            _bag.Type = (int)DB_Bag_Type.ThrowWeapon;
+            _bag.Type = DB_Bag_Type.ThrowWeapon;
             _bag.GoodsId = _id;
             _bag.GoodsNum = 0;
             _bag.ChildNum = 0;
@@ -488,7 +488,7 @@ public class UIBagData
         else
         {
             _bag = new DB_Bag();
-            _bag.Type = (int)DB_Bag_Type.GunWeapon;
+            _bag.Type = DB_Bag_Type.GunWeapon;
             _bag.GoodsId = _id;
             _bag.GoodsNum = 1;
             _bag.ChildNum = 0;
@@ -505,7 +505,7 @@ public class UIBagData
         if (!mGunMagazines.ContainsKey(_id))
         {
             DB_Bag _bag_child = new DB_Bag();
-            _bag_child.Type = (int)DB_Bag_Type.GunMagazine;
+            _bag_child.Type = DB_Bag_Type.GunMagazine;
             _bag_child.GoodsId = _id;
             _bag_child.GoodsNum = gun.MagazineTotalNum - 1;
             _bag_child.ChildNum = gun.Capasity;
@@ -569,7 +569,7 @@ public class UIBagData
         else
         {
             DB_Bag _bag = new DB_Bag();
-            _bag.Type = (int)DB_Bag_Type.MeleeWeapon;
+            _bag.Type = DB_Bag_Type.MeleeWeapon;
             _bag.GoodsId = _melee.Id;
             _bag.GoodsNum = 1;
             _bag.BuyFlag = 1;
@@ -659,7 +659,7 @@ public class UIBagData
         else
         {
             DB_Bag _bag_supply = new DB_Bag();
-            _bag_supply.Type = (int)DB_Bag_Type.Prop;
+            _bag_supply.Type = DB_Bag_Type.Prop;
             _bag_supply.GoodsId = id;
             _bag_supply.GoodsNum = 1;
             _bag_supply.ChildNum = 0;
@@ -695,7 +695,7 @@ public class UIBagData
         if (mThrowWeapons.ContainsKey(id))
         {
             DB_Bag _bag = mThrowWeapons[id];
-            _bag.Type = (int)DB_Bag_Type.ThrowWeapon;
+            _bag.Type = DB_Bag_Type.ThrowWeapon;
             _bag.GoodsNum = 1;
             _bag.ChildNum = 0;
             _bag.BuyFlag = 1;
@@ -727,7 +727,7 @@ public class UIBagData
         else
         {
             DB_Bag _bag_supply = new DB_Bag();
-            _bag_supply.Type = (int)DB_Bag_Type.ThrowWeapon;
+            _bag_supply.Type = DB_Bag_Type.ThrowWeapon;
             _bag_supply.GoodsId = id;
             _bag_supply.GoodsNum = 1;
             _bag_supply.ChildNum = 0;
