@@ -56,7 +56,7 @@ public class UIBagData
         if (strInfo == string.Empty)
         {
             DB_Bag bag_gun1 = new DB_Bag();
-            bag_gun1.Type = 1;
+            bag_gun1.Type = DB_Bag_Type.GunWeapon;
             bag_gun1.GoodsId = 1;
             bag_gun1.GoodsNum = 1;
             bag_gun1.ChildNum = 0;
@@ -71,7 +71,7 @@ public class UIBagData
             // example, a capacity of 30 gives 4 magazines of 30 rounds. This needs UIGoodsData to
             // already have gun 1.
             DB_Bag bag_gun1_child = new DB_Bag();
-            bag_gun1_child.Type = 2;
+            bag_gun1_child.Type = DB_Bag_Type.GunMagazine;
             bag_gun1_child.GoodsId = 1;
             bag_gun1_child.GoodsNum = 4;
             DB_GunWeapon gun = UIGoodsData.GetGunById(bag_gun1_child.GoodsId);
@@ -82,7 +82,7 @@ public class UIBagData
             // For melee, ChildNum is the remaining durability, so it starts at the weapon's full
             // Durability.
             DB_Bag bag_melee_1 = new DB_Bag();
-            bag_melee_1.Type = 5;
+            bag_melee_1.Type = DB_Bag_Type.MeleeWeapon;
             bag_melee_1.GoodsId = 1;
             bag_melee_1.GoodsNum = 1;
             DB_MeleeWeapon melee = UIGoodsData.GetMeleeById(bag_melee_1.GoodsId);
@@ -94,7 +94,7 @@ public class UIBagData
             mMeleeList.Add(bag_melee_1);
 
             DB_Bag bag_throw_1 = new DB_Bag();
-            bag_throw_1.Type = 4;
+            bag_throw_1.Type = DB_Bag_Type.ThrowWeapon;
             bag_throw_1.GoodsId = 1;
             bag_throw_1.GoodsNum = 100;
             bag_throw_1.ChildNum = 1;
