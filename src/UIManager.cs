@@ -726,18 +726,18 @@ public class UIBagData
         }
         else
         {
-            DB_Bag _bag_supply = new DB_Bag();
-            _bag_supply.Type = DB_Bag_Type.ThrowWeapon;
-            _bag_supply.GoodsId = id;
-            _bag_supply.GoodsNum = 1;
-            _bag_supply.ChildNum = 0;
-            _bag_supply.BuyFlag = 1;
-            mBag.Add(_bag_supply);
-            mThrowWeapons.Add(_bag_supply.GoodsId, _bag_supply);
-            mThrowList.Add(_bag_supply);
+            DB_Bag _bag_throw = new DB_Bag();
+            _bag_throw.Type = DB_Bag_Type.ThrowWeapon;
+            _bag_throw.GoodsId = id;
+            _bag_throw.GoodsNum = 1;
+            _bag_throw.ChildNum = 0;
+            _bag_throw.BuyFlag = 1;
+            mBag.Add(_bag_throw);
+            mThrowWeapons.Add(_bag_throw.GoodsId, _bag_throw);
+            mThrowList.Add(_bag_throw);
 
             SaveData();
-            return _bag_supply;
+            return _bag_throw;
         }
     }
     public static void AddThrowWeaponNumById(int id, int _num)
