@@ -141,7 +141,7 @@ public class UIBagWindow : MonoBehaviour
         AudioManager.Instance.PlayeSoundByPath(gameObject, "Audio/UI_sound/button03");
         // Clicking the tab that is already open only plays the sound. It does not rebuild the list
         // or reset the scroll position.
-        if (mCurrentBagType == 1)
+        if (mCurrentBagType == DB_Weaopon_Type.Gun)
         {
             return;
         }
@@ -151,7 +151,7 @@ public class UIBagWindow : MonoBehaviour
         CloseAll();
         
         m_gunSwitchButtom.SetActive(true);
-        mCurrentBagType = 1;
+        mCurrentBagType = DB_Weaopon_Type.Gun;
         
         ShowGun();
     }
@@ -159,7 +159,7 @@ public class UIBagWindow : MonoBehaviour
     public void OpenMeleeBag()
     {
         AudioManager.Instance.PlayeSoundByPath(gameObject, "Audio/UI_sound/button03");
-        if (mCurrentBagType == 2)
+        if (mCurrentBagType == DB_Weaopon_Type.Melee)
         {
             return;
         }
@@ -169,7 +169,7 @@ public class UIBagWindow : MonoBehaviour
         CloseAll();
         
         m_meleeSwitchButtom.SetActive(true);
-        mCurrentBagType = 2;
+        mCurrentBagType = DB_Weaopon_Type.Melee;
         
         ShowMelee();
     }
@@ -177,7 +177,7 @@ public class UIBagWindow : MonoBehaviour
     public void OpenThrowBag()
     {
         AudioManager.Instance.PlayeSoundByPath(gameObject, "Audio/UI_sound/button03");
-        if (mCurrentBagType == 3)
+        if (mCurrentBagType == DB_Weaopon_Type.Throw)
         {
             return;
         }
@@ -187,7 +187,7 @@ public class UIBagWindow : MonoBehaviour
         CloseAll();
         
         m_throwSwitchButtom.SetActive(true);
-        mCurrentBagType = 3;
+        mCurrentBagType = DB_Weaopon_Type.Throw;
         
         ShowThrow();
     }
@@ -196,7 +196,7 @@ public class UIBagWindow : MonoBehaviour
     {
         
         AudioManager.Instance.PlayeSoundByPath(gameObject, "Audio/UI_sound/button03");
-        if (mCurrentBagType == 4)
+        if (mCurrentBagType == DB_Weaopon_Type.Supplies)
         {
             return;
         }
@@ -207,7 +207,7 @@ public class UIBagWindow : MonoBehaviour
         CloseAll();
         
         m_suppliesSwitchButtom.SetActive(true);
-        mCurrentBagType = 4;
+        mCurrentBagType = DB_Weaopon_Type.Supplies;
         
         ShowSupplies();
     }
@@ -350,7 +350,7 @@ public class UIBagWindow : MonoBehaviour
 
         switch (mCurrentBagType)
         {
-            case 1:
+            case DB_Weaopon_Type.Gun:
                 if (EquipedManager.LoadGun(goodsId))
                 {
                     m_ItemDic_Equiped[goodsId].SetActive(true);
@@ -362,7 +362,7 @@ public class UIBagWindow : MonoBehaviour
                     UIMessageBox.Instance.Show("Bag is full!");
                 }
                 break;
-            case 2:
+            case DB_Weaopon_Type.Melee:
                 if (EquipedManager.LoadMelee(goodsId))
                 {
                     m_ItemDic_Equiped[goodsId].SetActive(true);
@@ -373,7 +373,7 @@ public class UIBagWindow : MonoBehaviour
                     UIMessageBox.Instance.Show("Bag is full!");
                 }
                 break;
-            case 3:
+            case DB_Weaopon_Type.Throw:
                 if (EquipedManager.LoadThrow(goodsId))
                 {
                     m_ItemDic_Equiped[goodsId].SetActive(true);
@@ -384,7 +384,7 @@ public class UIBagWindow : MonoBehaviour
                     UIMessageBox.Instance.Show("Bag is full!");
                 }
                 break;
-            case 4:
+            case DB_Weaopon_Type.Supplies:
                 if (EquipedManager.LoadSupplies(goodsId))
                 {
                     m_ItemDic_Equiped[goodsId].SetActive(true);
@@ -409,28 +409,28 @@ public class UIBagWindow : MonoBehaviour
 
         switch (mCurrentBagType)
         {
-            case 1:
+            case DB_Weaopon_Type.Gun:
                 if (EquipedManager.UnloadGun(goodsId))
                 {
                     m_ItemDic_Equiped[goodsId].SetActive(false);
                     UpdateSmallGunBag();
                 }
                 break;
-            case 2:
+            case DB_Weaopon_Type.Melee:
                 if (EquipedManager.UnloadMelee(goodsId))
                 {
                     m_ItemDic_Equiped[goodsId].SetActive(false);
                     UpdateSmallMeleeBag();
                 }
                 break;
-            case 3:
+            case DB_Weaopon_Type.Throw:
                 if (EquipedManager.UnloadThrow(goodsId))
                 {
                     m_ItemDic_Equiped[goodsId].SetActive(false);
                     UpdateSmallThrowBag();
                 }
                 break;
-            case 4:
+            case DB_Weaopon_Type.Supplies:
                 if (EquipedManager.UnloadSupplies(goodsId))
                 {
                     m_ItemDic_Equiped[goodsId].SetActive(false);
@@ -660,7 +660,7 @@ public class UIBagWindow : MonoBehaviour
         CloseAllAddDel();
         switch(mCurrentBagType)
         {
-            case 1:
+            case DB_Weaopon_Type.Gun:
                 // “+”和“-” 要显示， 点击共用.
                 if (goodsId == 1)
                 {
@@ -676,7 +676,7 @@ public class UIBagWindow : MonoBehaviour
                 }
                 break;
 
-            case 2:
+            case DB_Weaopon_Type.Melee:
      
                 if (goodsId == 1)
                 {
@@ -691,7 +691,7 @@ public class UIBagWindow : MonoBehaviour
                     m_ItemDic_Add[goodsId].SetActive(true);
                 }
                 break;
-            case 3:
+            case DB_Weaopon_Type.Throw:
                 
                 if (goodsId == 1)
                 {
@@ -707,7 +707,7 @@ public class UIBagWindow : MonoBehaviour
                 }
                 break;
 
-            case 4:
+            case DB_Weaopon_Type.Supplies:
 
                 // No id check is needed here, because every supply row is in the dictionaries.
                 if (EquipedManager.CheckEquipedSupplise(goodsId))
@@ -728,7 +728,7 @@ public class UIBagWindow : MonoBehaviour
         AudioManager.Instance.PlayeSoundByPath(GameObject.Find("Sound"), "Audio/UI_sound/button01");
         // The supplies list is built first, so the equipped marker looked up in
         // SmallSuppliesBagDelClick belongs to a supply row.
-        if (mCurrentBagType != 4)
+        if (mCurrentBagType != DB_Weaopon_Type.Supplies)
         {
             OpenSuppliseBag();
         }
@@ -782,7 +782,7 @@ public class UIBagWindow : MonoBehaviour
         int slot = int.Parse(_obj.name);
         // The gun list is opened first, so m_ItemDic_Equiped holds gun rows when SmallBagDelClick
         // looks up this slot's GoodsId.
-        if (mCurrentBagType != 1)
+        if (mCurrentBagType != DB_Weaopon_Type.Gun)
         {
             OpenGunBag();
         }
@@ -879,7 +879,7 @@ public class UIBagWindow : MonoBehaviour
         AudioManager.Instance.PlayeSoundByPath(_obj, "Audio/UI_sound/button01");
         int slot = int.Parse(_obj.name);
 
-        if (mCurrentBagType != 3)
+        if (mCurrentBagType != DB_Weaopon_Type.Throw)
         {
             OpenThrowBag();
         }
@@ -894,7 +894,7 @@ public class UIBagWindow : MonoBehaviour
     {
         AudioManager.Instance.PlayeSoundByPath(_obj, "Audio/UI_sound/button01");
         int slot = int.Parse(_obj.name);
-        if (mCurrentBagType != 2)
+        if (mCurrentBagType != DB_Weaopon_Type.Melee)
         {
             OpenMeleeBag();
         }
@@ -917,7 +917,7 @@ public class UIBagWindow : MonoBehaviour
         // they use SmallSuppliesBagDelClick.
         switch(mCurrentBagType)
         {
-            case 1:
+            case DB_Weaopon_Type.Gun:
 
                 // The marker is hidden before unloading, because after the unload GetGun(slot) no
                 // longer returns this gun's id.
@@ -927,13 +927,13 @@ public class UIBagWindow : MonoBehaviour
 
                 break;
 
-            case 3:
+            case DB_Weaopon_Type.Throw:
                 m_ItemDic_Equiped[EquipedManager.GetThrow(slot)].SetActive(false);
                 EquipedManager.UnloadThrow(EquipedManager.GetThrow(slot));
                 UpdateSmallThrowBag();
                 break;
 
-            case 2:
+            case DB_Weaopon_Type.Melee:
                 m_ItemDic_Equiped[EquipedManager.GetMelee(slot)].SetActive(false);
                 EquipedManager.UnloadMelee(EquipedManager.GetMelee(slot));
                 UpdateSmallMeleeBag();
