@@ -30,10 +30,10 @@ public class UIBagWindow : MonoBehaviour
     private Dictionary<int, GameObject> m_ItemDic_Equiped = new Dictionary<int, GameObject>();
 
     /// <summary>
-    /// Despite its name, ShowMelee, ShowThrow and ShowSupplies also reuse this for their own lists.
+    /// ShowGun, ShowMelee, ShowThrow and ShowSupplies all reuse this for their own lists.
     /// It always holds the category last shown.
     /// </summary>
-    private List<DB_Bag> mGunBagList;
+    private List<DB_Bag> mBagList;
     private List<DB_Bag> mThrowBagList;
 
     //背包管理标志位
@@ -256,9 +256,9 @@ public class UIBagWindow : MonoBehaviour
     {
         ClearList();
 
-        mGunBagList = UIBagData.GetAllGunBag();
+        mBagList = UIBagData.GetAllGunBag();
 
-        foreach (var gun in mGunBagList)
+        foreach (var gun in mBagList)
         {
             // Guns that were never bought (BuyFlag 0) get no row.
             if (gun.BuyFlag == 0)
@@ -445,9 +445,9 @@ public class UIBagWindow : MonoBehaviour
     {
         ClearList();
 
-        mGunBagList = UIBagData.GetAllMeleeBag();
+        mBagList = UIBagData.GetAllMeleeBag();
 
-        foreach (var gun in mGunBagList)
+        foreach (var gun in mBagList)
         {
             if (gun.BuyFlag == 0)
             {
@@ -517,9 +517,9 @@ public class UIBagWindow : MonoBehaviour
     {
         ClearList();
 
-        mGunBagList = UIBagData.GetAllThrowBag();
+        mBagList = UIBagData.GetAllThrowBag();
 
-        foreach (var gun in mGunBagList)
+        foreach (var gun in mBagList)
         {
             if (gun.BuyFlag == 0)
             {
@@ -580,11 +580,11 @@ public class UIBagWindow : MonoBehaviour
     {
         ClearList();
 
-        mGunBagList = UIBagData.GetAllSuppliseBag();
+        mBagList = UIBagData.GetAllSuppliseBag();
 
         // Unlike the other categories, supplies are not filtered on BuyFlag, and no id gets
         // special handling.
-        foreach (var gun in mGunBagList)
+        foreach (var gun in mBagList)
         {
             DB_Prop propWeapon = UIGoodsData.GetPropById(gun.GoodsId);
 
