@@ -447,24 +447,24 @@ public class UIBagWindow : MonoBehaviour
 
         mBagList = UIBagData.GetAllMeleeBag();
 
-        foreach (var gun in mBagList)
+        foreach (var entry in mBagList)
         {
-            if (gun.BuyFlag == 0)
+            if (entry.BuyFlag == 0)
             {
                 continue;
             }
-            DB_MeleeWeapon meleeWeapon = UIGoodsData.GetMeleeByIdEnchance(gun.GoodsId);
+            DB_MeleeWeapon meleeWeapon = UIGoodsData.GetMeleeByIdEnchance(entry.GoodsId);
 
             GameObject meleeBag = AssetManager.InstantiateHaveParent("Prefab/PrefabItem/MeleeBag", m_bagParent);
 
             m_ItemList.Add(meleeBag);
 
             //处理名字 ， 方便ID
-            meleeBag.name = gun.GoodsId.ToString("00");
+            meleeBag.name = entry.GoodsId.ToString("00");
 
             // GoodsId 1 is the default melee weapon. It is always equipped, has no buttons and
             // shows infinite durability.
-            if (gun.GoodsId == 1)
+            if (entry.GoodsId == 1)
             {
                 meleeBag.transform.FindChild("Equiped").gameObject.SetActive(true);
                 meleeBag.transform.FindChild("+").gameObject.SetActive(false);
@@ -475,25 +475,25 @@ public class UIBagWindow : MonoBehaviour
             }
             else
             {
-                m_ItemDic_Equiped.Add(gun.GoodsId, meleeBag.transform.FindChild("Equiped").gameObject);
-                if (EquipedManager.CheckEquipedMelee(gun.GoodsId))
+                m_ItemDic_Equiped.Add(entry.GoodsId, meleeBag.transform.FindChild("Equiped").gameObject);
+                if (EquipedManager.CheckEquipedMelee(entry.GoodsId))
                 {
-                    m_ItemDic_Equiped[gun.GoodsId].SetActive(true);
+                    m_ItemDic_Equiped[entry.GoodsId].SetActive(true);
                 }
                 else
                 {
-                    m_ItemDic_Equiped[gun.GoodsId].SetActive(false);
+                    m_ItemDic_Equiped[entry.GoodsId].SetActive(false);
                 }
 
                 // Melee rows show durability in place of ammo.
                 meleeBag.transform.FindChild("Capasity").GetComponent<UILabel>().text = meleeWeapon.Durability.ToString();
-                m_ItemDic_Add.Add(gun.GoodsId, meleeBag.transform.FindChild("+").gameObject);
-                m_ItemDic_Del.Add(gun.GoodsId, meleeBag.transform.FindChild("-").gameObject);
+                m_ItemDic_Add.Add(entry.GoodsId, meleeBag.transform.FindChild("+").gameObject);
+                m_ItemDic_Del.Add(entry.GoodsId, meleeBag.transform.FindChild("-").gameObject);
 
-                m_ItemDic_Add[gun.GoodsId].SetActive(false);
-                m_ItemDic_Add[gun.GoodsId].GetComponent<UIButtonMessage>().target = gameObject;
-                m_ItemDic_Del[gun.GoodsId].SetActive(false);
-                m_ItemDic_Del[gun.GoodsId].GetComponent<UIButtonMessage>().target = gameObject;
+                m_ItemDic_Add[entry.GoodsId].SetActive(false);
+                m_ItemDic_Add[entry.GoodsId].GetComponent<UIButtonMessage>().target = gameObject;
+                m_ItemDic_Del[entry.GoodsId].SetActive(false);
+                m_ItemDic_Del[entry.GoodsId].GetComponent<UIButtonMessage>().target = gameObject;
             }
 
             meleeBag.transform.FindChild("Texture").GetComponent<UITexture>().mainTexture = AssetManager.InstantiateObject(meleeWeapon.IconPath) as Texture2D;
@@ -519,23 +519,23 @@ public class UIBagWindow : MonoBehaviour
 
         mBagList = UIBagData.GetAllThrowBag();
 
-        foreach (var gun in mBagList)
+        foreach (var entry in mBagList)
         {
-            if (gun.BuyFlag == 0)
+            if (entry.BuyFlag == 0)
             {
                 continue;
             }
-            DB_ThrowWeapon throwWeapon = UIGoodsData.GetThrowById(gun.GoodsId);
+            DB_ThrowWeapon throwWeapon = UIGoodsData.GetThrowById(entry.GoodsId);
 
             GameObject throwBag = AssetManager.InstantiateHaveParent("Prefab/PrefabItem/ThrowBag", m_bagParent);
 
             m_ItemList.Add(throwBag);
 
-            throwBag.name = gun.GoodsId.ToString("00");
+            throwBag.name = entry.GoodsId.ToString("00");
 
             // GoodsId 1 is the default throwable. It is always equipped, has no buttons and shows
             // an infinite count.
-            if (gun.GoodsId == 1)
+            if (entry.GoodsId == 1)
             {
                 throwBag.transform.FindChild("Equiped").gameObject.SetActive(true);
                 throwBag.transform.FindChild("+").gameObject.SetActive(false);
@@ -544,27 +544,27 @@ public class UIBagWindow : MonoBehaviour
             }
             else
             {
-                m_ItemDic_Equiped.Add(gun.GoodsId, throwBag.transform.FindChild("Equiped").gameObject);
-                if (EquipedManager.CheckEquipedThrow(gun.GoodsId))
+                m_ItemDic_Equiped.Add(entry.GoodsId, throwBag.transform.FindChild("Equiped").gameObject);
+                if (EquipedManager.CheckEquipedThrow(entry.GoodsId))
                 {
-                    m_ItemDic_Equiped[gun.GoodsId].SetActive(true);
+                    m_ItemDic_Equiped[entry.GoodsId].SetActive(true);
                 }
                 else
                 {
-                    m_ItemDic_Equiped[gun.GoodsId].SetActive(false);
+                    m_ItemDic_Equiped[entry.GoodsId].SetActive(false);
                 }
 
 
-                DB_Bag gunWeapon = UIBagData.GetThrowWeaponById(gun.GoodsId);
+                DB_Bag stock = UIBagData.GetThrowWeaponById(entry.GoodsId);
                 // ChildNum is the number of this throwable that the player owns.
-                throwBag.transform.FindChild("MagazineNum").GetComponent<UILabel>().text = gunWeapon.ChildNum.ToString();
-                m_ItemDic_Add.Add(gun.GoodsId, throwBag.transform.FindChild("+").gameObject);
-                m_ItemDic_Del.Add(gun.GoodsId, throwBag.transform.FindChild("-").gameObject);
+                throwBag.transform.FindChild("MagazineNum").GetComponent<UILabel>().text = stock.ChildNum.ToString();
+                m_ItemDic_Add.Add(entry.GoodsId, throwBag.transform.FindChild("+").gameObject);
+                m_ItemDic_Del.Add(entry.GoodsId, throwBag.transform.FindChild("-").gameObject);
 
-                m_ItemDic_Add[gun.GoodsId].SetActive(false);
-                m_ItemDic_Add[gun.GoodsId].GetComponent<UIButtonMessage>().target = gameObject;
-                m_ItemDic_Del[gun.GoodsId].SetActive(false);
-                m_ItemDic_Del[gun.GoodsId].GetComponent<UIButtonMessage>().target = gameObject;
+                m_ItemDic_Add[entry.GoodsId].SetActive(false);
+                m_ItemDic_Add[entry.GoodsId].GetComponent<UIButtonMessage>().target = gameObject;
+                m_ItemDic_Del[entry.GoodsId].SetActive(false);
+                m_ItemDic_Del[entry.GoodsId].GetComponent<UIButtonMessage>().target = gameObject;
                
             }
            
@@ -584,40 +584,40 @@ public class UIBagWindow : MonoBehaviour
 
         // Unlike the other categories, supplies are not filtered on BuyFlag, and no id gets
         // special handling.
-        foreach (var gun in mBagList)
+        foreach (var entry in mBagList)
         {
-            DB_Prop propWeapon = UIGoodsData.GetPropById(gun.GoodsId);
+            DB_Prop prop = UIGoodsData.GetPropById(entry.GoodsId);
 
             GameObject propBag = AssetManager.InstantiateHaveParent("Prefab/PrefabItem/SupplieBag", m_bagParent);
             m_ItemList.Add(propBag);
 
-            propBag.name = gun.GoodsId.ToString("00");
+            propBag.name = entry.GoodsId.ToString("00");
 
-            m_ItemDic_Equiped.Add(gun.GoodsId, propBag.transform.FindChild("Equiped").gameObject);
-            if (EquipedManager.CheckEquipedSupplise(gun.GoodsId))
+            m_ItemDic_Equiped.Add(entry.GoodsId, propBag.transform.FindChild("Equiped").gameObject);
+            if (EquipedManager.CheckEquipedSupplise(entry.GoodsId))
             {
-                m_ItemDic_Equiped[gun.GoodsId].SetActive(true);
+                m_ItemDic_Equiped[entry.GoodsId].SetActive(true);
             }
             else
             {
-                m_ItemDic_Equiped[gun.GoodsId].SetActive(false);
+                m_ItemDic_Equiped[entry.GoodsId].SetActive(false);
             }
 
-            DB_Bag supple = UIBagData.GetPropById(gun.GoodsId);
+            DB_Bag stock = UIBagData.GetPropById(entry.GoodsId);
             // Healing per item times the count owned. For example, BloodNum 50 and ChildNum 3
             // gives "+50 x [FFFF00]3".
-            propBag.transform.FindChild("MagazineNum").GetComponent<UILabel>().text = "+" + propWeapon.BloodNum.ToString() + " x " + "[FFFF00]" + supple.ChildNum.ToString();
+            propBag.transform.FindChild("MagazineNum").GetComponent<UILabel>().text = "+" + prop.BloodNum.ToString() + " x " + "[FFFF00]" + stock.ChildNum.ToString();
 
-            m_ItemDic_Add.Add(gun.GoodsId, propBag.transform.FindChild("+").gameObject);
-            m_ItemDic_Del.Add(gun.GoodsId, propBag.transform.FindChild("-").gameObject);
+            m_ItemDic_Add.Add(entry.GoodsId, propBag.transform.FindChild("+").gameObject);
+            m_ItemDic_Del.Add(entry.GoodsId, propBag.transform.FindChild("-").gameObject);
 
-            m_ItemDic_Add[gun.GoodsId].SetActive(false);
-            m_ItemDic_Add[gun.GoodsId].GetComponent<UIButtonMessage>().target = gameObject;
-            m_ItemDic_Del[gun.GoodsId].SetActive(false);
-            m_ItemDic_Del[gun.GoodsId].GetComponent<UIButtonMessage>().target = gameObject;
+            m_ItemDic_Add[entry.GoodsId].SetActive(false);
+            m_ItemDic_Add[entry.GoodsId].GetComponent<UIButtonMessage>().target = gameObject;
+            m_ItemDic_Del[entry.GoodsId].SetActive(false);
+            m_ItemDic_Del[entry.GoodsId].GetComponent<UIButtonMessage>().target = gameObject;
 
 
-            propBag.transform.FindChild("Texture").GetComponent<UITexture>().mainTexture = AssetManager.InstantiateObject(propWeapon.IconPath) as Texture2D;
+            propBag.transform.FindChild("Texture").GetComponent<UITexture>().mainTexture = AssetManager.InstantiateObject(prop.IconPath) as Texture2D;
 
             propBag.GetComponent<UIButtonMessage>().target = gameObject;
         }
