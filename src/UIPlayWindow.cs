@@ -227,7 +227,7 @@ public class UIPlayWindow : MonoBehaviour
             mSuppliesOne = UIGoodsData.GetPropById(_firstSuppliesId);
             mSuppliesBagOne = UIBagData.GetPropById(_firstSuppliesId);
             mSuppliesTexureOne.gameObject.SetActive(true);
-            mSuppliesTexureOne.mainTexture = ((object)AssetManager.InstantiateObject(mSuppliesOne.IconPath) as Texture2D);
+            mSuppliesTexureOne.mainTexture = AssetManager.InstantiateObject(mSuppliesOne.IconPath) as Texture2D;
             // ChildNum holds the count of uses left in the supply pack.
             mSuppliesOneNumLabel.text = mSuppliesBagOne.ChildNum.ToString();//用ChildNum表示补给包中补给的数量
             m_maxSupplies -= mSuppliesBagOne.ChildNum;
@@ -512,7 +512,7 @@ public class UIPlayWindow : MonoBehaviour
     private void SetThrow()
     {
         mThrowWeapon = UIGoodsData.GetThrowById(mThrowBagList[mThrowIndex]);
-        mThrowTexture.mainTexture = ((object)AssetManager.InstantiateObject(mThrowWeapon.IconPath) as Texture2D);
+        mThrowTexture.mainTexture = AssetManager.InstantiateObject(mThrowWeapon.IconPath) as Texture2D;
         mThrowBag = UIBagData.GetThrowWeaponById(mThrowWeapon.Id);
         UpdateThrowShow();
         mMiaoZhun.SetThrow(mThrowBagList[mThrowIndex]);
@@ -643,7 +643,7 @@ public class UIPlayWindow : MonoBehaviour
     private void SetMelee()
     {
         mMeleeWeapon = UIGoodsData.GetMeleeById(mMeleeBagList[mMeleeIndex]);
-        mBluntTexture.mainTexture = ((object)AssetManager.InstantiateObject(mMeleeWeapon.IconPath) as Texture2D);
+        mBluntTexture.mainTexture = AssetManager.InstantiateObject(mMeleeWeapon.IconPath) as Texture2D;
         mMeleeBag = UIBagData.GetMeleeWeaponById(mMeleeWeapon.Id);
         mMeleeDurableNum = mMeleeBag.ChildNum;
         UpdateMeleeShow();
@@ -1024,8 +1024,8 @@ public class UIPlayWindow : MonoBehaviour
     private void SetGun()
     {
         mGun = UIGoodsData.GetGunByIdEnchance(mGunIdList[mGunIndex]);
-        mGunTexture.mainTexture = ((object)AssetManager.InstantiateObject(mGun.IconPath) as Texture2D);
-        m_MagazineTexture.mainTexture = ((object)AssetManager.InstantiateObject(mGun.BulletIconPath) as Texture2D);
+        mGunTexture.mainTexture = AssetManager.InstantiateObject(mGun.IconPath) as Texture2D;
+        m_MagazineTexture.mainTexture = AssetManager.InstantiateObject(mGun.BulletIconPath) as Texture2D;
         mGunBag = UIBagData.GetGunMagazineById(mGun.Id);
         UpdataGunBulletShow();
         mMiaoZhun.SetGun(mGunIdList[mGunIndex]);
