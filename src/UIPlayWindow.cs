@@ -155,10 +155,10 @@ public class UIPlayWindow : MonoBehaviour
         m_MaxContinuousKillNum = 0;
         m_CurrentContinuousKillNum = 0;
 
-        m_GunWeaponShow.SetActive((true));
-        m_ThrowWeaponShow.SetActive((true));
-        m_MeleeWeaponShow.SetActive((true));
-        m_BulletReloadShow.SetActive((false));
+        m_GunWeaponShow.SetActive(true);
+        m_ThrowWeaponShow.SetActive(true);
+        m_MeleeWeaponShow.SetActive(true);
+        m_BulletReloadShow.SetActive(false);
         ToochHide();
         RedHide();
         ShowTooFar(false);
@@ -733,7 +733,7 @@ public class UIPlayWindow : MonoBehaviour
         mGunIndex = 0;
 
         DB_GunWeapon _gun = UIGoodsData.GetGunById(1);
-        mGunBag = (UIBagData.GetGunMagazineById(1));
+        mGunBag = UIBagData.GetGunMagazineById(1);
         // The default gun's magazine is always refilled to full capacity at the start.
         mGunBag.ChildNum = _gun.Capasity;
         if (mGunIdList[0] == 1)
@@ -747,7 +747,7 @@ public class UIPlayWindow : MonoBehaviour
             foreach (int _id in mGunIdList)
             {
                 _gun = UIGoodsData.GetGunById(_id);
-                mGunBag = (UIBagData.GetGunMagazineById(_id));
+                mGunBag = UIBagData.GetGunMagazineById(_id);
                 if (mGunBag.ChildNum == 0 && mGunBag.GoodsNum > 0)
                 {
                     mGunBag.GoodsNum--;
@@ -870,25 +870,25 @@ public class UIPlayWindow : MonoBehaviour
                 mMiaoZhun.ChangeAttackType(AttackType.Melee);
                 mThrowSliderObj.SetActive(false);
                 // In melee only the melee weapon panel stays visible.
-                m_GunWeaponShow.SetActive((false));
-                m_ThrowWeaponShow.SetActive((false));
-                m_MeleeWeaponShow.SetActive((true));
+                m_GunWeaponShow.SetActive(false);
+                m_ThrowWeaponShow.SetActive(false);
+                m_MeleeWeaponShow.SetActive(true);
                 break;
             case AttackType.Gun:
                 mMiaoZhun.ChangeAttackType(AttackType.Gun);
                 mCurrentAttackType = AttackType.Gun;
                 mThrowSliderObj.SetActive(false);
-                m_GunWeaponShow.SetActive((true));
-                m_ThrowWeaponShow.SetActive((true));
-                m_MeleeWeaponShow.SetActive((true));
+                m_GunWeaponShow.SetActive(true);
+                m_ThrowWeaponShow.SetActive(true);
+                m_MeleeWeaponShow.SetActive(true);
                 break;
             case AttackType.Throw:
                 mMiaoZhun.ChangeAttackType(AttackType.Throw);
                 mCurrentAttackType = AttackType.Throw;
                 mThrowSliderObj.SetActive(true);
-                m_GunWeaponShow.SetActive((true));
-                m_ThrowWeaponShow.SetActive((true));
-                m_MeleeWeaponShow.SetActive((true));
+                m_GunWeaponShow.SetActive(true);
+                m_ThrowWeaponShow.SetActive(true);
+                m_MeleeWeaponShow.SetActive(true);
                 break;
 
         }
