@@ -955,10 +955,10 @@ public class UIPlayWindow : MonoBehaviour
             m_lvScale.ResetToBeginning();
             m_lvScale.PlayForward();
 
-            GameObject obj = AssetManager.InstantiateAsOtherGameObject(m_lvParticle, m_lvParticle);
-            obj.SetActive(true);
+            GameObject particle = AssetManager.InstantiateAsOtherGameObject(m_lvParticle, m_lvParticle);
+            particle.SetActive(true);
             // The particle copy is destroyed after 5 seconds so repeated level-ups do not pile up.
-            Destroy(obj, 5f);
+            Destroy(particle, 5f);
         }
     }
 
@@ -969,9 +969,9 @@ public class UIPlayWindow : MonoBehaviour
         m_lvScale.ResetToBeginning();
         m_lvScale.PlayForward();
 
-        GameObject obj = AssetManager.InstantiateAsOtherGameObject(m_lvParticle, m_lvParticle);
-        obj.SetActive(true);
-        Destroy(obj, 5f);
+        GameObject particle = AssetManager.InstantiateAsOtherGameObject(m_lvParticle, m_lvParticle);
+        particle.SetActive(true);
+        Destroy(particle, 5f);
     }
 
 
