@@ -25,8 +25,8 @@ public class UIPause
 		// destroyed window.
 		if(ui==null)
 		{
-			GameObject window=GameObject.Find("UI Root/Camera/UI");
-			ui=AssetManager.Instantiate("Prefab/UI/UIPauseWindow",window).GetComponent<UIPauseWindow>();
+			GameObject root=GameObject.Find("UI Root/Camera/UI");
+			ui=AssetManager.Instantiate("Prefab/UI/UIPauseWindow",root).GetComponent<UIPauseWindow>();
 		}
 	}
 

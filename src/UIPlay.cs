@@ -67,8 +67,8 @@ public class UIPlay
         // play window.
         if (ui == null)
         {
-            GameObject ControlInfo = GameObject.Find("UI Root/Camera/UI");
-            ui = (AssetManager.Instantiate("Prefab/UI/UIPlayWindow", ControlInfo)).GetComponent<UIPlayWindow>();
+            GameObject root = GameObject.Find("UI Root/Camera/UI");
+            ui = AssetManager.Instantiate("Prefab/UI/UIPlayWindow", root).GetComponent<UIPlayWindow>();
         } 
         m_logic = ui.transform.GetComponent<UIPlayLogic>(); 
         m_logic.Init();
