@@ -17,12 +17,12 @@ public class UIFail
             // node only when none is found.
             if (_ui == null)
             {
-                var _obj = UnityEngine.GameObject.Find("UI Root/Camera/UI/UIFailWindow");
-                if (_obj == null)
+                var window = UnityEngine.GameObject.Find("UI Root/Camera/UI/UIFailWindow");
+                if (window == null)
                 {
-                    _obj = AssetManager.Instantiate("Prefab/UI/UIFailWindow", UnityEngine.GameObject.Find("UI Root/Camera/UI").transform);
+                    window = AssetManager.Instantiate("Prefab/UI/UIFailWindow", UnityEngine.GameObject.Find("UI Root/Camera/UI").transform);
                 }
-                _ui = _obj.GetComponent<UIFailWindow>();
+                _ui = window.GetComponent<UIFailWindow>();
             }
             return _ui;
         }
