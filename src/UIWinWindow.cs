@@ -120,24 +120,24 @@ public class UIWinWindow : MonoBehaviour
         m_ShowUnlock.SetActive(false);
         m_ShowUnlockButtom.SetActive(false);
     }
-    private void ShowStar(int num)
+    private void ShowStar(int starNum)
     {
-        switch (num)
+        switch (starNum)
         {
             case 1:
                 mStar1.SetActive(true);
-                DayData.SetStar(mDay, num);
+                DayData.SetStar(mDay, starNum);
                 break;
             case 2:
                 mStar1.SetActive(true);
                 mStar2.SetActive(true);
-                DayData.SetStar(mDay, num);
+                DayData.SetStar(mDay, starNum);
                 break;
             case 3:
                 mStar1.SetActive(true);
                 mStar2.SetActive(true);
                 mStar3.SetActive(true);
-                DayData.SetStar(mDay, num);
+                DayData.SetStar(mDay, starNum);
                 break;
             default:
                 break;
