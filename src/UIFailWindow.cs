@@ -71,7 +71,7 @@ public class UIFailWindow : MonoBehaviour {
 
 	private void ReturnMenu()
 	{
-		SenceManager.CurrentSence = 1;
+		SenceManager.CurrentSence = SenceManager.Bag;
 
 		Time.timeScale = 1f;
 		AudioManager.Instance.PlayeSoundByPath (gameObject, "Audio/UI_sound/button_small");
@@ -80,7 +80,7 @@ public class UIFailWindow : MonoBehaviour {
 
 	public void Retry()
 	{
-		SenceManager.CurrentSence = 0;
+		SenceManager.CurrentSence = SenceManager.NoSence;
 
 		AudioManager.Instance.PlayeSoundByPath (gameObject, "Audio/UI_sound/button_small");
 		Time.timeScale = 1f;

@@ -175,7 +175,7 @@ public class UIPauseWindow : MonoBehaviour
         // Time must be unfrozen before loading, or the next scene starts paused.
         Time.timeScale = 1f;
         UILoading.Instance.LoadMenu();
-        SenceManager.CurrentSence = 0;
+        SenceManager.CurrentSence = SenceManager.NoSence;
         Application.LoadLevel("MenuSence");    
 		
         // Close destroys this window, so it must stay the final call.
@@ -193,7 +193,7 @@ public class UIPauseWindow : MonoBehaviour
         Time.timeScale = 1f;
         UILoading.Instance.LoadPlay();
 		
-		SenceManager.CurrentSence = 0;
+		SenceManager.CurrentSence = SenceManager.NoSence;
 		Application.LoadLevel("ZombiePlay");
 		
 		Close();		
@@ -221,7 +221,7 @@ public class UIPauseWindow : MonoBehaviour
 	public void QuitSenceToMap()
 	{
 		// Same menu scene as GoMenu, but this scene index makes it open on the map.
-		SenceManager.CurrentSence = 6;
+		SenceManager.CurrentSence = SenceManager.Map;
         Time.timeScale = 1f;
 		
 		UILoading.Instance.LoadMenu();

@@ -149,14 +149,14 @@ public class UIWinWindow : MonoBehaviour
     {
         // timeScale must be restored before loading, otherwise the menu scene starts paused.
         Time.timeScale = 1.0f;
-        SenceManager.CurrentSence = 1;
+        SenceManager.CurrentSence = SenceManager.Bag;
         AudioManager.Instance.PlayeSoundByPath(gameObject, "Audio/UI_sound/button_small");
         Application.LoadLevel("MenuSence");
     }
 
     public void Retry()
     {
-        SenceManager.CurrentSence = 0;
+        SenceManager.CurrentSence = SenceManager.NoSence;
         AudioManager.Instance.PlayeSoundByPath(gameObject, "Audio/UI_sound/button_small");
         Time.timeScale = 1.0f;
 
